@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Rigidbody2D))]
+[RequireComponent(typeof(BoxCollider2D))]
+public class ABCD : MonoBehaviour
+{
+    void OnEnable()
+    {
+        GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
+        GetComponent<BoxCollider2D>().isTrigger = true;
+    }
+
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using ZendaRa;
+
+public class BuffData : ZendaRaObject
+{
+    // id
+    public string Id;
+    // Buff类型
+    public BuffType buffType;
+    // 效果值
+    public float value;
+    // 持续时间
+    public float duration;
+    // 效果间隔
+    public float interval;
+    // 特效路径
+    public string effectResourcePath;
+
+    public BuffData()
+    {
+
+    }
+
+    public BuffData(string line)
+    {
+        var tokens = line.Split('\t');
+        this.Id = tokens[0];
+        this.buffType = (BuffType)((int)(float.Parse(tokens[1])));
+        this.value = float.Parse(tokens[2]);
+        this.duration = float.Parse(tokens[3]);
+        this.interval = float.Parse(tokens[4]);
+        this.effectResourcePath = (tokens[5]);
+    }
+}

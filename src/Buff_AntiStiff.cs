@@ -1,0 +1,14 @@
+using UnityEngine;
+using ZendaRa.StrategyGameKit;
+
+public class Buff_AntiStiff : Buff
+{
+    public override void Init(BuffInfo buffInfo, Character character_causer, Character character_goal)
+    {
+        base.Init(buffInfo, character_causer, character_goal);
+    }
+
+    public override void OnRemove()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+
+public class EnergyAccelerator : MonoBehaviour
+{
+    public EnergyAccelerator()
+    {
+
+    }
+}

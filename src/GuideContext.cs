@@ -1,0 +1,10 @@
+using BaseData;
+using ZendaRa;
+
+public class GuideContext : BaseContext
+{
+    public GuideContext():base(new UIType("View/HomeScene/GuideView"))
+    {
+
+    }
+}

@@ -1,0 +1,21 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+using ZendaRa;
+
+public class HelmetItemManager : PoolObject
+{
+	GameObject lockMark;
+	public void Init(bool unlock)
+	{
+		lockMark = transform.Find("bgdown/lock").gameObject;
+		if (unlock)
+		{
+			lockMark.SetActive(false);
+		}
+		else
+		{
+			lockMark.SetActive(true);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public class PolygonGizmo : MonoBehaviour
+{
+
+    public string EditorText;
+
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ZendaRa;
+
+public class ShoeItemManager : PoolObject
+{
+    GameObject lockMark;
+
+    public void Init(bool unlock)
+    {
+        lockMark = transform.Find("bgdown/lock").gameObject;
+        if (unlock)
+        {
+            lockMark.SetActive(false);
+        }
+        else
+        {
+            lockMark.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+/*
+ * Keeps this object alive across scene loads and forwards app pause, resume and quit to Umeng
+ * Analytics.
+ */
+using UnityEngine;
+
+public class UmengManager : MonoBehaviour 
+{
+	void Awake()
+	{
+		DontDestroyOnLoad(transform.gameObject);
+	}
+
+	void OnApplicationPause (bool isPause) 
+	{
+	    if(isPause)
+	    {
+	      	Umeng.Analytics.onPause();
+	    }
+	    else
+	    {
+	      	Umeng.Analytics.onResume();
+	    }
+	}
+
+    void OnApplicationQuit()
+    {
+      	Umeng.Analytics.onKillProcess();
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZendaRa
+{
+    public class ComposeElement
+    {
+        public string composeElementId;
+        public int composeElementCount;
+    }
+}

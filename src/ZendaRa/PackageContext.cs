@@ -1,0 +1,10 @@
+namespace ZendaRa
+{
+    public class PackageContext : BaseContext
+    {
+        public PackageContext() : base(new UIType("View/HomeScene/PackageView"))
+        {
+
+        }
+    }
+}

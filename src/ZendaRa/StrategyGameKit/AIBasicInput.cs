@@ -1,0 +1,12 @@
+using Enumerations;
+using UnityEngine;
+
+namespace ZendaRa.StrategyGameKit
+{
+    public class AIBasicInput : BaseInput
+    {
+        public AIBasicInput()
+        {
+        }
+    }
+}

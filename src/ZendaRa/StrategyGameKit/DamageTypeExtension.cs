@@ -1,0 +1,10 @@
+namespace ZendaRa.StrategyGameKit
+{
+    public static class DamageTypeExtension
+    {
+        public static string AsString(this DamageType type)
+        {
+            return type.ToString();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+/*
+ * A Flags enum of raycast kinds, which has only Feet, and a Contains extension that tests whether
+ * all of type's bits are set in container.
+ */
+using DG.Tweening;
+using Stores;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+namespace ZendaRa.StrategyGameKit
+{
+    [System.Flags]
+    public enum MyRaycastType
+    {
+        Feet
+    }
+    public static class MyRaycastTypeExtensions
+    {
+        /// <summary>
+        /// MyRaycastType类型的类扩展方法Contains
+        /// </summary>
+        /// <param name="container">容器 射线检测的类型</param>
+        /// <param name="type">类型</param>
+        /// <returns>容器是否包含该类型</returns>
+        public static bool Contains(this MyRaycastType container,MyRaycastType type)
+        {
+            // Feet has the value 0, so Contains(x, Feet) is true for every x.
+            if ((container & type) == type)
+            {
+                return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+/*
+ * Damage categories, with NONE at 0 through DEFENCE at 7.
+ */
+using UnityEngine;
+
+namespace ZendaRa.StrategyGameKit
+{
+	public enum DamageType
+	{
+		NONE,
+		BLOOD,
+		ENERGY_MAX,
+		ENERGY_TIME,
+		MANUAL_TIME,
+		NORMAL_TIME,
+		ATTACK,
+		DEFENCE
+	}
+}

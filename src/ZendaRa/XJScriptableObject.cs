@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ZendaRa
+{
+    public class XJScriptableObject : ScriptableObject
+    {
+        public virtual void Init()
+        {
+        }
+    }
+}
