@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using ZendaRa;
+using ZendaRa.StrategyGameKit;
 
 public class BuffData : ZendaRaObject
 {

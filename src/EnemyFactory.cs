@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using ZendaRa.StrategyGameKit.CharacterStateMachine;
 using ZendaRa.StrategyGameKit;
 using ZendaRa;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ZendaRa;
-using ZendaRa.UI;
 using ZendaRa.StrategyGameKit;
 using System.IO;
 using UnityEngine.UI;

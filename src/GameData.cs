@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 using ZendaRa;
 using LitJson;
-using PureMVC.Patterns;
 using Google.Protobuf;
-using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using DG.Tweening;

@@ -4,9 +4,7 @@ using System.Linq;
 
 using ZendaRa;
 using LitJson;
-using PureMVC.Patterns;
 using Google.Protobuf;
-using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using DG.Tweening;

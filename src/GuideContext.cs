@@ -1,4 +1,3 @@
-using BaseData;
 using ZendaRa;
 
 public class GuideContext : BaseContext

@@ -129,7 +129,7 @@ public class HelmetScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDrag
 
 		for (int i = 0; i < tmepEquipList.Count; i++)
 		{
-			if (tmepEquipList[i].position == EquipPosition.Synthe)
+			if (tmepEquipList[i].position == EquipPartType.Helmet)
 			{
 				equipDataList.Add(tmepEquipList[i]);
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MrCode.Tools;
 
 public class KeyCenter
 {

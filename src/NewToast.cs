@@ -55,6 +55,7 @@ public class NewToast : MonoBehaviour
         yield return new WaitForSeconds(2f);
         Destroy(gameObject);
     }
+}
 
     public enum ToastStyle
     {
@@ -64,4 +65,3 @@ public class NewToast : MonoBehaviour
         DIGITAL,
         SCROLL
     }
-}

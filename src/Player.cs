@@ -99,16 +99,16 @@ public class Player : global::ZendaRa.StrategyGameKit.Character
 		if (ai != null)
 			ai.Init(this);
 
-		SkeletonController = transform.Find ("Skeleton").GetComponent<global::ZendaRa.StrategyGameKit.SkeletonController>();
+		SkeletonController = transform.Find ("Skeleton").GetComponent<global::SkeletonController>();
 		SkeletonController.Init (this);
 
-		ColliderController = transform.Find ("Collider").GetComponent<global::ZendaRa.StrategyGameKit.ColliderController> ();
+		ColliderController = transform.Find ("Collider").GetComponent<global::ColliderController> ();
 		ColliderController.Init (this);
 
-		CharacterUIController = transform.Find ("Canvas").GetComponent<global::ZendaRa.StrategyGameKit.CharacterUIController>();
+		CharacterUIController = transform.Find ("Canvas").GetComponent<global::CharacterUIController>();
 		CharacterUIController.Init (this);
 		
-		PointController = transform.Find ("Point").GetComponent<global::ZendaRa.StrategyGameKit.PointController>();
+		PointController = transform.Find ("Point").GetComponent<global::PointController>();
 		PointController.Init (this);
 
 		ShootController = GetComponent<ShootController> ();

@@ -11,7 +11,6 @@ using System.Collections;
 using Spine;
 using Spine.Unity;
 using System;
-using XJHKRPG;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 

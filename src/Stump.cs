@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ZendaRa.Audio;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 public class Stump : MonoBehaviour

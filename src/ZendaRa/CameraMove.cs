@@ -392,7 +392,7 @@ namespace ZendaRa
         }
 
         Vector2 vector2;
-        public void MoveCameraToPosition2D(Vector2 position, float moveTime)
+        public void MoveCameraToPosition2D(Vector2 position, float moveTime = 0)
         {
             this.previousMode = this.cameraMode;
             this.cameraMode = CameraMode.TweenToPoint;

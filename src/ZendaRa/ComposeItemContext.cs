@@ -1,4 +1,3 @@
-using BaseData;
 
 namespace ZendaRa
 {

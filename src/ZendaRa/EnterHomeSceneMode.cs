@@ -11,6 +11,7 @@ namespace ZendaRa
 		HomeView_gun,
 		HomeView_helmet,
 		HomeView_Map,
-		HomeView_Shoe
+		HomeView_Shoe,
+		EnterFromStageScene
 	}
 }

@@ -22,6 +22,7 @@ namespace ZendaRa
         private Dictionary<string, EventHandler> xjEventDictionary;
         //类型字典
         private HashSet<string> eventKeyHashSet;
+        public static IxdaRen Instance { get { return Singleton<IxdaRen>.Instance; } }
 
         public IxdaRen()
         {

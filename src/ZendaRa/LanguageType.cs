@@ -14,6 +14,7 @@ namespace ZendaRa
 		SP,
 		PT,
 		TA,
-		TK
+		TK,
+		English = EN
 	}
 }

@@ -37,6 +37,7 @@ namespace ZendaRa
     [DisallowMultipleComponent, AddComponentMenu("")]
     public class SMSceneManager : MonoBehaviour
     {
+        public static SMSceneManager Instance { get { return Singleton<SMSceneManager>.Instance; } }
         public string CurrentScene { get; protected set; }
 
         public string LastScene { get; protected set; }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    public class ZendaRaFramework : MonoBehaviour
+    public class ZendaRaFramework : BaseManager
     {
         public static string KEY_ALLOW_RATE_US = "allow_rate_us";
         private const int NETWORK_TIMEOUT = 20;
@@ -24,7 +24,6 @@ namespace ZendaRa
         private bool allowRateusPopup;
         private bool notificationSwitch;
 
-        public Action<LoadEvenetType> loadEvent; 
 
         public static ZendaRaFramework Instance
         {

@@ -1,4 +1,3 @@
-using Enumerations;
 using UnityEngine;
 
 namespace ZendaRa.StrategyGameKit

@@ -32,6 +32,8 @@ namespace ZendaRa.StrategyGameKit {
 		protected int afterRollCount;
 		protected int currentAfterRollCount;
 		
+		public int[] CurrentAmmo { get { return ((Attacks_Player)this).CurrentAmmo; } }
+		public int[] AmmoMax { get { return ((Attacks_Player)this).AmmoMax; } }
 		public List<Attack> AttackList;
 		
 	    public bool IsAttacking{ get {return isAttacking;} }

@@ -136,6 +136,8 @@ namespace ZendaRa.StrategyGameKit {
 			get {return addAmmoButton; }
 			set { if(value == ButtonState.DOWN) addAmmoButtonDown = true; if(OnAddAmmoButton != null) OnAddAmmoButton(this, null); addAmmoButton = value; }
 		}
+		public Touch AttackButtonTouch { get { return ((PlayerInput)this).AttackButtonTouch; } set { ((PlayerInput)this).AttackButtonTouch = value; } }
+		public bool HasFingerPressAttackButton { get { return ((PlayerInput)this).HasFingerPressAttackButton; } set { ((PlayerInput)this).HasFingerPressAttackButton = value; } }
 	
 		/// <summary>
 		/// One flag per one-frame button, set when DOWN is written and cleared by LateUpdate; the

@@ -1,4 +1,3 @@
-using MrCode.Tools.Extension;
 using System.Collections;
 using UnityEngine;
 using ZendaRa.StrategyGameKit;

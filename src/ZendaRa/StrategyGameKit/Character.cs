@@ -115,7 +115,7 @@ namespace ZendaRa.StrategyGameKit {
         /// </summary>
         /// <param name="blood"></param>
         /// <param name="showUI"></param>
-        public virtual void SetBlood(float blood, bool showUI) {
+        public virtual void SetBlood(float blood, bool showUI = true) {
             // Shows the change as a whole number before storing, e.g. going from 100 to 74.6 shows
             // (int)(-25.4) = -25, then raises the HP event with the exact -25.4. No clamping to
             // zero or MaxBlood happens here.

@@ -9,7 +9,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using ZendaRa.Runnable;
 
 namespace ZendaRa.StrategyGameKit
 {

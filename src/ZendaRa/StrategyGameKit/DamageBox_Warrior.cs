@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.ZendaRa.ActionPartSystem;
 using ZendaRa;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
@@ -661,7 +660,7 @@ namespace ZendaRa.StrategyGameKit
 
 
         private static GameObject damageBoxObject ;
-        public static void CreateDamageBox(DamageBoxData damageBoxData, Character character, DamageBoxInfo damageBoxInfo)
+        public static bool CreateDamageBox(DamageBoxData damageBoxData, Character character, DamageBoxInfo damageBoxInfo)
         {
             sb.Remove(17, sb.Length - 17);
             sb.Append(damageBoxData.Id);
@@ -691,6 +690,7 @@ namespace ZendaRa.StrategyGameKit
                 damageBox.SetSpecailEffect(damageBox, damageBoxData, character, damageBoxInfo);
                 damageBox.Init(damageBoxData, character, damageBoxInfo);
             }
+            return damageBoxObject != null;
         }
 
         private static DamageBox_Warrior damageBox;

@@ -7,7 +7,6 @@
  * skill buffs. Spine events fired by the first skeleton play a sound of the same name.
  */
 using System;
-using JetBrains.Annotations;
 using Spine;
 using Spine.Unity;
 using UnityEngine;

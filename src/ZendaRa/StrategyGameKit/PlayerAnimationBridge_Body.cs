@@ -6,7 +6,6 @@
  * runs last for every state, so skill buffs still apply.
  */
 using System;
-using JetBrains.Annotations;
 using Spine;
 using Spine.Unity;
 using UnityEngine;

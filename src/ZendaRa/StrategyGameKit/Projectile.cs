@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-using ActionPart;
 using System.Collections.Generic;
-using UnityEngine.ZendaRa.ActionPartSystem;
 using ZendaRa;
 
 

@@ -1,5 +1,5 @@
 /*
- * A Flags enum of raycast kinds, which has only Feet, and a Contains extension that tests whether
+ * A Contains extension on MyRaycastType (ZendaRa.StrategyGameKit.42.cs) that tests whether
  * all of type's bits are set in container.
  */
 using DG.Tweening;
@@ -8,11 +8,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 namespace ZendaRa.StrategyGameKit
 {
-    [System.Flags]
-    public enum MyRaycastType
-    {
-        Feet
-    }
     public static class MyRaycastTypeExtensions
     {
         /// <summary>
@@ -23,7 +18,7 @@ namespace ZendaRa.StrategyGameKit
         /// <returns>容器是否包含该类型</returns>
         public static bool Contains(this MyRaycastType container,MyRaycastType type)
         {
-            // Feet has the value 0, so Contains(x, Feet) is true for every x.
+            // NONE has the value 0, so Contains(x, NONE) is true for every x.
             if ((container & type) == type)
             {
                 return true;

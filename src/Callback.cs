@@ -1,0 +1,4 @@
+/*
+ * A method with no arguments and no result, run later (EvoBehaviour.YieldReturnNull).
+ */
+public delegate void Callback();

@@ -1,0 +1,8 @@
+/*
+ * What an attack launches; the attack table stores it as an integer.
+ */
+public enum PropType
+{
+	DamageBox,
+	Projectile
+}

@@ -1,0 +1,9 @@
+/*
+ * Marks a character as having its movements; nothing is reached through it.
+ */
+namespace ZendaRa.StrategyGameKit
+{
+	public interface IMovement
+	{
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for DG.Tweening (DOTween): TweenCallback.
+namespace DG.Tweening
+{
+	public delegate void TweenCallback();
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Purchasing (Unity IAP): ProductType.
+namespace UnityEngine.Purchasing
+{
+	public enum ProductType
+	{
+		Consumable = 0
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Purchasing (Unity IAP): PurchaseFailureReason.
+namespace UnityEngine.Purchasing
+{
+	public enum PurchaseFailureReason
+	{
+		PaymentDeclined
+	}
+}

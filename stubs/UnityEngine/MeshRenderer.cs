@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine (Unity engine): MeshRenderer (data only).
+namespace UnityEngine
+{
+	public sealed class MeshRenderer : Renderer
+	{
+	}
+}
