@@ -144,7 +144,6 @@ public class HomeSceneMainMenuView : BaseView
     public override void OnEnter(BaseContext context)
     {
         base.OnEnter(context);
-        gameObject.SetActive(true);
         Refresh();
     }
 

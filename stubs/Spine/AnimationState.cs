@@ -37,6 +37,19 @@ namespace Spine
 			return tracks.Exists(entry => entry != null);
 		}
 
+		internal void ClearTrack(int trackIndex)
+		{
+			TrackEntry old = GetCurrent(trackIndex);
+			if (old != null)
+			{
+				tracks[trackIndex] = null;
+				if (End != null)
+				{
+					End(old);
+				}
+			}
+		}
+
 		internal TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
 			Animation animation = data.FindAnimation(animationName);

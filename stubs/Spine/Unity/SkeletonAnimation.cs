@@ -1,7 +1,7 @@
 // Stand-in for Spine.Unity (spine-unity): SkeletonAnimation, a SkeletonRenderer that runs an AnimationState.
 // Prefab fields: "skeletonDataAsset", "initialSkinName", "_animationName" (played from Awake), "loop",
 // "timeScale". Setting AnimationName plays that animation on track 0 with the current loop flag, unless it
-// is already the one on track 0. Update advances the state by Time.deltaTime * timeScale.
+// is already the one on track 0; an empty name clears track 0. Update advances the state by Time.deltaTime * timeScale.
 // CharacterIsPooled is this game's own addition; it is only set.
 using System;
 using UnityEngine;
@@ -48,7 +48,11 @@ namespace Spine.Unity
 			{
 				_animationName = value;
 				TrackEntry entry = state.GetCurrent(0);
-				if (entry == null || entry.animation.name != value)
+				if (string.IsNullOrEmpty(value))
+				{
+					state.ClearTrack(0);
+				}
+				else if (entry == null || entry.animation.name != value)
 				{
 					state.SetAnimation(0, value, loop);
 				}

@@ -170,7 +170,7 @@ namespace UnityEngine.StandIn
 					if (added != null && c.TryGetProperty("fields", out JsonElement fields)) pending.Add(new KeyValuePair<Component, JsonElement>(added, fields));
 				}
 			if (node.TryGetProperty("children", out JsonElement children))
-				foreach (JsonElement child in children.EnumerateArray()) Node(child, t, null, pending);
+				foreach (JsonElement child in children.EnumerateArray()) Node(child, go.transform, null, pending);
 			if (node.TryGetProperty("active", out JsonElement active) && !active.GetBoolean()) go.SetActive(false);
 			return go;
 		}

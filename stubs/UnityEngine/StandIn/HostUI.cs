@@ -105,7 +105,7 @@ namespace UnityEngine.StandIn
 		static partial void Describe(Component c, List<string> parts)
 		{
 			if (c is Text text) parts.Add("\"" + text.text + "\"");
-			else if (c is Button button) parts.Add(button.interactable ? "interactable" : "not interactable");
+			else if (c is Button button) parts.Add(!button.enabled ? "disabled" : button.interactable ? "interactable" : "not interactable");
 			else if (c is Image image) parts.Add("fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));
 			foreach (KeyValuePair<Type, string> d in GUI.lastFrame)
 				if (d.Key != null && d.Key.IsInstanceOfType(c)) parts.Add(d.Value);
