@@ -1,8 +1,10 @@
 /*
- * Plays the game's sound effects and background music by name. MusicStatus and SoundStatus are the
- * player's switches, kept in PlayerPrefs (on until turned off). Turning music off stops the
- * background music; turning it on plays again the music last asked for.
+ * Plays the game's sound effects and background music by name, from the clips named in ZendaRaData's
+ * tone and music lists (Resources "Audio/<name>"). MusicStatus and SoundStatus are the player's switches,
+ * kept in PlayerPrefs (on until turned off). Turning music off stops the background music; turning it
+ * on plays again the music last asked for.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace ZendaRa
@@ -12,8 +14,9 @@ namespace ZendaRa
         private const string MUSIC_STATUS_KEY = "MusicStatus";
         private const string SOUND_STATUS_KEY = "SoundStatus";
 
-        private string currentMusic;
-        private string playingMusic;
+        private Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
+        private AudioSource musicSource;
+        private AudioSource toneSource;
 
         public static AudioManager Instance { get; private set; }
 
@@ -23,7 +26,10 @@ namespace ZendaRa
             set
             {
                 PlayerPrefs.SetInt(MUSIC_STATUS_KEY, value ? 1 : 0);
-                playingMusic = value ? currentMusic : null;
+                if (value)
+                    musicSource.Play();
+                else
+                    musicSource.Stop();
             }
         }
 
@@ -36,23 +42,32 @@ namespace ZendaRa
         private void Awake()
         {
             Instance = this;
+            musicSource = gameObject.AddComponent<AudioSource>();
+            musicSource.loop = true;
+            toneSource = gameObject.AddComponent<AudioSource>();
+            foreach (string clipName in ZendaRaData.Instance.toneNameList)
+                clips[clipName] = Resources.Load<AudioClip>("Audio/" + clipName);
+            foreach (string clipName in ZendaRaData.Instance.musicNameList)
+                clips[clipName] = Resources.Load<AudioClip>("Audio/" + clipName);
         }
 
         public void PlayTone(string toneName)
         {
+            if (SoundStatus && clips.ContainsKey(toneName))
+                toneSource.PlayOneShot(clips[toneName]);
         }
 
         public void PlayMusic(string musicName)
         {
-            currentMusic = musicName;
+            musicSource.clip = clips.ContainsKey(musicName) ? clips[musicName] : null;
             if (MusicStatus)
-                playingMusic = musicName;
+                musicSource.Play();
         }
 
         public void StopMusic()
         {
-            currentMusic = null;
-            playingMusic = null;
+            musicSource.clip = null;
+            musicSource.Stop();
         }
     }
 }

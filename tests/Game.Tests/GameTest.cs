@@ -37,6 +37,15 @@ public abstract class GameTest : IDisposable
 	// Starts the game at a scene, as `dotnet run --project host [-- scene]` does.
 	protected void Start(string scene = "StartScene") => SceneManager.LoadScene(scene);
 
+	// From the start screen to the hub, tapping through the opening story on a fresh profile.
+	protected void GoHome()
+	{
+		Start();
+		Run("wait 3", "tap Canvas/StartSceneView", "wait 3");
+		for (int i = 0; i < 10 && UnityEngine.GameObject.Find("StorySystem/Script01") != null; i++) Run("tap StorySystem/Script01/Button", "wait 0.1");
+		Run("wait 1");
+	}
+
 	// Runs host commands and returns what the game and the host printed.
 	protected string Run(params string[] lines)
 	{

@@ -107,6 +107,7 @@ namespace UnityEngine.StandIn
 			if (c is Text text) parts.Add("\"" + text.text + "\"");
 			else if (c is Button button) parts.Add(!button.enabled ? "disabled" : button.interactable ? "interactable" : "not interactable");
 			else if (c is Image image) parts.Add("fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));
+			else if (c is AudioSource audio && audio.isPlaying) parts.Add("playing \"" + audio.clip.name + "\"");
 			foreach (KeyValuePair<Type, string> d in GUI.lastFrame)
 				if (d.Key != null && d.Key.IsInstanceOfType(c)) parts.Add(d.Value);
 		}
