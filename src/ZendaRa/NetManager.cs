@@ -19,7 +19,6 @@ namespace ZendaRa
 	public class NetManager : MonoBehaviour
 	{
 		private TcpClient client;
-		private NetworkStream stream;
 		private float heartBeatTimer;
 		private readonly Queue<IMessage> received = new Queue<IMessage>();
 		private readonly Dictionary<Type, ServerToClientHandler> handlers = new Dictionary<Type, ServerToClientHandler>();
@@ -38,23 +37,24 @@ namespace ZendaRa
 
 		public void SendMessage(IMessage msg)
 		{
-			if (client == null)
+			TcpClient connected = client;
+			if (connected == null)
 			{
 				string[] address = ZendaRaData.Instance.networkConfig.serverAddress.Split(':');
-				client = new TcpClient(address[0], int.Parse(address[1]));
-				stream = client.GetStream();
-				new Thread(Receive) { IsBackground = true }.Start();
+				client = connected = new TcpClient(address[0], int.Parse(address[1]));
+				new Thread(() => Receive(connected)) { IsBackground = true }.Start();
 			}
 			byte[] body = msg.ToByteArray();
 			byte[] frame = new byte[8 + body.Length];
 			BitConverter.GetBytes(Converter.GetBigEndian(body.Length)).CopyTo(frame, 0);
 			BitConverter.GetBytes(Converter.GetBigEndian(ProtoDic.GetProtoIdByProtoType(msg.GetType()))).CopyTo(frame, 4);
 			body.CopyTo(frame, 8);
-			stream.Write(frame, 0, frame.Length);
+			connected.GetStream().Write(frame, 0, frame.Length);
 		}
 
-		void Receive()
+		void Receive(TcpClient connected)
 		{
+			NetworkStream stream = connected.GetStream();
 			byte[] header = new byte[8];
 			try
 			{
@@ -74,7 +74,7 @@ namespace ZendaRa
 			catch (Exception e)
 			{
 				Debug.Log("NetManager: disconnected, " + (e is EndOfStreamException ? DisType.Disconnect : DisType.Exception) + ": " + e.Message);
-				client.Close();
+				connected.Close();
 				client = null;
 			}
 		}
