@@ -125,7 +125,7 @@ public class ChoseClothUIManager : MonoBehaviour
         IapEventArgs iapEventArgs = (IapEventArgs)args;
         if (iapEventArgs.Success)
         {
-            if (iapEventArgs.iapProductId == currentIapProduct.Id)
+            if (currentIapProduct != null && iapEventArgs.iapProductId == currentIapProduct.Id)
             {
                 GameData.Instance.equipDataDictionary[GameData.Instance.iapProductDictionary[clothInfo.IapProductId].ObjectId].Own = true;
                 scrollRectHelper.RefreshLock(scrollRectHelper.CurrentIndex);

@@ -130,7 +130,7 @@ public class ChoseHelmetUIManager : MonoBehaviour
     public void OnPurchaseEnd(object sender, EventArgs args)
     {
         IapEventArgs iapEvent = (IapEventArgs) args;
-        if (iapEvent.Success && iapEvent.iapProductId == currentIapProduct.Id)
+        if (currentIapProduct != null && iapEvent.Success && iapEvent.iapProductId == currentIapProduct.Id)
         {
             GameData.Instance.equipDataDictionary[GameData.Instance.iapProductDictionary[helmetInfo.IapProductId].ObjectId].Own = true;
             scrollRectHelper.RefreshLock(scrollRectHelper.CurrentIndex);

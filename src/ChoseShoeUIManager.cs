@@ -137,7 +137,7 @@ public class ChoseShoeUIManager : MonoBehaviour
     public void OnPurchaseEnd(object sender, EventArgs args)
     {
         var iapEvent = (IapEventArgs) args;
-        if (iapEvent.Success && iapEvent.iapProductId == currentIapProduct.Id)
+        if (currentIapProduct != null && iapEvent.Success && iapEvent.iapProductId == currentIapProduct.Id)
         {
             GameData.Instance.equipDataDictionary[GameData.Instance.iapProductDictionary[shoeInfo.IapProductId].ObjectId].Own = true;
             scrollRectHelper.RefreshLock(scrollRectHelper.CurrentIndex);

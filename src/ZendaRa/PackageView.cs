@@ -562,6 +562,7 @@ namespace ZendaRa
                 {
                     composeBtn.enabled = false;
                     composeBtn.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["btnSpriteArray"]["btn_gray"];
+                    break;
                 }
                 else
                 {

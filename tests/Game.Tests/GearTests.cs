@@ -43,7 +43,7 @@ public class GearTests : GameTest
 	{
 		GoHome();
 		string page = OpenPage("helmet", 1);
-		Assert.Contains("button_coin fill 1 interactable\n      Text \"200\"", Run("show " + page));
+		Assert.Contains("button_coin fill 1 interactable\n    Text \"200\"", Run("show " + page));
 		Run("tap " + page + "button_coin", "wait 1");
 		Assert.Equal(300, Profile.Gold);
 		Assert.True(GameData.Instance.equipDataDictionary["202"].Own);
@@ -124,17 +124,24 @@ public class GearTests : GameTest
 	public void APaidPackCreditsItsGoldAndAPaidItemUnlocks()
 	{
 		GoHome();
+		Profile.Gold = 100;
+		string page = OpenPage("helmet", 1);
 		StandInStore.Paid = true;
 		try
 		{
-			Run("tap " + Hub + "CoinDisplay/Button_add", "wait 1", "tap UIRoot/Shop/box1 (1)/Button", "wait 1");
-			Assert.Equal(500 + GameData.Instance.rechargeDataList[1].diamondCount, Profile.Gold);
-			Assert.DoesNotContain("Shop", Run("show UIRoot"));
+			Run("tap " + page + "button_coin", "wait 1", "tap UIRoot/NoGoldTipView/bg/confirm", "wait 1");
+			string bought = Run("tap UIRoot/Shop/box1 (1)/Button", "wait 1");
+			Assert.DoesNotContain("Exception", bought);
+			Assert.Equal(100 + GameData.Instance.rechargeDataList[1].diamondCount, Profile.Gold);
+			string shown = Run("show UIRoot");
+			Assert.DoesNotContain("Shop", shown);
+			Assert.DoesNotContain("NoGoldTipView", shown);
 
-			string page = OpenPage("helmet", 3);
-			Assert.Contains("button_iab fill 1 interactable\n      Text \"$1.99\"", Run("show " + page));
-			Run("tap " + page + "button_iab", "wait 1");
+			Run("tap " + page + "scrollrect/right_arrow", "wait 1", "tap " + page + "scrollrect/right_arrow", "wait 1");
+			Assert.Contains("button_iab fill 1 interactable\n    Text \"$1.99\"", Run("show " + page));
+			Assert.DoesNotContain("Exception", Run("tap " + page + "button_iab", "wait 1"));
 			Assert.True(GameData.Instance.equipDataDictionary["204"].Own);
+			Assert.Equal(100 + GameData.Instance.rechargeDataList[1].diamondCount, Profile.Gold);
 			Assert.Contains("button_choose fill 1 interactable", Run("show " + page));
 		}
 		finally
@@ -164,9 +171,9 @@ public class GearTests : GameTest
 	public void AGunInTheOtherSlotCannotBeChosenAgain()
 	{
 		GoHome();
-		Assert.Contains("Text \"Uzi\"\n    button_choose fill 1 disabled", Run("show " + OpenPage("gun", 1)));
+		Assert.Contains("Text \"Uzi\"\n  button_choose fill 1 disabled", Run("show " + OpenPage("gun", 1)));
 		Run("tap " + Hub + "Button_gun1", "wait 1", "tap " + Hub + "gun1/bg_down/scrollrect/left_arrow", "wait 1");
-		Assert.Contains("Text \"Pistol\"\n    button_choose fill 1 disabled", Run("show " + Hub + "gun1/bg_down"));
+		Assert.Contains("Text \"Pistol\"\n  button_choose fill 1 disabled", Run("show " + Hub + "gun1/bg_down"));
 		Assert.Equal(new[] { "1001", "1002" }, Profile.WeaponId);
 	}
 

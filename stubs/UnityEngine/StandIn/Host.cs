@@ -88,14 +88,13 @@ namespace UnityEngine.StandIn
 		public static GameObject Find(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
-			foreach (GameObject root in Runner.roots.ToArray())
-			{
-				GameObject found = Walk(root, parts, 0);
-				if (found != null) return found;
-			}
+			GameObject found = Walk(Runner.roots.ToArray(), parts, 0);
+			if (found != null) return found;
 			if (parts.Length == 1)
 			{
-				List<GameObject> named = Runner.AllGameObjects().FindAll(g => g.name == path && g.activeInHierarchy);
+				string name = Nth(path, out int nth);
+				List<GameObject> named = Runner.AllGameObjects().FindAll(g => g.name == name && g.activeInHierarchy);
+				if (nth > 0) return nth <= named.Count ? named[nth - 1] : null;
 				if (named.Count == 1) return named[0];
 				if (named.Count > 1)
 				{
@@ -107,14 +106,27 @@ namespace UnityEngine.StandIn
 			return null;
 		}
 
-		static GameObject Walk(GameObject go, string[] parts, int i)
+		// A name may end in #N: the N-th active object of that name (among its siblings), for pooled copies
+		// that all share one name.
+		static string Nth(string part, out int nth)
 		{
-			if (!go.activeSelf || go.name != parts[i]) return null;
-			if (i == parts.Length - 1) return go;
-			foreach (Transform child in go.transform.children.ToArray())
+			int hash = part.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(part.Substring(hash + 1), out nth) && nth > 0) return part.Substring(0, hash);
+			nth = 0;
+			return part;
+		}
+
+		static GameObject Walk(IEnumerable<GameObject> level, string[] parts, int i)
+		{
+			string name = Nth(parts[i], out int nth);
+			foreach (GameObject go in level)
 			{
-				GameObject found = Walk(child.gameObject, parts, i + 1);
-				if (found != null) return found;
+				if (!go.activeSelf || go.name != name || --nth > 0) continue;
+				if (i == parts.Length - 1) return go;
+				List<GameObject> children = new List<GameObject>();
+				foreach (Transform child in go.transform.children.ToArray()) children.Add(child.gameObject);
+				GameObject found = Walk(children, parts, i + 1);
+				if (found != null || nth == 0) return found;
 			}
 			return null;
 		}
