@@ -30,9 +30,14 @@ public static partial class Scenes
 		new GameObject("EventSystem").AddComponent<EventSystem>();
 	}
 
-	// The test scene holds the same; FightSceneManager loads the framework itself there and adds the test panel.
+	// The test scene holds the same, plus the developer keys (speed, editor pause, right-drag camera);
+	// FightSceneManager loads the framework itself there and adds the test panel.
 	static void FightScene_Test()
 	{
 		FightScene();
+		GameObject tools = new GameObject("DevTools");
+		tools.AddComponent<TimeMachine>();
+		tools.AddComponent<KeyBoardExtension>();
+		tools.AddComponent<CameraSlider>();
 	}
 }

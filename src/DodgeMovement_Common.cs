@@ -75,7 +75,7 @@ public class DodgeMovement_Common : DodgeMovement
 			return true;
 		}
 
-		speed = character.CharacterData.speedback * Time.deltaTime;
+		speed = character.CharacterData.monsterData.speedback * Time.deltaTime;
 
 
 		if (character.FacingDirection == -1) 

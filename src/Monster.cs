@@ -208,6 +208,7 @@ public class Monster : Character
         ColliderController.RagdollSwitch(false);
         activeMovement = null;
         nextMovement = null;
+        launchMovement = false;
 
         Invoke("LaunchMovement", MovementRunDelay);
         ChangeSortingOrder();

@@ -59,7 +59,8 @@ namespace ZendaRa
             {
                 go.SetActive(false);
             }
-            List<GameObject> pool = GetPool(poolNames[go]);
+            // An object no pool made (the player, killed while frozen) goes to a pool of its own name.
+            List<GameObject> pool = GetPool(poolNames.ContainsKey(go) ? poolNames[go] : go.name);
             if (!pool.Contains(go))
             {
                 pool.Add(go);

@@ -1,35 +1,187 @@
+// [fight-monsters] The monsters' side of the fight: they come, hit and grab the player, who breaks free by
+// tapping fast; a Frost's breath freezes the player, a Mother calls a crawler; a dead player goes home.
+// Then the buff rules the fight rests on: a buff does not stack or refresh, ends after its duration, and
+// the anti-freeze buffs keep a freezing hit from freezing.
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
 public class FightMonstersTests : GameTest
 {
-	readonly ITestOutputHelper log;
-	public FightMonstersTests(ITestOutputHelper log) { this.log = log; }
+	static Player Player => GunBloodGameData.Instance.MainPlayer;
 
-	string EnterFirstFloor(string progress = null)
+	static Monster[] Monsters(string monsterId) =>
+		UnityEngine.Object.FindObjectsOfType<Monster>().Where(m => m.CharacterData.monsterData.Id == monsterId).ToArray();
+
+	// From a fresh save to the first open floor of the main mission, as the player taps there. With a
+	// progress, the save has reached that floor first (3001: a Frost at 8 and a Mother at 14).
+	string EnterFloor(string progress = null)
 	{
 		GoHome();
 		if (progress != null) GameData.Instance.profileList[0].MainMissionProgress = progress;
-		return Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "tap UIRoot/StageView/box_2/floorbg/content/Button_floor(Clone)", "wait 3");
+		string output = Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "tap UIRoot/StageView/box_2/floorbg/content/Button_floor(Clone)", "wait 3");
+		Assert.Equal(progress ?? "1001", GunBloodGameData.Instance.currentStageId);
+		return output;
+	}
+
+	// Lets the fight go on until done holds, at most that many seconds; returns what was printed.
+	string RunUntil(Func<bool> done, float seconds)
+	{
+		string output = "";
+		for (float t = 0; t < seconds && !done(); t += 0.1f) output += Run("wait 0.1");
+		Assert.True(done(), "not within " + seconds + " s");
+		return output;
 	}
 
 	[Fact]
-	public void Explore()
+	public void LeftAloneThePlayerIsHitAndAtZeroTheGameGoesHome()
 	{
-		log.WriteLine(EnterFirstFloor("3001")); log.WriteLine(GunBloodGameData.Instance.currentStageId);
-		Player p = GunBloodGameData.Instance.MainPlayer;
-		bool tapped = false;
-		for (int i = 0; i < 240 && p != null; i++)
-		{
-			string o = Run("wait 0.25");
-			if (false && !tapped && p.CurrentMovement == p.StruggleMovement) { tapped = true; for (int k = 0; k < 12; k++) o += Run("touch 640 360", "wait 0.05", "untouch", "wait 0.05"); }
-			string ms = string.Join(" | ", UnityEngine.Object.FindObjectsOfType<Monster>().Select(m => m.name + " x" + m.transform.position.x.ToString("0.0") + " " + (m.CurrentMovement == null ? "-" : m.CurrentMovement.GetType().Name) + " hp" + m.Blood + " " + m.AnimationState + " " + string.Join(",", m.BuffList.Select(b => b.GetType().Name))));
-			log.WriteLine(i * 0.25 + "s P " + p.transform.position.x.ToString("0.0") + " " + (p.CurrentMovement == null ? "-" : p.CurrentMovement.GetType().Name) + " hp" + p.Blood + " ts" + p.TimeScale + " " + string.Join(",", p.BuffList.Select(b => b.GetType().Name)) + " :: " + ms + " " + o.Replace("\n", " / "));
-		}
+		EnterFloor();
+		Player player = Player;
+		string output = RunUntil(() => player.Blood < player.MaxBlood, 10);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<Monster>(), m => Mathf.Abs(m.transform.position.x - player.transform.position.x) < 2);
+		Assert.Matches("HPBarUp fill 0\\.9", Run("show Player - No.1/Canvas"));
+
+		output += RunUntil(() => FightSceneManager.Instance.GameEnd, 90);
+		Assert.Equal(0, player.Blood);
+		output += Run("wait 1.3", "scene");
+		Assert.EndsWith("FightScene\n", output);
+		output += Run("wait 1", "scene");
+		Assert.EndsWith("HomeScene\n", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void AGrabStartsTheStruggleAndTheTapsItNeedsFreeThePlayerAndKillTheMonster()
+	{
+		EnterFloor();
+		Player player = Player;
+		RunUntil(() => player.CurrentMovement == player.StruggleMovement, 20);
+		Monster walker = player.StruggleMovement.StruggleMonster;
+		Assert.Equal("100", walker.CharacterData.monsterData.Id);
+
+		int taps = walker.CharacterData.monsterData.clickCondition;
+		for (int i = 1; i < taps; i++) Run("touch 640 360", "wait 0.05", "untouch", "wait 0.05");
+		Assert.Same(player.StruggleMovement, player.CurrentMovement);
+		Assert.False(walker.IsDead);
+
+		string output = Run("touch 640 360", "wait 0.05", "untouch", "wait 0.05");
+		Assert.True(walker.IsDead);
+		Assert.Equal(0, walker.Blood);
+		output += RunUntil(() => player.CurrentMovement == player.IdleMovement, 2);
+		Assert.True(player.Blood > 0);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void AFrostsBreathFreezesThePlayerForTwoSeconds()
+	{
+		EnterFloor("3001");
+		Player player = Player;
+		string output = RunUntil(() => player.ContainsBuff(BuffType.Buff_Freeze), 10);
+		Assert.Contains("bingdong(Clone)", Run("show Player - No.1"));
+
+		// Held back (as the left pad does), a frozen player does not move until the freeze is over.
+		player.Input.HorizontalAxis = -1;
+		float x = player.transform.position.x;
+		output += Run("wait 1.5");
+		Assert.Equal(x, player.transform.position.x);
+		Assert.True(player.ContainsBuff(BuffType.Buff_Freeze));
+		output += Run("wait 0.6");
+		Assert.False(player.ContainsBuff(BuffType.Buff_Freeze));
+		Assert.DoesNotContain("bingdong(Clone)", Run("show Player - No.1"));
+		output += Run("wait 0.3");
+		Assert.True(player.transform.position.x < x);
+
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void AMotherCallsACrawlerWhenItComes()
+	{
+		string output = EnterFloor("3001");
+		Monster mother = Monsters("104").Single();
+		Monster crawler = Monsters("103").Single();
+		Assert.Contains(mother.name + "召唤了一只小爬虫", output);
+		Assert.Contains(crawler, CharacterLoader.Instance.OpponentTeamList);
+		Assert.Equal(3, CharacterLoader.Instance.OpponentTeamList.Count);
+		Assert.Equal(mother.MaxBlood, mother.Blood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A hit that empties a frozen player's blood: the freeze ends the player, and the fail flow still goes home.
+	[Fact]
+	public void APlayerKilledWhileFrozenStillFailsAndGoesHome()
+	{
+		EnterFloor("3001");
+		Player player = Player;
+		RunUntil(() => player.ContainsBuff(BuffType.Buff_Freeze), 10);
+		player.SetBlood(1, false);
+		DamageBox_Warrior.CreateDamageBox(GameData.Instance.damageBoxDataDictionary["31001"], Monsters("102").Single(), new DamageBoxInfo());
+		string output = RunUntil(() => FightSceneManager.Instance.GameEnd, 10);
+		Assert.Equal(0, player.Blood);
+		output += Run("wait 2.5", "scene");
+		Assert.EndsWith("HomeScene\n", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// The Frost's AI row: one dodge at 100 % per target, so it dodges after its first attack only.
+	[Fact]
+	public void AFrostDodgesAfterItsFirstAttackOnly()
+	{
+		EnterFloor("3001");
+		Monster frost = Monsters("102").Single();
+		RunUntil(() => frost.CurrentMovement == frost.Attacks, 10);
+		RunUntil(() => frost.CurrentMovement != frost.Attacks, 5);
+		Assert.Same(frost.DodgeMovement, frost.CurrentMovement);
+		Vector3 start = frost.transform.position;
+		Run("wait 0.25");
+		Assert.True((frost.transform.position - start).magnitude > 0.2f);
+
+		RunUntil(() => frost.CurrentMovement == frost.Attacks, 10);
+		RunUntil(() => frost.CurrentMovement != frost.Attacks, 5);
+		Assert.Same(frost.IdleMovement, frost.CurrentMovement);
+	}
+
+	[Fact]
+	public void ASecondFreezeNeitherStacksNorRefreshesAndTheFreezeEndsAfterItsDuration()
+	{
+		EnterFloor();
+		Player player = Player;
+		Monster walker = Monsters("100").Single();
+		BuffData freeze = GameData.Instance.buffDataDictionary["3"];
+
+		BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(freeze), walker, player);
+		Assert.Equal(0, player.TimeScale);
+		Run("wait 1");
+		BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(freeze), walker, player);
+		Assert.Single(player.GetComponents<Buff_Freeze>());
+		Assert.Single(player.BuffList.OfType<Buff_Freeze>());
+
+		Run("wait 1.05");
+		Assert.Empty(player.GetComponents<Buff_Freeze>());
+		Assert.False(player.ContainsBuff(BuffType.Buff_Freeze));
+		Assert.Equal(1, player.TimeScale);
+	}
+
+	[Theory]
+	[InlineData(BuffType.Buff_AntiFreeze)]
+	[InlineData(BuffType.Buff_AntiFreeze_Temp)]
+	public void AnAntiFreezeBuffKeepsTheFrostsHitFromFreezing(BuffType anti)
+	{
+		EnterFloor("3001");
+		Player player = Player;
+		BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(BuffSystem.GetInstance().CreateDefaultBuffData(anti)), player, player);
+		RunUntil(() => player.Blood < player.MaxBlood, 10);
+		Run("wait 0.1");
+		Assert.False(player.ContainsBuff(BuffType.Buff_Freeze));
+
+		BuffSystem.GetInstance().ForceRemoveSingleBuff(anti, player);
+		float blood = player.Blood;
+		RunUntil(() => player.Blood < blood && player.ContainsBuff(BuffType.Buff_Freeze), 10);
 	}
 }

@@ -182,9 +182,22 @@ namespace UnityEngine.StandIn
 		internal static void Register(Component c)
 		{
 			Type t = c.GetType();
-			if (FindMethod(t, "Update", 0) != null) updaters.Add(c);
-			if (FindMethod(t, "LateUpdate", 0) != null) lateUpdaters.Add(c);
-			if (FindMethod(t, "OnGUI", 0) != null) guiUpdaters.Add(c);
+			if (FindMethod(t, "Update", 0) != null) AddInOrder(updaters, c);
+			if (FindMethod(t, "LateUpdate", 0) != null) AddInOrder(lateUpdaters, c);
+			if (FindMethod(t, "OnGUI", 0) != null) AddInOrder(guiUpdaters, c);
+		}
+
+		// The project's Script Execution Order: FightView reads the field touches into the player's input
+		// before the player's scripts run; the rest (0) in the order they were added.
+		static readonly Dictionary<string, int> executionOrder = new Dictionary<string, int> { ["FightView"] = -100 };
+
+		static int Order(Component c) { return executionOrder.TryGetValue(c.GetType().Name, out int order) ? order : 0; }
+
+		static void AddInOrder(List<Component> list, Component c)
+		{
+			int i = list.Count;
+			while (i > 0 && Order(list[i - 1]) > Order(c)) i--;
+			list.Insert(i, c);
 		}
 
 		// Brings the object and what is under it in line with its active state: Awake (once) and
