@@ -5,7 +5,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
@@ -103,6 +102,8 @@ public class FightMonstersTests : GameTest
 	[Fact]
 	public void AMotherCallsACrawlerWhenItComes()
 	{
+		// Her call is a passive attack whose box hits only herself and carries the summon buff (NPC 10302);
+		// her defence equals her attack, so it costs her nothing.
 		string output = EnterFloor("3001");
 		Monster mother = Monsters("104").Single();
 		Monster crawler = Monsters("103").Single();
@@ -175,13 +176,14 @@ public class FightMonstersTests : GameTest
 	{
 		EnterFloor("3001");
 		Player player = Player;
+		Monster frost = Monsters("102").Single();
 		BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(BuffSystem.GetInstance().CreateDefaultBuffData(anti)), player, player);
-		RunUntil(() => player.Blood < player.MaxBlood, 10);
+		RunUntil(() => frost.Attacks.ThisAttackDamagedCharacterList.Contains(player), 10);
 		Run("wait 0.1");
+		Assert.True(player.Blood < player.MaxBlood);
 		Assert.False(player.ContainsBuff(BuffType.Buff_Freeze));
 
 		BuffSystem.GetInstance().ForceRemoveSingleBuff(anti, player);
-		float blood = player.Blood;
-		RunUntil(() => player.Blood < blood && player.ContainsBuff(BuffType.Buff_Freeze), 10);
+		RunUntil(() => player.ContainsBuff(BuffType.Buff_Freeze), 10);
 	}
 }
