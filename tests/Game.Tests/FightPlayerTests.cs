@@ -114,6 +114,7 @@ public class FightPlayerTests : GameTest
 		NewWorld();
 		GoHome();
 		Assert.True(GameData.Instance.stageDataDictionary["1001"].Clear);
+		Assert.EndsWith("fill 1 interactable", Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "show Button_floor(Clone)#2").Split('\n')[0]);
 	}
 
 	// ---- the damage rule, through CharacterHurtBox.Damage with a damage box of the attacker ----
