@@ -1,7 +1,7 @@
 // [fight-world] Around the fighting: drops, the treasure, doors between floors and side rooms, the lift, the
 // pause, the bag in a fight and the stories.
-// The HUD has no walking pad yet (fight-player), so "standing by" something puts the player there; killing
-// goes through the game's own path (blood to zero, CharacterHurtBox.Damage, DeathMovement, Kill).
+// Walking and shooting are fight-player's: "standing by" something puts the player at that x, and a kill goes
+// through the game's own path (blood to zero, CharacterHurtBox.Damage, DeathMovement, Kill) with a known drop.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -32,7 +32,7 @@ public class FightWorldTests : GameTest
 		Run("tap UIRoot/StageView/box_2/floorbg/content/floor", "wait 3");
 	}
 
-	// The player walks to x (no walking pad yet) and the checks run.
+	// The player stands at x long enough for the doors' and treasures' checks to run.
 	string StandAt(float x)
 	{
 		MainPlayer.transform.position = new Vector3(x, MainPlayer.transform.position.y, 0);
