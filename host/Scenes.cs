@@ -11,6 +11,9 @@ public static partial class Scenes
 		Runner.RegisterScene("HomeScene", 1, HomeScene);
 		Runner.RegisterScene("FightScene", 2, FightScene);
 		Runner.RegisterScene("FightScene_Test", 3, FightScene_Test);
+		// The project's Script Execution Order: FightView reads the field touches into the player's input
+		// before the player's scripts run.
+		Runner.ExecutionOrder["FightView"] = -100;
 	}
 
 	static GameObject MainCamera()

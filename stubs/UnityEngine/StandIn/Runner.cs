@@ -187,11 +187,11 @@ namespace UnityEngine.StandIn
 			if (FindMethod(t, "OnGUI", 0) != null) AddInOrder(guiUpdaters, c);
 		}
 
-		// The project's Script Execution Order: FightView reads the field touches into the player's input
-		// before the player's scripts run; the rest (0) in the order they were added.
-		static readonly Dictionary<string, int> executionOrder = new Dictionary<string, int> { ["FightView"] = -100 };
+		// The project's Script Execution Order, by script name (the host sets it); the rest (0) in the
+		// order they were added.
+		public static readonly Dictionary<string, int> ExecutionOrder = new Dictionary<string, int>();
 
-		static int Order(Component c) { return executionOrder.TryGetValue(c.GetType().Name, out int order) ? order : 0; }
+		static int Order(Component c) { return ExecutionOrder.TryGetValue(c.GetType().Name, out int order) ? order : 0; }
 
 		static void AddInOrder(List<Component> list, Component c)
 		{
