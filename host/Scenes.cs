@@ -14,6 +14,9 @@ public static partial class Scenes
 		// The project's Script Execution Order: FightView reads the field touches into the player's input
 		// before the player's scripts run.
 		Runner.ExecutionOrder["FightView"] = -100;
+		// The project's layers (ZendaRa.StrategyGameKit.Layer).
+		string[] layers = { "Ground", "Wall", "Player", "Enemy", "PassThrough", "PlayerProjectile", "OpponentProjectile", "AllProjectile", "PlayerBase", "EnemyBase" };
+		layers.CopyTo(Runner.LayerNames, 8);
 	}
 
 	static GameObject MainCamera()

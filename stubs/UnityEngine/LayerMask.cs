@@ -1,13 +1,10 @@
-// Stand-in for UnityEngine (Unity engine): LayerMask, with the project's layer names.
+// Stand-in for UnityEngine (Unity engine): LayerMask. The layer names are Unity's built-in ones and the
+// project's, which the host sets (Runner.LayerNames).
 namespace UnityEngine
 {
 	public struct LayerMask
 	{
-		// Unity's built-in layers and the project's (src ZendaRa.StrategyGameKit.Layer).
-		internal static readonly string[] Names = {
-			"Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-			"Ground", "Wall", "Player", "Enemy", "PassThrough", "PlayerProjectile", "OpponentProjectile", "AllProjectile",
-			"PlayerBase", "EnemyBase", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+		static string[] Names { get { return StandIn.Runner.LayerNames; } }
 
 		public static int NameToLayer(string layerName)
 		{

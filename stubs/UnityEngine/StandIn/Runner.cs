@@ -191,6 +191,11 @@ namespace UnityEngine.StandIn
 		// order they were added.
 		public static readonly Dictionary<string, int> ExecutionOrder = new Dictionary<string, int>();
 
+		// The project's Tags and Layers: Unity's built-in layer names; the host adds the project's.
+		public static readonly string[] LayerNames = {
+			"Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "", "", "",
+			"", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+
 		static int Order(Component c) { return ExecutionOrder.TryGetValue(c.GetType().Name, out int order) ? order : 0; }
 
 		static void AddInOrder(List<Component> list, Component c)
