@@ -24,7 +24,10 @@ public class GearTests : GameTest
 	public void ChoosingAnotherGunEquipsItAlsoAfterARestart()
 	{
 		GoHome();
-		string page = OpenPage("gun", 2);
+		string page = OpenPage("gun", 0);
+		// A drag on the carousel from the third item to the first brings the third to the middle.
+		string items = page + "scrollrect/mask/Panel/gun_item(Clone)";
+		Run("press " + items + "#3", "wait 0.2", "release " + items + "#1", "wait 2");
 		Assert.Contains("Text \"Shotgun\"", Run("show " + page + "power"));
 		Run("tap " + page + "button_coin", "tap " + page + "button_choose", "wait 1");
 		Assert.Equal("1003", Profile.WeaponId[0]);

@@ -41,7 +41,12 @@ namespace UnityEngine.StandIn
 				Console.WriteLine("tap: " + path + (button != null ? " is not interactable" : " takes no tap"));
 		}
 
-		// press: pointer enter, down and begin-drag on PATH, the pointer held over UI; release: up, end-drag, exit.
+		// press: pointer enter, down and begin-drag on PATH, the pointer held over UI; release: up, drag, end-drag,
+		// exit. Released on another object, the pointer has moved there: the drag from the pressed object carries
+		// that delta. Drag events go to the nearest object up the hierarchy that takes them, as in Unity.
+		static GameObject pressed;
+		static Vector2 pressPoint;
+
 		static void Press(string path, bool down)
 		{
 			GameObject go = Find(path);
@@ -52,17 +57,29 @@ namespace UnityEngine.StandIn
 			if (down)
 			{
 				EventSystem.selected = go;
+				pressed = go;
+				pressPoint = e.position;
 				Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(e));
 				Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
-				Send<IBeginDragHandler>(go, h => h.OnBeginDrag(e));
+				Send<IBeginDragHandler>(DragTarget(go), h => h.OnBeginDrag(e));
 			}
 			else
 			{
+				GameObject from = pressed != null ? pressed : go;
+				e.delta = pressed != null ? new Vector2(e.position.x - pressPoint.x, e.position.y - pressPoint.y) : Vector2.zero;
+				pressed = null;
 				Send<IPointerUpHandler>(go, h => h.OnPointerUp(e));
-				Send<IDragHandler>(go, h => h.OnDrag(e));
-				Send<IEndDragHandler>(go, h => h.OnEndDrag(e));
+				Send<IDragHandler>(DragTarget(from), h => h.OnDrag(e));
+				Send<IEndDragHandler>(DragTarget(from), h => h.OnEndDrag(e));
 				Send<IPointerExitHandler>(go, h => h.OnPointerExit(e));
 			}
+		}
+
+		static GameObject DragTarget(GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<IDragHandler>() != null) return t.gameObject;
+			return go;
 		}
 
 		// touch X Y: a finger on the field at that screen pixel (not over UI), held until untouch.
