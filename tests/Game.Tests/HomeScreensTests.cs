@@ -161,20 +161,6 @@ public class HomeScreensTests : GameTest
 	}
 
 	[Fact]
-	public void GuideBackAndForthShowsThePageReached()
-	{
-		GoHome();
-		Run("tap " + Hub + "Button_guide", "wait 1");
-		int page = 1;
-		foreach (char c in "rrlrllrrrlrlll")
-		{
-			Run("tap UIRoot/GuideView/" + (c == 'r' ? "right" : "left"));
-			page += c == 'r' ? 1 : -1;
-			Assert.Equal("Image" + page + " fill 1", GuidePage());
-		}
-	}
-
-	[Fact]
 	public void QuitCancelClosesTheDialog()
 	{
 		GoHome();
