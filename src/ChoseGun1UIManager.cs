@@ -56,7 +56,7 @@ public class ChoseGun1UIManager : MonoBehaviour
             buttonChose.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["btnSpriteArray"]["btn_gray"];
             buttonChose.enabled = false;
             int gunIndex = scrollRectHelper1.CurrentIndex;
-            GameData.Instance.profileList[0].WeaponId[1] = gunDataList[gunIndex].Id;
+            GameData.Instance.profileList[0].WeaponId[1] = scrollRectHelper1.weaponDataList1[gunIndex].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
             Singleton<IxdaRen>.Instance.PostNotification("EQUIP_GUN1", this, EventArgs.Empty);
         }
@@ -204,7 +204,7 @@ public class ChoseGun1UIManager : MonoBehaviour
         damageProgressBar.fillAmount = gunInfo.attackValue / globalData["3"].value;
         damageValue.text = "" + (gunInfo.attackValue);
         recoilValue.text = "" + gunInfo.maximumrecoil;
-        recoilProgressBar.fillAmount = gunInfo.capasity / globalData["7"].value;
+        recoilProgressBar.fillAmount = gunInfo.maximumrecoil / globalData["7"].value;
         reloadTimeValue.text = "" + (gunInfo.clipFedTime);
         reloadTimeProgressBar.fillAmount = gunInfo.clipFedTime / globalData["6"].value;
         fireRateValue.text = "" + (gunInfo.fireRate);

@@ -52,7 +52,7 @@ public class ChoseGunUIManager : MonoBehaviour
             buttonChose.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["btnSpriteArray"]["btn_gray"];
             buttonChose.enabled = false;
             int gunIndex = scrollRectHelper.CurrentIndex;
-            GameData.Instance.profileList[0].WeaponId[0] = gunDataList[gunIndex].Id;
+            GameData.Instance.profileList[0].WeaponId[0] = scrollRectHelper.weaponDataList[gunIndex].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
             Singleton<IxdaRen>.Instance.PostNotification("EQUIP_GUN", this, EventArgs.Empty);
         }
@@ -182,7 +182,7 @@ public class ChoseGunUIManager : MonoBehaviour
         }
         damageProgressBar.fillAmount = gunInfo.attackValue / globalData["3"].value;
         damageValue.text = "" + (gunInfo.attackValue);
-        recoilProgressBar.fillAmount = gunInfo.capasity / globalData["7"].value;
+        recoilProgressBar.fillAmount = gunInfo.maximumrecoil / globalData["7"].value;
         recoilValue.text = "" + gunInfo.maximumrecoil;
         reloadTimeProgressBar.fillAmount = gunInfo.clipFedTime / globalData["6"].value;
         reloadTimeValue.text = "" + (gunInfo.clipFedTime);

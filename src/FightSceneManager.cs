@@ -395,7 +395,7 @@ public class FightSceneManager : MonoBehaviour
             {
                 if (!GunBloodGameData.Instance.currentStageId.Equals("1097") && !GunBloodGameData.Instance.currentStageId.Equals("1098") && !GunBloodGameData.Instance.currentStageId.Equals("1099"))
                 {
-                    GameData.Instance.profileDictionary["0"].MainMissionProgress = GameData.Instance.stageDataDictionary[GunBloodGameData.Instance.currentStageId].nextStageId;
+                    GameData.Instance.profileDictionary["0"].MainMissionProgress = GunBloodGameData.Instance.currentStageId;
                 }
             }
         }

@@ -207,7 +207,7 @@ public class FightView : BaseView
 
     void OnGoldChange(object sender, EventArgs e)
     {
-
+        GoldText.text = endlessGoldText.text = DropPackManager.Instance.GetTotalGold().ToString();
     }
 
     void LateUpdate()

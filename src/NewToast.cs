@@ -19,11 +19,16 @@ public class NewToast : MonoBehaviour
         Instance = null;
     }
 
-    // Use this for initialization
-    void Start()
+    // Written when created, so a ToastContext's view entering after it writes its own content over it.
+    void Awake()
     {
         describeText = transform.Find("BG/Text").GetComponent<Text>();
         describeText.text = LTLocalization.GetText("116");
+    }
+
+    // Use this for initialization
+    void Start()
+    {
         JumpToast();
     }
 

@@ -89,6 +89,8 @@ namespace ZendaRa
         {
             base.OnEnter(context);
             this.gameObject.SetActive(true);
+            HideRightDisplayView();
+            RefreshPackageItem();
             if (Singleton<SMSceneManager>.Instance.CurrentScene == "FightScene")
             {
                 TimeManager.Instance.Pause(true);
@@ -176,8 +178,6 @@ namespace ZendaRa
             composePackageList = new List<GameObject>();
             itemObjList = new List<GameObject>();
             composeElementsList = new List<GameObject>();
-
-            GeneratePackageItem();
 
             if (Singleton<SMSceneManager>.Instance.CurrentScene == "FightScene")
             {
@@ -731,18 +731,6 @@ namespace ZendaRa
                 GameData.Instance.weaponDataDictionary[composeItemId].Own = true;
             }
 
-            for (int i = 0; i < itemObjList.Count; i++)
-            {
-                DestroyImmediate(itemObjList[i]);
-            }
-            for (int j = 0; j < composePackageList.Count; j++)
-            {
-                DestroyImmediate(composePackageList[j]);
-            }
-
-            itemObjList.Clear();
-            composePackageList.Clear();
-
             for (int i = 0; i < GameData.Instance.itemRecordDataList.Count; i++)
             {
                 if (GameData.Instance.itemRecordDataList[i].ItemID == composeItemId)
@@ -758,6 +746,26 @@ namespace ZendaRa
                     }
                 }
             }
+
+            RefreshPackageItem();
+        }
+
+        /// <summary>
+        /// 按背包当前数据重建道具列表
+        /// </summary>
+        private void RefreshPackageItem()
+        {
+            for (int i = 0; i < itemObjList.Count; i++)
+            {
+                DestroyImmediate(itemObjList[i]);
+            }
+            for (int j = 0; j < composePackageList.Count; j++)
+            {
+                DestroyImmediate(composePackageList[j]);
+            }
+
+            itemObjList.Clear();
+            composePackageList.Clear();
 
             GeneratePackageItem();
         }

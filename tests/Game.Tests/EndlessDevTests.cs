@@ -46,6 +46,7 @@ public class EndlessDevTests : GameTest
 		}
 		Assert.True(kills >= 2);
 		Assert.Contains("killEnemyCount \"" + LTLocalization.GetText("40") + ":   " + kills + "\"", Run("show UIRoot/FightView/endless"));
+		Assert.Contains("Text \"" + DropPackManager.Instance.TotalGold + "\"", Run("show UIRoot/FightView/endless/box_gold"));
 
 		Kill(GunBloodGameData.Instance.MainPlayer);
 		output += Run("wait 2");

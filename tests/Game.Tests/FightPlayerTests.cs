@@ -110,11 +110,11 @@ public class FightPlayerTests : GameTest
 		Assert.Contains("clear(Clone)", Run("wait 0.3", "show UIRoot/FightView"));
 		Assert.True(GameData.Instance.stageDataDictionary["1001"].Clear);
 
-		// Saved: a new start of the game reads the floor as cleared.
+		// Saved: a new start of the game reads the floor as cleared; the next floor opens only through its door.
 		NewWorld();
 		GoHome();
 		Assert.True(GameData.Instance.stageDataDictionary["1001"].Clear);
-		Assert.EndsWith("fill 1 interactable", Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "show Button_floor(Clone)#2").Split('\n')[0]);
+		Assert.EndsWith("disabled", Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "show Button_floor(Clone)#2").Split('\n')[0]);
 	}
 
 	// ---- the damage rule, through CharacterHurtBox.Damage with a damage box of the attacker ----

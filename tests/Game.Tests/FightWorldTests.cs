@@ -74,6 +74,7 @@ public class FightWorldTests : GameTest
 		Assert.DoesNotContain("Exception", output);
 		Assert.Equal(gold + row.currency, Profile.Gold);
 		Assert.Equal(row.currency, DropPackManager.Instance.TotalGold);
+		Assert.Contains("Text \"" + row.currency + "\"", Run("show UIRoot/FightView/normal/box_gold"));
 
 		NewWorld();
 		Start();
@@ -118,6 +119,7 @@ public class FightWorldTests : GameTest
 		GameData.Instance.itemRecordDataDictionary["104"].Quantity = GameData.Instance.itemDataDictionary["104"].OverlyLine;
 		string output = StandAt(6) + Run("tap TreasureIcon(Clone)", "wait 0.5", "show UIRoot/Toast");
 		Assert.Contains("Toast\n  BG", output);
+		Assert.Contains("Text \"" + LTLocalization.GetText("0") + "\"", output);
 		Assert.NotNull(GameObject.Find("chuanqishanguang(Clone)"));
 		output += Run("wait 3", "show UIRoot/Toast");
 		Assert.DoesNotContain("Exception", output);
@@ -277,6 +279,12 @@ public class FightWorldTests : GameTest
 
 		Run("tap UIRoot/PackageView/box_2/bg/Button_close", "wait 0.5");
 		Assert.Equal(1, Time.timeScale);
+
+		// Reopened after a treasure's item is picked up, the bag lists it with its new count.
+		StandAt(6);
+		Run("tap TreasureIcon(Clone)", "wait 1", "tap UIRoot/FightView/normal/package", "wait 0.5");
+		foreach (Transform t in Host.Find(Content).transform) t.name = "item" + t.GetComponent<Package_item>().itemId;
+		Assert.Contains("Text \"" + GameData.Instance.itemRecordDataDictionary["104"].Quantity + "\"", Run("show " + Content + "/item104"));
 	}
 
 	[Fact]

@@ -42,6 +42,19 @@ public class GearTests : GameTest
 	}
 
 	[Fact]
+	public void AGunComposedAfterThePageOpenedLeavesTheShownGunTheOneChosen()
+	{
+		GoHome();
+		GameData.Instance.weaponDataDictionary["1007"].Own = true;
+		OpenPage("gun", 0);
+		GameData.Instance.weaponDataDictionary["1006"].Own = true; // as the bag's compose does
+		string page = OpenPage("gun", 5);
+		Assert.Contains("Text \"Minigun\"", Run("show " + page + "power"));
+		Run("tap " + page + "button_choose", "wait 1");
+		Assert.Equal("1007", Profile.WeaponId[0]);
+	}
+
+	[Fact]
 	public void UnlockingWithGoldLowersTheGoldAndMakesTheItemChoosable()
 	{
 		GoHome();
@@ -185,8 +198,9 @@ public class GearTests : GameTest
 	{
 		GoHome();
 		WeaponData uzi = GameData.Instance.weaponDataDictionary["1002"];
-		float maxDamage = GameData.Instance.globalDataDictionary["3"].value;
-		Assert.Equal(uzi.attackValue / maxDamage, Host.Find(OpenPage("gun", 1) + "power/damage/pg/image").GetComponent<Image>().fillAmount, 3);
+		string gun = OpenPage("gun", 1);
+		Assert.Equal(uzi.attackValue / GameData.Instance.globalDataDictionary["3"].value, Host.Find(gun + "power/damage/pg/image").GetComponent<Image>().fillAmount, 3);
+		Assert.Equal(uzi.maximumrecoil / GameData.Instance.globalDataDictionary["7"].value, Host.Find(gun + "power/recoil/pg/image").GetComponent<Image>().fillAmount, 3);
 		EquipData boots = GameData.Instance.equipDataDictionary["402"];
 		string page = OpenPage("shoe", 1);
 		Assert.Equal(boots.property1 / GameData.Instance.globalDataDictionary["106"].value, Host.Find(page + "describe/blood/pg/image").GetComponent<Image>().fillAmount, 3);
