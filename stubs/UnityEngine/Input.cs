@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine (Unity engine): Input. Keys, the pointer and one finger come from the host's commands
-// (UnityEngine.StandIn HostUI.cs); Down/Up edges last one frame. A touch also drives mouse button 0, as in Unity.
+// (UnityEngine.StandIn HostUI.cs); Down/Up edges last one frame. A touch also drives mouse button 0, as in Unity;
+// buttons 1 and 2 are the held keys Mouse1 and Mouse2.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,9 +31,9 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(Name(key)); }
 
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+		public static bool GetMouseButton(int button) { return button == 0 ? mouseHeld : keysHeld.Contains("mouse" + button); }
+		public static bool GetMouseButtonDown(int button) { return button == 0 ? mouseDown : keysDown.Contains("mouse" + button); }
+		public static bool GetMouseButtonUp(int button) { return button == 0 ? mouseUp : keysUp.Contains("mouse" + button); }
 
 		static string Name(KeyCode key) { return key.ToString().ToLowerInvariant(); }
 

@@ -65,7 +65,7 @@ public class BagTests : GameTest
 		GoHome();
 		GameData.Instance.itemRecordDataDictionary["101"].Quantity = 2;
 		OpenBag();
-		Assert.Contains("item101 fill 1 interactable\n    icon fill 1\n    Text \"1\"", Run("tap " + Content + "/item101", "tap " + Display + "/use/usebtn", "wait 0.5", "show " + Content));
+		Assert.Contains("item101 fill 1 interactable\n    icon sprite \"101\" fill 1\n    Text \"1\"", Run("tap " + Content + "/item101", "tap " + Display + "/use/usebtn", "wait 0.5", "show " + Content));
 		Assert.DoesNotContain("item101", Run("tap " + Display + "/use/usebtn", "wait 0.5", "show " + Content));
 		Assert.Equal(0, Count("101"));
 	}
@@ -75,10 +75,10 @@ public class BagTests : GameTest
 	{
 		GoHome();
 		OpenBag();
-		Assert.Contains("usebtn fill 1 disabled", Run("tap " + Content + "/item104", "show " + Display));
+		Assert.Contains("usebtn sprite \"btn_gray\" fill 1 disabled", Run("tap " + Content + "/item104", "show " + Display));
 		Assert.Contains("is not interactable", Run("tap " + Display + "/use/usebtn"));
 		Assert.Equal(2, Count("104"));
-		Assert.Contains("usebtn fill 1 interactable", Run("tap " + Content + "/item100", "show " + Display));
+		Assert.Contains("usebtn sprite \"btn_red\" fill 1 interactable", Run("tap " + Content + "/item100", "show " + Display));
 	}
 
 	[Fact]
@@ -86,12 +86,12 @@ public class BagTests : GameTest
 	{
 		GoHome();
 		OpenBag();
-		Assert.Contains("composebtn fill 1 interactable", Run("tap " + Content + "/item121", "show " + Display));
+		Assert.Contains("composebtn sprite \"btn_red\" fill 1 interactable", Run("tap " + Content + "/item121", "show " + Display));
 		Assert.Contains("name \"Lucky charm\"", Run("tap " + Display + "/compose/composebtn", "wait 0.5", "show UIRoot/ComposeItemView"));
 		Run("tap UIRoot/ComposeItemView/box_2/Button_close", "wait 0.5");
 		Assert.Equal(new[] { 0, 0, 1 }, new[] { Count("121"), Count("122"), Count("120") });
 		string bag = Bag();
-		Assert.Contains("item120 fill 1 interactable\n    icon fill 1\n    Text \"1\"", bag);
+		Assert.Contains("item120 fill 1 interactable\n    icon sprite \"120\" fill 1\n    Text \"1\"", bag);
 		Assert.DoesNotContain("item121", bag);
 
 		Restart();
@@ -121,7 +121,7 @@ public class BagTests : GameTest
 	{
 		GoHome();
 		OpenBag();
-		Assert.Contains("composebtn fill 1 disabled", Run("tap " + Content + "/item131", "show " + Display));
+		Assert.Contains("composebtn sprite \"btn_gray\" fill 1 disabled", Run("tap " + Content + "/item131", "show " + Display));
 		Assert.Contains("is not interactable", Run("tap " + Display + "/compose/composebtn"));
 		Assert.Equal(1, Count("131"));
 		Assert.False(GameData.Instance.weaponDataDictionary["1006"].Own);
@@ -133,7 +133,7 @@ public class BagTests : GameTest
 		GoHome();
 		GameData.Instance.itemRecordDataDictionary["121"].Quantity = 0;
 		OpenBag();
-		Assert.Contains("composebtn fill 1 disabled", Run("tap " + Content + "/item122", "show " + Display));
+		Assert.Contains("composebtn sprite \"btn_gray\" fill 1 disabled", Run("tap " + Content + "/item122", "show " + Display));
 	}
 
 	[Fact]

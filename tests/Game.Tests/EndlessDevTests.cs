@@ -130,4 +130,17 @@ public class EndlessDevTests : GameTest
 		Assert.DoesNotContain("fps", shown);
 		Assert.Contains("Button_stop", shown);
 	}
+
+	[Fact]
+	public void TestSceneRightDragMovesTheCameraAndTheSliderSetsTheTimeScale()
+	{
+		Start("FightScene_Test");
+		Run("wait 3");
+		float x = Camera.main.transform.position.x;
+		Run("key Mouse1", "touch 600 360", "wait 0.1", "touch 300 360", "wait 0.1", "untouch", "keyup Mouse1");
+		Assert.True(Camera.main.transform.position.x > x + 2);
+
+		Assert.Contains("Text \"TimeMachine: x0.5\"", Run("gui 切换UI", "wait 0.1", "slide UIRoot/FightViewTest/timeScale 0.5", "show UIRoot/FightViewTest/timeScale"));
+		Assert.Equal(0.5f, Time.timeScale);
+	}
 }

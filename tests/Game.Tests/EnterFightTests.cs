@@ -13,7 +13,7 @@ public class EnterFightTests : GameTest
 	{
 		Start();
 		Run("wait 3", "tap Canvas/StartSceneView", "wait 3");
-		for (int i = 0; i < 3; i++) Run("tap StorySystem/Script01/Button", "wait 0.5");
+		for (int i = 0; i < 3; i++) Run("tap StorySystem/Script01/Image", "wait 0.5");
 		return Run("tap Button_start", "wait 1", "show ChooseView");
 	}
 
@@ -34,10 +34,11 @@ public class EnterFightTests : GameTest
 	{
 		ToModeScreen();
 		string shown = Run("tap QuickButton", "wait 3", "show StageView");
-		Assert.Equal(new[] { "Button_floor(Clone) fill 1 interactable", "Button_floor(Clone) fill 1 disabled", "Button_floor(Clone) fill 1 disabled" },
+		Assert.Equal(new[] { "Button_floor(Clone) sprite \"004\" fill 1 interactable", "Button_floor(Clone) sprite \"006\" fill 1 disabled",
+			"Button_floor(Clone) sprite \"008\" fill 1 disabled" },
 			Lines(shown, "Button_floor"));
 		Assert.Contains("Text \"1 F\"", shown);
-		Assert.Equal(new[] { "easy fill 1 interactable", "normal fill 1 disabled", "hard fill 1 disabled" },
+		Assert.Equal(new[] { "easy fill 1 interactable", "normal sprite \"btn_gray\" fill 1 disabled", "hard sprite \"btn_gray\" fill 1 disabled" },
 			Lines(shown, "easy").Concat(Lines(shown, "normal")).Concat(Lines(shown, "hard")));
 	}
 
@@ -47,10 +48,11 @@ public class EnterFightTests : GameTest
 		ToModeScreen();
 		GameData.Instance.profileList[0].MainMissionProgress = "2002";
 		string shown = Run("tap return", "wait 1", "tap Button_start", "wait 1", "tap QuickButton", "wait 3", "show StageView");
-		Assert.Equal(new[] { "Button_floor(Clone) fill 1 interactable", "Button_floor(Clone) fill 1 interactable", "Button_floor(Clone) fill 1 disabled" },
+		Assert.Equal(new[] { "Button_floor(Clone) sprite \"005\" fill 1 interactable", "Button_floor(Clone) sprite \"006\" fill 1 interactable",
+			"Button_floor(Clone) sprite \"008\" fill 1 disabled" },
 			Lines(shown, "Button_floor"));
 		Assert.Contains("Text \"2 F\"", shown);
-		Assert.Equal(new[] { "normal fill 1 interactable", "hard fill 1 disabled" }, Lines(shown, "normal").Concat(Lines(shown, "hard")));
+		Assert.Equal(new[] { "normal fill 1 interactable", "hard sprite \"btn_gray\" fill 1 disabled" }, Lines(shown, "normal").Concat(Lines(shown, "hard")));
 	}
 
 	[Fact]

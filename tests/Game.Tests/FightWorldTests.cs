@@ -264,7 +264,7 @@ public class FightWorldTests : GameTest
 	{
 		ToFirstFloor();
 		MainPlayer.SetBlood(MainPlayer.MaxBlood - 60);
-		int count = GameData.Instance.itemRecordDataDictionary["105"].Quantity;
+		int count = GameData.Instance.itemRecordDataDictionary["105"].Quantity = 2;
 		Run("tap UIRoot/FightView/normal/package", "wait 0.5");
 		Assert.Equal(0, Time.timeScale);
 		const string Content = "UIRoot/PackageView/box_2/packagebg/mask/content";
@@ -274,6 +274,8 @@ public class FightWorldTests : GameTest
 		Assert.DoesNotContain("Exception", output);
 		Assert.Equal(MainPlayer.MaxBlood - 10, MainPlayer.Blood);
 		Assert.Equal(count - 1, GameData.Instance.itemRecordDataDictionary["105"].Quantity);
+		// A second kit heals past the top: the bar shows full, no more.
+		Assert.Contains("HPBarUp fill 1\n", Run("tap UIRoot/PackageView/box_2/packagedisplay/use/usebtn", "wait 0.5", "show Player - No.1/Canvas"));
 
 		Run("tap UIRoot/PackageView/box_2/bg/Button_close", "wait 0.5");
 		Assert.Equal(1, Time.timeScale);
@@ -283,10 +285,14 @@ public class FightWorldTests : GameTest
 	public void TheOpeningStoryShowsOnceOnAFreshProfile()
 	{
 		Start();
-		string output = Run("wait 3", "tap Canvas/StartSceneView", "wait 3", "show StorySystem");
-		Assert.Contains("Script01", output);
+		string output = Run("wait 3");
+		// Before it plays its picture is off, and taps on it don't reach its button.
+		for (int i = 0; i < 3; i++) output += Run("tap StorySystem/Script01/Image", "wait 0.2");
+		Assert.Contains("Script01\n    Image sprite \"story0\" fill 1 off interactable", Run("show StorySystem"));
+		Assert.Contains("Image sprite \"story0\" fill 1 interactable", Run("tap Canvas/StartSceneView", "wait 3", "show StorySystem"));
 		Assert.Equal(0, Time.timeScale);
-		for (int i = 0; i < 3; i++) output += Run("tap StorySystem/Script01/Button", "wait 0.2");
+		for (int i = 1; i < 3; i++) Assert.Contains("sprite \"story" + i + "\"", Run("tap StorySystem/Script01/Image", "wait 0.2", "show StorySystem"));
+		output += Run("tap StorySystem/Script01/Image", "wait 0.2");
 		Assert.DoesNotContain("Exception", output);
 		Assert.Null(GameObject.Find("StorySystem/Script01"));
 		Assert.Equal(1, Time.timeScale);
@@ -305,7 +311,7 @@ public class FightWorldTests : GameTest
 		string output = Run("wait 0.5", "show StorySystem");
 		Assert.Contains("Script02", output);
 		Assert.Equal(0, Time.timeScale);
-		for (int i = 0; i < 2; i++) output += Run("tap StorySystem/Script02/Button", "wait 0.2");
+		for (int i = 0; i < 2; i++) output += Run("tap StorySystem/Script02/Image", "wait 0.2");
 		Assert.DoesNotContain("Exception", output);
 		Assert.Null(GameObject.Find("StorySystem/Script02"));
 		Assert.Equal(1, Time.timeScale);
@@ -321,7 +327,7 @@ public class FightWorldTests : GameTest
 		EnterFloor("3020");
 		string output = Run("wait 0.5", "show StorySystem");
 		Assert.Contains("Script04", output);
-		for (int i = 0; i < 2; i++) output += Run("tap StorySystem/Script04/Button", "wait 0.2");
+		for (int i = 0; i < 2; i++) output += Run("tap StorySystem/Script04/Image", "wait 0.2");
 		output += Run("wait 3", "scene");
 		Assert.DoesNotContain("Exception", output);
 		Assert.Contains("HomeScene\n", output);

@@ -42,7 +42,7 @@ public abstract class GameTest : IDisposable
 	{
 		Start();
 		Run("wait 3", "tap Canvas/StartSceneView", "wait 3");
-		for (int i = 0; i < 10 && UnityEngine.GameObject.Find("StorySystem/Script01") != null; i++) Run("tap StorySystem/Script01/Button", "wait 0.1");
+		for (int i = 0; i < 10 && UnityEngine.GameObject.Find("StorySystem/Script01") != null; i++) Run("tap StorySystem/Script01/Image", "wait 0.1");
 		Run("wait 1");
 	}
 

@@ -31,14 +31,14 @@ public class GearTests : GameTest
 		Assert.Contains("Text \"Shotgun\"", Run("show " + page + "power"));
 		Run("tap " + page + "button_coin", "tap " + page + "button_choose", "wait 1");
 		Assert.Equal("1003", Profile.WeaponId[0]);
-		Assert.Contains("button_choose fill 1 disabled\n    Text \"" + LTLocalization.GetText("10") + "\"", Run("show " + page));
+		Assert.Contains("button_choose sprite \"btn_gray\" fill 1 disabled\n    Text \"" + LTLocalization.GetText("10") + "\"", Run("show " + page));
 
 		NewWorld();
 		GoHome();
 		Assert.Equal("1003", Profile.WeaponId[0]);
 		string shown = Run("show " + OpenPage("gun", 0));
 		Assert.Contains("Text \"Shotgun\"", shown);
-		Assert.Contains("button_choose fill 1 disabled", shown);
+		Assert.Contains("button_choose sprite \"btn_gray\" fill 1 disabled", shown);
 	}
 
 	[Fact]
@@ -51,7 +51,7 @@ public class GearTests : GameTest
 		Assert.Equal(300, Profile.Gold);
 		Assert.True(GameData.Instance.equipDataDictionary["202"].Own);
 		string shown = Run("show " + page);
-		Assert.Contains("button_choose fill 1 interactable", shown);
+		Assert.Contains("button_choose sprite \"btn_red\" fill 1 interactable", shown);
 		Assert.DoesNotContain("button_coin", shown);
 		Run("tap " + page + "button_choose");
 		Assert.Equal("202", Profile.EquipId[0]);
@@ -93,7 +93,7 @@ public class GearTests : GameTest
 		Run("tap " + page + "button_ads", "wait 1");
 		Assert.Equal(0, Profile.AdsCount);
 		Assert.True(GameData.Instance.weaponDataDictionary["1004"].Own);
-		Assert.Contains("button_choose fill 1 interactable", Run("show " + page));
+		Assert.Contains("button_choose sprite \"btn_red\" fill 1 interactable", Run("show " + page));
 	}
 
 	[Fact]
@@ -145,7 +145,7 @@ public class GearTests : GameTest
 			Assert.DoesNotContain("Exception", Run("tap " + page + "button_iab", "wait 1"));
 			Assert.True(GameData.Instance.equipDataDictionary["204"].Own);
 			Assert.Equal(100 + GameData.Instance.rechargeDataList[1].diamondCount, Profile.Gold);
-			Assert.Contains("button_choose fill 1 interactable", Run("show " + page));
+			Assert.Contains("button_choose sprite \"btn_red\" fill 1 interactable", Run("show " + page));
 		}
 		finally
 		{
@@ -174,9 +174,9 @@ public class GearTests : GameTest
 	public void AGunInTheOtherSlotCannotBeChosenAgain()
 	{
 		GoHome();
-		Assert.Contains("Text \"Uzi\"\n  button_choose fill 1 disabled", Run("show " + OpenPage("gun", 1)));
+		Assert.Contains("Text \"Uzi\"\n  button_choose sprite \"btn_gray\" fill 1 disabled", Run("show " + OpenPage("gun", 1)));
 		Run("tap " + Hub + "Button_gun1", "wait 1", "tap " + Hub + "gun1/bg_down/scrollrect/left_arrow", "wait 1");
-		Assert.Contains("Text \"Pistol\"\n  button_choose fill 1 disabled", Run("show " + Hub + "gun1/bg_down"));
+		Assert.Contains("Text \"Pistol\"\n  button_choose sprite \"btn_gray\" fill 1 disabled", Run("show " + Hub + "gun1/bg_down"));
 		Assert.Equal(new[] { "1001", "1002" }, Profile.WeaponId);
 	}
 

@@ -200,7 +200,7 @@ public class HomeScreensTests : GameTest
 		using (Process host = Process.Start(info))
 		{
 			host.StandardInput.Write("wait 3\ntap Canvas/StartSceneView\nwait 3\n");
-			for (int i = 0; i < 10; i++) host.StandardInput.Write("tap StorySystem/Script01/Button\nwait 0.1\n");
+			for (int i = 0; i < 10; i++) host.StandardInput.Write("tap StorySystem/Script01/Image\nwait 0.1\n");
 			host.StandardInput.Write("wait 1\ntap " + Hub + "Button_quit\nwait 1\nshow UIRoot/QuitGameView\ntap UIRoot/QuitGameView/bg/confirm\nscene\n");
 			host.StandardInput.Flush();
 			string output = host.StandardOutput.ReadToEnd();

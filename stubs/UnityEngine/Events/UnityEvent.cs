@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events (Unity engine): UnityEvent.
+// Stand-in for UnityEngine.Events (Unity engine): UnityEvent and UnityEvent<T0>.
 namespace UnityEngine.Events
 {
 	[System.Serializable]
@@ -9,7 +9,14 @@ namespace UnityEngine.Events
 		// Listeners added or removed while invoking take effect from the next call, as in Unity.
 		internal void Invoke()
 		{
+			InvokePersistent();
 			foreach (UnityAction call in Calls.ToArray()) call();
 		}
+	}
+
+	[System.Serializable]
+	public abstract class UnityEvent<T0> : UnityEventBase
+	{
+		internal void Invoke(T0 arg0) { InvokePersistent(arg0); }
 	}
 }

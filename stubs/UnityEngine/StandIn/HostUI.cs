@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's input and UI event system, the engine-surface part of the host's commands:
-// tap, press, release, touch, untouch, key, keyup, gui; and what `show` tells of UI components and IMGUI.
+// tap, press, release, touch, untouch, key, keyup, gui, slide; and what `show` tells of UI components and IMGUI.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,14 +20,22 @@ namespace UnityEngine.StandIn
 			commands["key"] = arg => Input.Key(arg.Trim(), true);
 			commands["keyup"] = arg => Input.Key(arg.Trim(), false);
 			commands["gui"] = Gui;
+			commands["slide"] = Slide;
 		}
 
-		// Its Button if interactable, else its pointer handlers (down, up), else OnMouseDown.
+		// Its Button if interactable, else its pointer handlers (down, up), else OnMouseDown. A Button whose own
+		// Image is disabled takes no tap: Unity's raycast reaches a Button only through an enabled graphic.
 		static void Tap(string path)
 		{
 			GameObject go = Find(path);
 			if (go == null) return;
 			Button button = go.GetComponent<Button>();
+			Image image = go.GetComponent<Image>();
+			if (button != null && image != null && !image.enabled)
+			{
+				Console.WriteLine("tap: " + path + " has its Image off");
+				return;
+			}
 			if (button != null && button.IsActive() && button.interactable)
 			{
 				EventSystem.selected = go;
@@ -97,6 +105,22 @@ namespace UnityEngine.StandIn
 			Input.FieldTouch(true, new Vector2(x, y));
 		}
 
+		// slide PATH V: the player moves the active, interactable Slider at PATH to V.
+		static void Slide(string arg)
+		{
+			int space = arg.LastIndexOf(' ');
+			if (space < 0 || !float.TryParse(arg.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float v))
+			{
+				Console.WriteLine("slide: needs PATH V");
+				return;
+			}
+			GameObject go = Find(arg.Substring(0, space));
+			if (go == null) return;
+			Slider slider = go.GetComponent<Slider>();
+			if (slider != null && slider.IsActive() && slider.interactable) slider.value = v;
+			else Console.WriteLine("slide: " + arg.Substring(0, space) + (slider != null ? " is not interactable" : " has no Slider"));
+		}
+
 		static void Gui(string label)
 		{
 			if (GUI.lastFrame.Exists(d => d.Value == "GUI.Button \"" + label + "\"")) GUI.pendingClick = label;
@@ -123,8 +147,11 @@ namespace UnityEngine.StandIn
 		{
 			if (c is Text text) parts.Add("\"" + text.text + "\"");
 			else if (c is Button button) parts.Add(!button.enabled ? "disabled" : button.interactable ? "interactable" : "not interactable");
-			else if (c is Image image) parts.Add("fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));
+			else if (c is Image image)
+				parts.Add((image.sprite != null ? "sprite \"" + image.sprite.name + "\" " : "") + "fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));
+			else if (c is Camera camera) parts.Add("at " + camera.transform.position);
 			else if (c is AudioSource audio && audio.isPlaying) parts.Add("playing \"" + audio.clip.name + "\"");
+			if (c is Graphic g && !g.enabled) parts.Add("off");
 			foreach (KeyValuePair<Type, string> d in GUI.lastFrame)
 				if (d.Key != null && d.Key.IsInstanceOfType(c)) parts.Add(d.Value);
 		}

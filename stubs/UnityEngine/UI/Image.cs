@@ -4,6 +4,9 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
+		[SerializeField] float m_FillAmount = 1f;
+
+		// Clamped to 0..1, as in Unity.
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 	}
 }
