@@ -114,11 +114,12 @@ namespace UnityEngine.StandIn
 				Console.WriteLine("slide: needs PATH V");
 				return;
 			}
-			GameObject go = Find(arg.Substring(0, space));
+			string path = arg.Substring(0, space);
+			GameObject go = Find(path);
 			if (go == null) return;
 			Slider slider = go.GetComponent<Slider>();
 			if (slider != null && slider.IsActive() && slider.interactable) slider.value = v;
-			else Console.WriteLine("slide: " + arg.Substring(0, space) + (slider != null ? " is not interactable" : " has no Slider"));
+			else Console.WriteLine("slide: " + path + (slider != null ? " is not interactable" : " has no Slider"));
 		}
 
 		static void Gui(string label)
