@@ -26,23 +26,20 @@ public class PlayerInput : BaseInput
 			}
 		}
 
-		if (ActionButton == ButtonState.DOWN) {
+		if (ActionButton == ButtonState.DOWN
 			//换弹、攻击、翻滚过程中无法进行攻击
-			if (player.CurrentMovement == player.AmmoMovement || player.CurrentMovement == player.Attacks || player.CurrentMovement == player.RollingMovement || player.CurrentMovement == player.StruggleMovement || player.CurrentMovement == player.SwitchGunMovement)
-				return;
+			&& !(player.CurrentMovement == player.AmmoMovement || player.CurrentMovement == player.Attacks || player.CurrentMovement == player.RollingMovement || player.CurrentMovement == player.StruggleMovement || player.CurrentMovement == player.SwitchGunMovement)) {
 			
 			//开始攻击，取得当前武器伤害信息
 			player.ShootController.CurrentWeaponDataId = GameData.Instance.profileDictionary ["0"].WeaponId [player.ShootController.CurrentWeaponIndex];
 			((Attacks_Player)player.Attacks).PrepareAttackData (player.ShootController.AimPoint, player.ShootController.CurrentWeaponIndex);
 		}
 
-		if (ActionButton == ButtonState.HELD) {
+		if (ActionButton == ButtonState.HELD
 			//Held状态之下，只有机关枪允许连续射击
-			if (!player.ShootController.Guns [player.ShootController.CurrentWeaponIndex].allowContinuousShoot)
-				return;
+			&& player.ShootController.Guns [player.ShootController.CurrentWeaponIndex].allowContinuousShoot
 			//换弹、攻击、翻滚过程中无法进行攻击
-			if (player.CurrentMovement == player.AmmoMovement || player.CurrentMovement == player.Attacks || player.CurrentMovement == player.RollingMovement || player.CurrentMovement == player.StruggleMovement || player.CurrentMovement == player.SwitchGunMovement)
-				return;
+			&& !(player.CurrentMovement == player.AmmoMovement || player.CurrentMovement == player.Attacks || player.CurrentMovement == player.RollingMovement || player.CurrentMovement == player.StruggleMovement || player.CurrentMovement == player.SwitchGunMovement)) {
 			
 			//开始攻击，取得当前武器伤害信息
 			player.ShootController.CurrentWeaponDataId = GameData.Instance.profileDictionary ["0"].WeaponId [player.ShootController.CurrentWeaponIndex];

@@ -112,6 +112,7 @@ public class SkeletonController : MonoBehaviour
     {
         if (animator != null)
         {
+            CancelInvoke("AnimatorEnabledSwitch");
             animator.enabled = enabled;
             if (autoReturnTime > 0)
             {

@@ -179,7 +179,8 @@ public class SkinChanger : MonoBehaviour
                 CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("fangdanyi") as Slot, clothSpriteTexture);
                 break;
             case ItemType.Gun:
-                StartCoroutine(ChangeGunAnimation(id));
+                StopCoroutine("ChangeGunAnimation");
+                StartCoroutine("ChangeGunAnimation", id);
                 break;
             case ItemType.Helmet:
                 // When profile 0's MainMissionProgress is "3020", the helmet id is ignored and

@@ -43,9 +43,11 @@ public class FightPlayerTests : GameTest
 		float x0 = player.transform.position.x;
 		Run("press right", "wait 1");
 		float x1 = player.transform.position.x;
+		Vector3 aim = player.ShootController.AimPoint;
 		Run("release right", "wait 0.5");
 		Assert.True(x1 > x0 + 1f);
 		Assert.Equal(x1, player.transform.position.x);
+		Assert.Equal(aim, player.ShootController.AimPoint);
 		Run("press left", "wait 0.5", "release left", "wait 0.5");
 		Assert.True(player.transform.position.x < x1 - 0.5f);
 	}
@@ -98,6 +100,20 @@ public class FightPlayerTests : GameTest
 		Assert.Equal(1, player.ShootController.CurrentWeaponIndex);
 		Assert.Equal("num \"30/30\"", Ammo());
 		Assert.Equal("idle1002", player.transform.Find("Skeleton/Body").GetComponent<Spine.Unity.SkeletonAnimation>().AnimationName);
+	}
+
+	[Fact]
+	public void HoldingFireWithThePistolStillTakesReloadAndSwitch()
+	{
+		EnterFirstFloor();
+		Collider2D c = far.ColliderController.ColliderBoxDictionary["Body"];
+		Vector3 s = Camera.main.WorldToScreenPoint(c.transform.TransformPoint(c.offset));
+		Run(string.Format(CultureInfo.InvariantCulture, "touch {0} {1}", s.x, s.y), "wait 1");
+		Assert.Equal("num \"11/12\"", Ammo());
+		Run("tap UIRoot/FightView/attack/bullet", "wait " + (GameData.Instance.weaponDataDictionary["1001"].clipFedTime + 0.5f).ToString(CultureInfo.InvariantCulture));
+		Assert.Equal("num \"12/12\"", Ammo());
+		Run("tap UIRoot/FightView/attack/gunchange", "wait 1", "untouch");
+		Assert.Equal(1, player.ShootController.CurrentWeaponIndex);
 	}
 
 	[Fact]

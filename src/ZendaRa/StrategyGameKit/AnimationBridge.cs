@@ -100,8 +100,10 @@ namespace ZendaRa.StrategyGameKit {
         }
 
         private void OnDestroy() {
-            if(character != null)
+            if(character != null) {
                 character.ChangeAnimationState -= AnimationStateChanged;
+                character.TimeScaleChangeEvent -= OnTimeScaleChanged;
+            }
         }
 
         /// <summary>
@@ -157,7 +159,7 @@ namespace ZendaRa.StrategyGameKit {
                 case AnimationState.FLY2:
                     break;
                 case AnimationState.FLY3:
-                    StartCoroutine(WaitBlastUpOver(skeletonAnimation[0].state.GetCurrent(0).animation.duration * character.TimeScale));
+                    StartCoroutine(WaitBlastUpOver(skeletonAnimation[0].state.GetCurrent(0).animation.duration / character.TimeScale));
 
                     break;
                 case AnimationState.DIE:
@@ -179,10 +181,10 @@ namespace ZendaRa.StrategyGameKit {
 
         /// <summary>
         /// Waits the length of the clip on track 0 scaled by TimeScale, e.g. a 0.8 s clip at
-        /// TimeScale 1.5 waits 1.2 s, then ends one attack.
+        /// TimeScale 1.5 waits 0.53 s, then ends one attack.
         /// </summary>
         protected virtual IEnumerator WaitAttackOver() {
-            yield return Yielders.GetWaitForSeconds(skeletonAnimation[0].state.GetCurrent(0).animation.duration * character.TimeScale);
+            yield return Yielders.GetWaitForSeconds(skeletonAnimation[0].state.GetCurrent(0).animation.duration / character.TimeScale);
             character.Attacks.FinishOneAfterRoll();
         }
 
@@ -207,9 +209,9 @@ namespace ZendaRa.StrategyGameKit {
         public float GetDurationByName(string animationName) {
             // Reads the length from the Animator clip or from the first skeleton's animation data,
             // depending on the stored type; any other value returns -1.
-            if (animationType == ZendaRa.StrategyGameKit.AnimationType.Animator_Built_in) {
+            if ((animationType & ZendaRa.StrategyGameKit.AnimationType.Animator_Built_in) != 0) {
                 return animator.GetClipLength(animationName);
-            } else if (animationType == ZendaRa.StrategyGameKit.AnimationType.SkeletonAnimation_Spine) {
+            } else if ((animationType & ZendaRa.StrategyGameKit.AnimationType.SkeletonAnimation_Spine) != 0) {
                 return SkeletonAnimation[0].skeleton.Data.FindAnimation(animationName).Duration;
             }
             return -1;

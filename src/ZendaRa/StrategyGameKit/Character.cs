@@ -538,7 +538,7 @@ namespace ZendaRa.StrategyGameKit {
         /// </summary>
         private void DoPush() {
             float realMove = pushSpeed * TimeManager.FrameTime;
-            Translate(Mathf.Min(pushDistance, realMove), 0);
+            Translate(Mathf.Clamp(realMove, -pushDistance, pushDistance), 0);
             pushDistance -= Mathf.Abs(realMove);
         }
     }

@@ -70,6 +70,7 @@ namespace ZendaRa.StrategyGameKit
 
         public override bool DoMove()
         {
+            x = 0;
             if (playerInput.HorizontalAxis > 0)
             {
                 if (character.FacingDirection == 1)

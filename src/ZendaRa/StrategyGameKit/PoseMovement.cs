@@ -41,6 +41,7 @@ namespace ZendaRa.StrategyGameKit
 
         public override bool LosingControl()
         {
+            CancelInvoke("SwitchToIdle");
 	       return base.LosingControl();
         }
         public override bool DoMove()

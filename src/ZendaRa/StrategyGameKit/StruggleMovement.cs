@@ -288,8 +288,8 @@ namespace ZendaRa.StrategyGameKit
             {
                 if (playerPointX < monsterPointX)
                 {
-                    StruggleMonster.transform.position -= new Vector3((distanceNow - struggleDistance) / 2, 0, 0);
-                    character.transform.position -= new Vector3((struggleDistance - distanceNow) / 2, 0, 0);
+                    StruggleMonster.transform.position -= new Vector3((-distanceNow - struggleDistance) / 2, 0, 0);
+                    character.transform.position -= new Vector3((struggleDistance + distanceNow) / 2, 0, 0);
                 }
                 else
                 {

@@ -53,11 +53,11 @@ namespace ZendaRa.StrategyGameKit
 		
 		void Update()
 		{
-			if(gangGangDown)
-				gangGangDown = false;
-		
 			if(buttonState == ButtonState.DOWN && !gangGangDown)
 				buttonState = ButtonState.HELD;	
+		
+			if(gangGangDown)
+				gangGangDown = false;
 		}
 	}
 }
