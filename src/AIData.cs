@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZendaRa;
 
@@ -29,10 +30,10 @@ public class AIData : ZendaRaObject
         var tokens = line.Split('\t');
         this.Id = tokens[0];
         this.triggerTimes = int.Parse(tokens[1]);
-        this.triggerChance = float.Parse(tokens[2]);
+        this.triggerChance = float.Parse(tokens[2], CultureInfo.InvariantCulture);
         this.forward = tokens[3] == "0" ? false : true;
-        this.dodgeDistancemin = float.Parse(tokens[4]);
-        this.dodgeDistancemax = float.Parse(tokens[5]);
+        this.dodgeDistancemin = float.Parse(tokens[4], CultureInfo.InvariantCulture);
+        this.dodgeDistancemax = float.Parse(tokens[5], CultureInfo.InvariantCulture);
         this.animationName = (tokens[6]);
     }
 }

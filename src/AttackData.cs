@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZendaRa;
 
@@ -48,11 +49,11 @@ public class AttackData : ZendaRaObject
     {
         var tokens = line.Split('\t');
         this.Id = tokens[0];
-        this.attackType = (AttackType)((int)(float.Parse(tokens[1])));
+        this.attackType = (AttackType)((int)(float.Parse(tokens[1], CultureInfo.InvariantCulture)));
         this.name = tokens[2];
         this.description = tokens[3];
         this.skillDescription = tokens[4];
-        this.propType = (PropType)((int)(float.Parse(tokens[5])));
+        this.propType = (PropType)((int)(float.Parse(tokens[5], CultureInfo.InvariantCulture)));
         this.length = int.Parse(tokens[6]);
         this.segments = ZendaRa.TableUtil.LoadStringArray(tokens[7]);
         this.beforeRollTimes = int.Parse(tokens[8]);
@@ -60,9 +61,9 @@ public class AttackData : ZendaRaObject
         this.afterRollTimes = int.Parse(tokens[10]);
         this.animation = tokens[11];
         this.startActive = tokens[12] == "0" ? false : true;
-        this.CDMax = float.Parse(tokens[13]);
+        this.CDMax = float.Parse(tokens[13], CultureInfo.InvariantCulture);
         this.isActive = tokens[14] == "0" ? false : true;
-        this.targetType = (AttackTargetType)((int)(float.Parse(tokens[15])));
+        this.targetType = (AttackTargetType)((int)(float.Parse(tokens[15], CultureInfo.InvariantCulture)));
         this.damageAddedValue = int.Parse(tokens[16]);
     }
 }

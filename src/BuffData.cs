@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
@@ -27,10 +28,10 @@ public class BuffData : ZendaRaObject
     {
         var tokens = line.Split('\t');
         this.Id = tokens[0];
-        this.buffType = (BuffType)((int)(float.Parse(tokens[1])));
-        this.value = float.Parse(tokens[2]);
-        this.duration = float.Parse(tokens[3]);
-        this.interval = float.Parse(tokens[4]);
+        this.buffType = (BuffType)((int)(float.Parse(tokens[1], CultureInfo.InvariantCulture)));
+        this.value = float.Parse(tokens[2], CultureInfo.InvariantCulture);
+        this.duration = float.Parse(tokens[3], CultureInfo.InvariantCulture);
+        this.interval = float.Parse(tokens[4], CultureInfo.InvariantCulture);
         this.effectResourcePath = (tokens[5]);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZendaRa;
 
@@ -76,35 +77,35 @@ public class DamageBoxData : ZendaRaObject
     {
         var tokens = line.Split('\t');
         this.Id = tokens[0];
-        this.damageRate = float.Parse(tokens[1]);
-        this.attackTargetType = (AttackTargetType)((int)(float.Parse(tokens[2])));
-        this.attackTeamType = (AttackTeamType)((int)(float.Parse(tokens[3])));
-        this.attackCountType = (AttackCountType)((int)(float.Parse(tokens[4])));
-        this.boxType = (BoxType)((int)(float.Parse(tokens[5])));
+        this.damageRate = float.Parse(tokens[1], CultureInfo.InvariantCulture);
+        this.attackTargetType = (AttackTargetType)((int)(float.Parse(tokens[2], CultureInfo.InvariantCulture)));
+        this.attackTeamType = (AttackTeamType)((int)(float.Parse(tokens[3], CultureInfo.InvariantCulture)));
+        this.attackCountType = (AttackCountType)((int)(float.Parse(tokens[4], CultureInfo.InvariantCulture)));
+        this.boxType = (BoxType)((int)(float.Parse(tokens[5], CultureInfo.InvariantCulture)));
         this.offset = ZendaRa.TableUtil.LoadVector2(tokens[6]);
         this.boxSize = ZendaRa.TableUtil.LoadVector2(tokens[7]);
         this.effectResourcePath = (tokens[8]);
         this.showEffectOnlyWhenTouchGround = tokens[9] == "0" ? false : true;
-        this.particleOffsetType = (OffsetType)((int)(float.Parse(tokens[10])));
+        this.particleOffsetType = (OffsetType)((int)(float.Parse(tokens[10], CultureInfo.InvariantCulture)));
         this.particleOffset = ZendaRa.TableUtil.LoadVector2(tokens[11]);
-        this.effectDelayTime = float.Parse(tokens[12]);
-        this.particleDuration = float.Parse(tokens[13]);
-        this.particleLayerFactor = float.Parse(tokens[14]);
-        this.delayTime = float.Parse(tokens[15]);
-        this.duration = float.Parse(tokens[16]);
-        this.parentShiftTime = float.Parse(tokens[17]);
-        this.parentShift = float.Parse(tokens[18]);
+        this.effectDelayTime = float.Parse(tokens[12], CultureInfo.InvariantCulture);
+        this.particleDuration = float.Parse(tokens[13], CultureInfo.InvariantCulture);
+        this.particleLayerFactor = float.Parse(tokens[14], CultureInfo.InvariantCulture);
+        this.delayTime = float.Parse(tokens[15], CultureInfo.InvariantCulture);
+        this.duration = float.Parse(tokens[16], CultureInfo.InvariantCulture);
+        this.parentShiftTime = float.Parse(tokens[17], CultureInfo.InvariantCulture);
+        this.parentShift = float.Parse(tokens[18], CultureInfo.InvariantCulture);
         this.canBlastUp = tokens[19] == "0" ? false : true;
-        this.blastUpHeigh = float.Parse(tokens[20]);
-        this.targetShiftTime = float.Parse(tokens[21]);
-        this.targetShift = float.Parse(tokens[22]);
-        this.strength = float.Parse(tokens[23]);
-        this.targetHoldDuration = float.Parse(tokens[24]);
+        this.blastUpHeigh = float.Parse(tokens[20], CultureInfo.InvariantCulture);
+        this.targetShiftTime = float.Parse(tokens[21], CultureInfo.InvariantCulture);
+        this.targetShift = float.Parse(tokens[22], CultureInfo.InvariantCulture);
+        this.strength = float.Parse(tokens[23], CultureInfo.InvariantCulture);
+        this.targetHoldDuration = float.Parse(tokens[24], CultureInfo.InvariantCulture);
         this.targetEffectResourcePath = (tokens[25]);
         this.buffId = (tokens[26]);
         this.toneId = (tokens[27]);
-        this.shockScreenAmplitude = float.Parse(tokens[28]);
-        this.shockScreenTime = float.Parse(tokens[29]);
+        this.shockScreenAmplitude = float.Parse(tokens[28], CultureInfo.InvariantCulture);
+        this.shockScreenTime = float.Parse(tokens[29], CultureInfo.InvariantCulture);
         this.isPauseOnce = tokens[30] == "0" ? false : true;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZendaRa;
 
@@ -22,8 +23,8 @@ public class DropPackageData : ZendaRaObject
     {
         var tokens = line.Split('\t');
         this.Id = tokens[0];
-        this.cashType = (GameCashType)((int)(float.Parse(tokens[1])));
+        this.cashType = (GameCashType)((int)(float.Parse(tokens[1], CultureInfo.InvariantCulture)));
         this.currency = int.Parse(tokens[2]);
-        this.chance = float.Parse(tokens[3]);
+        this.chance = float.Parse(tokens[3], CultureInfo.InvariantCulture);
     }
 }

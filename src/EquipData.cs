@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -57,18 +58,18 @@ public class EquipData : ZendaRaObject
         this.name = tokens[2];
         this.description = tokens[3];
         this._Own = tokens[4] == "0" ? false : true;
-        this.position = (EquipPartType)((int)(float.Parse(tokens[5])));
-        this.propertyType1 = (EquipPropertyType)((int)(float.Parse(tokens[6])));
-        this.property1 = float.Parse(tokens[7]);
-        this.propertyType2 = (EquipPropertyType)((int)(float.Parse(tokens[8])));
-        this.property2 = float.Parse(tokens[9]);
+        this.position = (EquipPartType)((int)(float.Parse(tokens[5], CultureInfo.InvariantCulture)));
+        this.propertyType1 = (EquipPropertyType)((int)(float.Parse(tokens[6], CultureInfo.InvariantCulture)));
+        this.property1 = float.Parse(tokens[7], CultureInfo.InvariantCulture);
+        this.propertyType2 = (EquipPropertyType)((int)(float.Parse(tokens[8], CultureInfo.InvariantCulture)));
+        this.property2 = float.Parse(tokens[9], CultureInfo.InvariantCulture);
         this._GoldNeed = (int.Parse(tokens[10]));
         this._DiamondNeed = (int.Parse(tokens[11]));
         this._AdsNeed = (int.Parse(tokens[12]));
         this._PrivateAds = tokens[13] == "0" ? false : true;
         this._AdsFinished = (int.Parse(tokens[14]));
         this._IapProductId = (tokens[15]);
-        this._ObjectType = (ZendaRaObjectType)((int)(float.Parse(tokens[16])));
+        this._ObjectType = (ZendaRaObjectType)((int)(float.Parse(tokens[16], CultureInfo.InvariantCulture)));
         filePath = Application.persistentDataPath + "/EquipData_" + Id;
         // 检查文件是否存在，如果不存在则制作本地数据
         if (!File.Exists(filePath))

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class GameDataUtil
 {
@@ -136,7 +137,7 @@ public class GameDataUtil
 			opponentunitList_Pre[i].Id = str[i * 2];
 			opponentunitList_Pre[i].nextGap = 0;
 			opponentunitList_Pre[i].useBornConfig = true;
-			BornConfig _bornConfig = new BornConfig(new Vector3(float.Parse(str[i * 2 + 1]), 0));
+			BornConfig _bornConfig = new BornConfig(new Vector3(float.Parse(str[i * 2 + 1], CultureInfo.InvariantCulture), 0));
 			opponentunitList_Pre[i].bornConfig = _bornConfig;
 		}
 		return opponentunitList_Pre;
@@ -154,7 +155,7 @@ public class GameDataUtil
 			CharacterUnit characterUnit = new CharacterUnit();
 			opponentunitList_Loop.Add(characterUnit);
 			opponentunitList_Loop[i].Id = str[i * 2];
-			opponentunitList_Loop[i].nextGap = float.Parse(str[i * 2 + 1]);
+			opponentunitList_Loop[i].nextGap = float.Parse(str[i * 2 + 1], CultureInfo.InvariantCulture);
 			opponentunitList_Loop[i].useBornConfig = false;
 		}
 		return opponentunitList_Loop;

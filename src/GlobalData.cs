@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,7 +20,7 @@ public class GlobalData : ZendaRaObject {
 	public GlobalData(string line) {
 		var str = line.Split(new char[]{'\t'});
 		Id = str[0];
-		value = float.Parse(str[1]);
+		value = float.Parse(str[1], CultureInfo.InvariantCulture);
 	}
 
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -48,7 +49,7 @@ public class GuideData : ZendaRaObject {
 		imagePath = str[8];
 		AreaName = str[9];
 		haveAHand = str[10] == "0" ? false : true;
-		handRotate = float.Parse(str[11]);
+		handRotate = float.Parse(str[11], CultureInfo.InvariantCulture);
 		handOffsetX = int.Parse(str[12]);
 		handOffsetY = int.Parse(str[13]);
 		haveAConverstation = str[14] == "0" ? false : true;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,9 +25,9 @@ public class IapProduct : ZendaRaObject {
 		var str = line.Split(new char[]{'\t'});
 		Id = str[0];
 		IapKey = str[1];
-		Price = float.Parse(str[2]);
+		Price = float.Parse(str[2], CultureInfo.InvariantCulture);
 		PriceTag = str[3];
-		_ObjectType = (ZendaRaObjectType)(int)float.Parse(str[4]);
+		_ObjectType = (ZendaRaObjectType)(int)float.Parse(str[4], CultureInfo.InvariantCulture);
 		ObjectId = str[5];
 	}
 

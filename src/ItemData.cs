@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -28,12 +29,12 @@ public class ItemData : ZendaRaObject {
 	public ItemData(string line) {
 		var str = line.Split(new char[]{'\t'});
 		Id = str[0];
-		Type = (ItemType)(int)float.Parse(str[1]);
+		Type = (ItemType)(int)float.Parse(str[1], CultureInfo.InvariantCulture);
 		Name = str[2];
 		Description = str[3];
 		CanUse = str[4] == "0" ? false : true;
-		Effect = (ItemEffectType)(int)float.Parse(str[5]);
-		EffectCount = float.Parse(str[6]);
+		Effect = (ItemEffectType)(int)float.Parse(str[5], CultureInfo.InvariantCulture);
+		EffectCount = float.Parse(str[6], CultureInfo.InvariantCulture);
 		CanCompound = str[7] == "0" ? false : true;
 		CompoundId = str[8];
 		CanOverly = str[9] == "0" ? false : true;

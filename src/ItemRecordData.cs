@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -23,7 +24,7 @@ public class ItemRecordData : ZendaRaObject {
 	public ItemRecordData(string line) {
 		var str = line.Split(new char[]{'\t'});
 		_Id = str[0];
-		_Type = (ItemType)(int)float.Parse(str[1]);
+		_Type = (ItemType)(int)float.Parse(str[1], CultureInfo.InvariantCulture);
 		_ItemID = str[2];
 		_Quantity = int.Parse(str[3]);
 		filePath = Application.persistentDataPath + "/ItemRecordData_" + Id;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -33,7 +34,7 @@ public class NPCData : ZendaRaObject {
 		aiId = str[5];
 		skinName = str[6];
 		dropPackageId = str[7];
-		dropChance = float.Parse(str[8]);
+		dropChance = float.Parse(str[8], CultureInfo.InvariantCulture);
 	}
 
 }

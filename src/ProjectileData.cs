@@ -5,6 +5,7 @@
  * also a lookup keyed by Id.
  */
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -51,24 +52,24 @@ public class ProjectileData : ZendaRaObject
 		Id = words[0];
 		// Enum columns are parsed as float and then truncated to int before the cast, so "3" and
 		// "3.0" both give 3, and "2.7" gives 2.
-		pathType = (PathType)(int)float.Parse(words[1]);
-		attackTeamType = (AttackTeamType)(int)float.Parse(words[2]);
-		attackTargetType = (AttackTargetType)(int)float.Parse(words[3]);
-		rotateType = (RotateType)(int)float.Parse(words[4]);
-		passThroughType = (PassThroughType)(int)float.Parse(words[5]);
+		pathType = (PathType)(int)float.Parse(words[1], CultureInfo.InvariantCulture);
+		attackTeamType = (AttackTeamType)(int)float.Parse(words[2], CultureInfo.InvariantCulture);
+		attackTargetType = (AttackTargetType)(int)float.Parse(words[3], CultureInfo.InvariantCulture);
+		rotateType = (RotateType)(int)float.Parse(words[4], CultureInfo.InvariantCulture);
+		passThroughType = (PassThroughType)(int)float.Parse(words[5], CultureInfo.InvariantCulture);
 		passnumber = int.Parse(words[6]);
 		projectileOffset = TableUtil.LoadVector2(words[7]);
-		boxType = (BoxType)(int)float.Parse(words[8]);
+		boxType = (BoxType)(int)float.Parse(words[8], CultureInfo.InvariantCulture);
 		projectileBoxSize = TableUtil.LoadVector2(words[9]);
-		degree = float.Parse(words[10]);
+		degree = float.Parse(words[10], CultureInfo.InvariantCulture);
 		particleOffset = TableUtil.LoadVector2(words[11]);
-		delayTime = float.Parse(words[12]);
-		distance = float.Parse(words[13]);
-		speed = float.Parse(words[14]);
-		parentShiftTime = float.Parse(words[15]);
-		parentShift = float.Parse(words[16]);
+		delayTime = float.Parse(words[12], CultureInfo.InvariantCulture);
+		distance = float.Parse(words[13], CultureInfo.InvariantCulture);
+		speed = float.Parse(words[14], CultureInfo.InvariantCulture);
+		parentShiftTime = float.Parse(words[15], CultureInfo.InvariantCulture);
+		parentShift = float.Parse(words[16], CultureInfo.InvariantCulture);
 		resourcePath = words[17];
-		particleLayerFactor = float.Parse(words[18]);
+		particleLayerFactor = float.Parse(words[18], CultureInfo.InvariantCulture);
 		damageLength = int.Parse(words[19]);
 		damageBoxs = words[20];
 		toneId = words[21];

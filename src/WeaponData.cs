@@ -6,6 +6,7 @@
  * file, and setting Own rewrites that file at once.
  */
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,17 +56,17 @@ public class WeaponData : ZendaRaObject
 		Id = words[0];
 		iconName = TableUtil.LoadStringArray(words[1]);
 		gunName = words[2];
-		Type = (GunType)(int)float.Parse(words[3]);
+		Type = (GunType)(int)float.Parse(words[3], CultureInfo.InvariantCulture);
 		attackValue = int.Parse(words[4]);
-		fireRate = float.Parse(words[5]);
+		fireRate = float.Parse(words[5], CultureInfo.InvariantCulture);
 		capasity = int.Parse(words[6]);
-		clipFedTime = float.Parse(words[7]);
-		minimumrecoil = float.Parse(words[8]);
-		maximumrecoil = float.Parse(words[9]);
-		recoilspeed = float.Parse(words[10]);
-		replyspeed = float.Parse(words[11]);
+		clipFedTime = float.Parse(words[7], CultureInfo.InvariantCulture);
+		minimumrecoil = float.Parse(words[8], CultureInfo.InvariantCulture);
+		maximumrecoil = float.Parse(words[9], CultureInfo.InvariantCulture);
+		recoilspeed = float.Parse(words[10], CultureInfo.InvariantCulture);
+		replyspeed = float.Parse(words[11], CultureInfo.InvariantCulture);
 		Referencepoint = TableUtil.LoadVector2(words[12]);
-		distance = float.Parse(words[13]);
+		distance = float.Parse(words[13], CultureInfo.InvariantCulture);
 		_GoldNeed = int.Parse(words[14]);
 		_DiamondNeed = int.Parse(words[15]);
 		_AdsNeed = int.Parse(words[16]);
@@ -76,7 +77,7 @@ public class WeaponData : ZendaRaObject
 		skillID = words[20];
 		_Own = words[21]=="0"?false:true;
 		// The value is parsed as float and then truncated, so "2.0" gives type 2.
-		_ObjectType = (ZendaRaObjectType)(int)float.Parse(words[22]);
+		_ObjectType = (ZendaRaObjectType)(int)float.Parse(words[22], CultureInfo.InvariantCulture);
 		Burst = words[23]=="0"?false:true;
 		// filePath is set before either branch because both branches use it, giving one file per
 		// Id.

@@ -3,6 +3,7 @@
  * lists back the same way, so LoadStringArray(ToString(a)) gives a again, empty elements included.
  */
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace ZendaRa
@@ -18,7 +19,7 @@ namespace ZendaRa
 
         public static float[] LoadFloatArray(string cell)
         {
-            return Array.ConvertAll(LoadStringArray(cell), float.Parse);
+            return Array.ConvertAll(LoadStringArray(cell), s => float.Parse(s, CultureInfo.InvariantCulture));
         }
 
         public static Vector2 LoadVector2(string cell)

@@ -1,4 +1,5 @@
 // [start] The start screen loads the game; a tap opens the home scene; the save is written and read back.
+using System.Globalization;
 using System.IO;
 using Xunit;
 using ZendaRa;
@@ -22,6 +23,28 @@ public class StartTests : GameTest
 		Start();
 		Run("wait 3");
 		Assert.Equal(4321, GameData.Instance.profileList[0].Gold);
+	}
+
+	// The tables hold dotted decimals; a device whose locale writes a decimal comma loads them the same.
+	[Fact]
+	public void TablesLoadTheirDecimalsOnACommaDecimalDevice()
+	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Start();
+			Run("wait 3");
+		}
+		finally { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
+		GameData data = GameData.Instance;
+		Assert.Equal(0.5f, data.attackDataDictionary["1001"].CDMax);
+		Assert.Equal(0.8f, data.globalDataDictionary["13"].value);
+		Assert.Equal(1.2f, data.monsterDataDictionary["100"].speedwarning);
+		Assert.Equal(1.2f, data.monsterDataDictionary["100"].attackDistance[2]);
+		Assert.Equal(1.2f, data.weaponDataDictionary["1001"].clipFedTime);
+		Assert.Equal(1.3f, data.weaponDataDictionary["1001"].Referencepoint.y);
+		Assert.Equal(1.5f, data.aIDataDictionary["2"].dodgeDistancemin);
+		Assert.Equal(0.1f, data.damageBoxDataDictionary["30001"].duration);
 	}
 
 	[Fact]
