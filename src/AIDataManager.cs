@@ -19,7 +19,7 @@ public class AIDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                AIData posData = new AIData(line);
+                AIData posData = new AIData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

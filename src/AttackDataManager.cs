@@ -19,7 +19,7 @@ public class AttackDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                AttackData posData = new AttackData(line);
+                AttackData posData = new AttackData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

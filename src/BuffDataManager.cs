@@ -19,7 +19,7 @@ public class BuffDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                BuffData posData = new BuffData(line);
+                BuffData posData = new BuffData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

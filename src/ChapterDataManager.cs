@@ -19,7 +19,7 @@ public class ChapterDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                ChapterData posData = new ChapterData(line);
+                ChapterData posData = new ChapterData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

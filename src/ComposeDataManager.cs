@@ -19,7 +19,7 @@ public class ComposeDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                ComposeData posData = new ComposeData(line);
+                ComposeData posData = new ComposeData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

@@ -19,7 +19,7 @@ public class DamageBoxDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                DamageBoxData posData = new DamageBoxData(line);
+                DamageBoxData posData = new DamageBoxData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

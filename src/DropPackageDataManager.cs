@@ -19,7 +19,7 @@ public class DropPackageDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                DropPackageData posData = new DropPackageData(line);
+                DropPackageData posData = new DropPackageData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

@@ -19,7 +19,7 @@ public class EquipDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                EquipData posData = new EquipData(line);
+                EquipData posData = new EquipData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

@@ -19,7 +19,7 @@ public class FirstPurchaseDataManager
             var line = item.Trim();
             if (line.Length > 0)
             {
-                FirstPurchaseData posData = new FirstPurchaseData(line);
+                FirstPurchaseData posData = new FirstPurchaseData(item.TrimEnd('\r'));
                 list.Add(posData);
                 continue;
             }

@@ -116,6 +116,7 @@ public class GameDataUtil
 		guideData.Id = ID;
 		guideData.NextID = NextID;
 		guideData.IDJump = IDJump;
+		guideData.haveAMask = haveMask;
 		guideData.touchButton = touchButton;
 		guideData.imagePath = imagePath;
 		guideData.handOffsetX = handOffset_X;

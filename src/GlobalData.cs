@@ -38,7 +38,7 @@ public class GlobalDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new GlobalData(str);
+				var data = new GlobalData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

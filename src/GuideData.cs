@@ -76,7 +76,7 @@ public class GuideDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new GuideData(str);
+				var data = new GuideData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

@@ -52,7 +52,7 @@ public class IapProductManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new IapProduct(str);
+				var data = new IapProduct(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

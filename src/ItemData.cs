@@ -56,7 +56,7 @@ public class ItemDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new ItemData(str);
+				var data = new ItemData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

@@ -111,7 +111,7 @@ public class ItemRecordDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new ItemRecordData(str);
+				var data = new ItemRecordData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

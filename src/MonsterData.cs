@@ -92,7 +92,7 @@ public class MonsterDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new MonsterData(str);
+				var data = new MonsterData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

@@ -52,7 +52,7 @@ public class NPCDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new NPCData(str);
+				var data = new NPCData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

@@ -209,7 +209,7 @@ public class ProfileManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new Profile(str);
+				var data = new Profile(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}

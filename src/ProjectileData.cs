@@ -93,11 +93,11 @@ public class ProjectileDataManager
         string[] allLines = o.text.Split ('\n');
 		foreach (string line0 in allLines) {
 			// Trim removes the '\r' left by CRLF line endings and turns whitespace-only lines into
-			// empty ones, which are skipped. It also strips trailing tabs, so a row whose last
-			// columns are empty ends up with fewer fields.
+			// empty ones, which are skipped. The row itself loses only its '\r', so empty first or
+			// last columns keep their places.
 			string line = line0.Trim();
 			if (line.Length > 0){
-				ProjectileData gt = new ProjectileData(line);
+				ProjectileData gt = new ProjectileData(line0.TrimEnd('\r'));
 				list.Add(gt);
 			}
 			else{

@@ -47,7 +47,7 @@ public class RechargeDataManager
 		foreach (string line0 in allLines) {
 			string line = line0.Trim();
 			if (line.Length > 0){
-				RechargeData gt = new RechargeData(line);
+				RechargeData gt = new RechargeData(line0.TrimEnd('\r'));
 				list.Add(gt);
 			}
 			else{

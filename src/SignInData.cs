@@ -49,7 +49,7 @@ public class SignInDataManager
 		foreach (string line0 in allLines) {
 			string line = line0.Trim();
 			if (line.Length > 0){
-				SignInData gt = new SignInData(line);
+				SignInData gt = new SignInData(line0.TrimEnd('\r'));
 				list.Add(gt);
 			}
 			else{

@@ -217,7 +217,7 @@ public class StageDataManager
 		foreach (string line0 in allLines) {
 			string line = line0.Trim();
 			if (line.Length > 0){
-				StageData gt = new StageData(line);
+				StageData gt = new StageData(line0.TrimEnd('\r'));
 				list.Add(gt);
 			}
 			else{

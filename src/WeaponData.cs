@@ -200,7 +200,7 @@ public class WeaponDataManager
 		foreach (string line0 in allLines) {
 			string line = line0.Trim();
 			if (line.Length > 0){
-				WeaponData gt = new WeaponData(line);
+				WeaponData gt = new WeaponData(line0.TrimEnd('\r'));
 				list.Add(gt);
 			}
 			else{

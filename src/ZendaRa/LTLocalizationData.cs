@@ -39,7 +39,7 @@ namespace ZendaRa
 			// Copying the keys into a list allows indexed access, and the order follows the
 			// dictionary's enumeration order.
 			List<string> keys = new List<string>(LanguageData.Keys);
-			for (int i = 1; i < keys.Count; ++i) {
+			for (int i = 0; i < keys.Count; ++i) {
 				string key = keys [i];
 				result += ",\"" + key + "\":\"" + LanguageData [keys [i]] + "\"";
 			}
