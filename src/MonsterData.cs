@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -49,28 +50,28 @@ public class MonsterData : ZendaRaObject {
 		name = str[1];
 		describe = str[2];
 		count = int.Parse(str[3]);
-		bornGap = float.Parse(str[4]);
-		selfType = (CharacterType)(int)float.Parse(str[5]);
-		speedforward = float.Parse(str[6]);
-		speedback = float.Parse(str[7]);
-		speedwalk = float.Parse(str[8]);
-		warningDistance = float.Parse(str[9]);
-		speedwarning = float.Parse(str[10]);
+		bornGap = float.Parse(str[4], CultureInfo.InvariantCulture);
+		selfType = (CharacterType)(int)float.Parse(str[5], CultureInfo.InvariantCulture);
+		speedforward = float.Parse(str[6], CultureInfo.InvariantCulture);
+		speedback = float.Parse(str[7], CultureInfo.InvariantCulture);
+		speedwalk = float.Parse(str[8], CultureInfo.InvariantCulture);
+		warningDistance = float.Parse(str[9], CultureInfo.InvariantCulture);
+		speedwarning = float.Parse(str[10], CultureInfo.InvariantCulture);
 		warningAnim = str[11];
 		attackDistance = TableUtil.LoadFloatArray(str[12]);
 		resourceFileName = str[13];
 		attackId1 = str[14];
-		Probability1 = float.Parse(str[15]);
+		Probability1 = float.Parse(str[15], CultureInfo.InvariantCulture);
 		attackId2 = str[16];
-		Probability2 = float.Parse(str[17]);
+		Probability2 = float.Parse(str[17], CultureInfo.InvariantCulture);
 		specialAttackId = str[18];
-		Probability3 = float.Parse(str[19]);
+		Probability3 = float.Parse(str[19], CultureInfo.InvariantCulture);
 		clickCondition = int.Parse(str[20]);
 		headHit = str[21];
 		bodyHit = str[22];
 		legHit = str[23];
-		deathType = (DeathType)(int)float.Parse(str[24]);
-		Mass = float.Parse(str[25]);
+		deathType = (DeathType)(int)float.Parse(str[24], CultureInfo.InvariantCulture);
+		Mass = float.Parse(str[25], CultureInfo.InvariantCulture);
 		DeathSpecialEffect = str[26];
 		deathTone = TableUtil.LoadStringArray(str[27]);
 		comein = str[28];
@@ -91,7 +92,7 @@ public class MonsterDataManager {
 		foreach(var line in lines) {
 			var str = line.Trim();
 			if (str.Length > 0) {
-				var data = new MonsterData(str);
+				var data = new MonsterData(line.TrimEnd('\r'));
 				list.Add(data);
 			}
 		}
