@@ -53,6 +53,7 @@ public class AI_Mx100 : BaseAI
 	{
 		base.Reset ();
         stupidWaitInvoked = true;
+        justStopRun = false;
         this.enabled = true;
         CancelInvoke("WaitStupidTimeOver");
     }

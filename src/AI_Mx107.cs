@@ -152,7 +152,7 @@ public class AI_Mx107 : BaseAI
                 if (ran < this.monster.CharacterData.monsterData.Probability1)
                 {
                     this.monster.Attacks.PrepareAttackData(GunBloodGameData.Instance.MainPlayer, 0);
-                } else if (ran < this.monster.CharacterData.monsterData.Probability2)
+                } else if (ran - this.monster.CharacterData.monsterData.Probability1 < this.monster.CharacterData.monsterData.Probability2)
                 {
                     this.monster.Attacks.PrepareAttackData(GunBloodGameData.Instance.MainPlayer, 1);
                 } else if (GunBloodGameData.Instance.MainPlayer.StruggleMovement.StruggleMonster == null)

@@ -20,7 +20,11 @@ public class BuffSystem : MonoBehaviour
     {
         if(instance == null)
         {
-            instance = GameObject.FindWithTag("UIRoot").AddComponent<BuffSystem>();
+            GameObject uiRoot = GameObject.FindWithTag("UIRoot");
+            if (uiRoot != null)
+            {
+                instance = uiRoot.AddComponent<BuffSystem>();
+            }
             if (instance == null)
             {
                 Debugx.LogError("Buff系统没有找到要附着的游戏物体\"UIRoot\".");
@@ -108,6 +112,7 @@ public class BuffSystem : MonoBehaviour
 
         for (int i = 0; i < buffs.Length; i++)
         {
+            buffs[i].OnRemove();
             Destroy(buffs[i]);
         }
         character.BuffList.Clear();

@@ -62,9 +62,11 @@ public class BuffTrigger : MonoBehaviour
         if (character == null)
         {
             yield return null;
+            StartCoroutine("GetCharacter");
         }
         else
         {
+            character.BornEvent += OnCharacterBorn;
             AddBuff();
             StopCoroutine("GetCharacter");
         }
@@ -90,7 +92,7 @@ public class BuffTrigger : MonoBehaviour
         BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(buffData), character, character);
     }
 
-    private void OnCharacterBorn(object sender, EventArgs e)
+    private void OnCharacterBorn(object sender)
     {
         if ((Character)sender == character)
         {

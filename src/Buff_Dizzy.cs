@@ -8,6 +8,7 @@ public class Buff_Dizzy : Buff
     public override void Init(BuffInfo buffInfo, Character character_causer, Character character_goal)
     {
         base.Init(buffInfo, character_causer, character_goal);
+        dizzyParticle = character_goal.PointController.GetPoint("DizzyPoint", true).gameObject;
         character_goal.NextMovement = character_goal.DizzyMovement;
         if (character_goal.Attacks != null)
         {

@@ -17,6 +17,7 @@ public class Buff_Invincible : Buff
     public override void OnRemove()
     {
         character_goal.ColliderController.ColliderEnabled = true;
+        Singleton<StrEventManager>.Instance.RemoveListener("a", OnEvent);
     }
 
     private void OnEvent(object sender,string str1, string str2)

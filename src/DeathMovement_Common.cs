@@ -94,7 +94,7 @@ public class DeathMovement_Common : DeathMovement
                     {
                         damageBoxDirection = GameDataUtil.DegreeToDirection(DamageInfo.DamageBox.transform.rotation.eulerAngles.z);
 
-                        character.ColliderController.AddForce(DamageInfo.Collider2D.tag, new Vector2(UnityEngine.Random.Range(1f, 2f) * damageBoxDirection.x * DamageInfo.DamageBox.DamageBoxData.strength, 2 * UnityEngine.Random.Range(1, 2) * damageBoxDirection.y) * DamageInfo.DamageBox.DamageBoxData.strength);
+                        character.ColliderController.AddForce(DamageInfo.Collider2D.tag, new Vector2(UnityEngine.Random.Range(1f, 2f) * damageBoxDirection.x, 2 * UnityEngine.Random.Range(1f, 2f) * damageBoxDirection.y) * DamageInfo.DamageBox.DamageBoxData.strength);
                     }
 
                 }
@@ -117,7 +117,7 @@ public class DeathMovement_Common : DeathMovement
                     if (DamageInfo != null)
                     {
                         damageBoxDirection = GameDataUtil.DegreeToDirection(DamageInfo.DamageBox.transform.rotation.eulerAngles.z);
-                        character.ColliderController.AddForce(DamageInfo.Collider2D.tag, new Vector2(UnityEngine.Random.Range(1f, 2f) * damageBoxDirection.x * DamageInfo.DamageBox.DamageBoxData.strength, 2 * UnityEngine.Random.Range(1, 2) * damageBoxDirection.y) * DamageInfo.DamageBox.DamageBoxData.strength);
+                        character.ColliderController.AddForce(DamageInfo.Collider2D.tag, new Vector2(UnityEngine.Random.Range(1f, 2f) * damageBoxDirection.x, 2 * UnityEngine.Random.Range(1f, 2f) * damageBoxDirection.y) * DamageInfo.DamageBox.DamageBoxData.strength);
                     }
                 }
                 else

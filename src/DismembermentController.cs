@@ -35,11 +35,12 @@ public class DismembermentController : MonoBehaviour
         {
             yield return null;
         }
-        character.ChangeHPEvent += OnHpChanged;
+        character.DamagedEvent += OnHpChanged;
     }
 
-    void OnHpChanged(object sender, float value)
+    void OnHpChanged(object sender, DamageInfo info, Vector2 value)
     {
+        damageInfo = info;
         Stump stump = character.ColliderController.CreateStump(damageInfo.HurtPart, damageInfo.damageCauserVelocity * 10);
         stump.Wriggle(UnityEngine.Random.Range(3, 10), UnityEngine.Random.Range(1, 5));
     }

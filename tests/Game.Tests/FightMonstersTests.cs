@@ -148,6 +148,19 @@ public class FightMonstersTests : GameTest
 		Assert.Same(frost.IdleMovement, frost.CurrentMovement);
 	}
 
+	// Taken again from the pool while it waits after an attack, the Frost still comes on and attacks.
+	[Fact]
+	public void AMonsterTakenFromThePoolWhileWaitingAfterAnAttackAttacksAgain()
+	{
+		EnterFloor("3001");
+		Monster frost = Monsters("102").Single();
+		RunUntil(() => frost.CurrentMovement == frost.Attacks, 10);
+		frost.ReturnToPool();
+		Assert.Same(frost, CharacterLoader.Instance.GenerateOneUnit(frost.CharacterData, TeamType.Opponent));
+		string output = RunUntil(() => frost.CurrentMovement == frost.Attacks, 10);
+		Assert.DoesNotContain("Exception", output);
+	}
+
 	[Fact]
 	public void ASecondFreezeNeitherStacksNorRefreshesAndTheFreezeEndsAfterItsDuration()
 	{
@@ -167,6 +180,35 @@ public class FightMonstersTests : GameTest
 		Assert.Empty(player.GetComponents<Buff_Freeze>());
 		Assert.False(player.ContainsBuff(BuffType.Buff_Freeze));
 		Assert.Equal(1, player.TimeScale);
+	}
+
+	// Buff 1 is the dizzy buff of one second: it runs and ends without an error.
+	[Fact]
+	public void ADizzyBuffEndsAfterItsDuration()
+	{
+		EnterFloor();
+		Player player = Player;
+		BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(GameData.Instance.buffDataDictionary["1"]), Monsters("100").Single(), player);
+		string output = Run("wait 1.05");
+		Assert.Empty(player.GetComponents<Buff_Dizzy>());
+		Assert.False(player.ContainsBuff(BuffType.Buff_Dizzy));
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// Removing all buffs, as a spawn does, ends a freeze: the player moves again.
+	[Fact]
+	public void RemovingAllBuffsUnfreezesThePlayer()
+	{
+		EnterFloor();
+		Player player = Player;
+		BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(GameData.Instance.buffDataDictionary["3"]), Monsters("100").Single(), player);
+		Run("wait 0.5");
+		BuffSystem.GetInstance().ForceRemoveAllBuff(player);
+		Assert.Equal(1, player.TimeScale);
+		player.Input.HorizontalAxis = -1;
+		float x = player.transform.position.x;
+		Run("wait 0.3");
+		Assert.True(player.transform.position.x < x);
 	}
 
 	[Theory]
