@@ -31,7 +31,7 @@ public class Compose_element : MonoBehaviour
         {
             if (count > 1)
             {
-                if (itemCount > count)
+                if (itemCount >= count)
                 {
                     itemBtn.enabled = false;
                     countText.gameObject.SetActive(true);

@@ -49,6 +49,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             obj.Claim();
         });
         day2.onClick.AddListener(delegate
@@ -64,6 +65,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             obj.Claim();
         });
         day3.onClick.AddListener(delegate
@@ -79,6 +81,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             obj.Claim();
         });
         day4.onClick.AddListener(delegate
@@ -94,6 +97,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             obj.Claim();
         });
         day5.onClick.AddListener(delegate
@@ -109,6 +113,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             obj.Claim();
         });
         day6.onClick.AddListener(delegate
@@ -124,6 +129,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             obj.Claim();
         });
         day7.onClick.AddListener(delegate
@@ -139,6 +145,7 @@ public class SignView : BaseView
             {
                 GameData.Instance.profileList[0].Gold += signInDataList[j].goldCount;
             }
+            GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             PlayerPrefs.SetInt("dailygiftend", 1);
             Singleton<IxdaRen>.Instance.PostNotification("DAILYGIFT_END", this, System.EventArgs.Empty);
             obj.Claim();

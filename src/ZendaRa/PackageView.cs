@@ -556,6 +556,13 @@ namespace ZendaRa
                 }
             }
 
+            ItemRecordData composeRecord;
+            if (itemDataDictionary[composeItemId].Type != ItemType.Gun
+                && (!itemRecordDictionary.TryGetValue(composeItemId, out composeRecord) || composeRecord.Quantity >= itemDataDictionary[composeItemId].OverlyLine))
+            {
+                items.Add(false);
+            }
+
             for (int i = 0; i < items.Count; i++)
             {
                 if (items[i] == false)
@@ -703,7 +710,7 @@ namespace ZendaRa
                             if (GameData.Instance.itemRecordDataList[k].ItemID == compose[i].composeElementId
                                 && GameData.Instance.itemRecordDataList[k].Type == ItemType.Compound_Chip)
                             {
-                                GameData.Instance.itemRecordDataList[k].Quantity--;
+                                GameData.Instance.itemRecordDataList[k].Quantity -= compose[i].composeElementCount;
 
                                 if (GameData.Instance.itemRecordDataList[k].Quantity == 0)
                                 {

@@ -137,6 +137,34 @@ public class BagTests : GameTest
 	}
 
 	[Fact]
+	public void ComposeTakesEachChipsCountAndExactlyEnoughIsNotMasked()
+	{
+		GoHome();
+		GameData.Instance.composeDataDictionary["120"].conditionIdCount1 = 2; // a recipe that takes two left halves
+		GameData.Instance.itemRecordDataDictionary["121"].Quantity = 2;
+		OpenBag();
+		string shown = Run("tap " + Content + "/item121", "wait 0.1", "show " + Display + "/compose");
+		Assert.Contains("elements\n      element_item(Clone) fill 1 disabled\n        icon sprite \"121\" fill 1\n        Text \"2\"\n      element_item", shown);
+		Assert.Contains("composebtn sprite \"btn_red\" fill 1 interactable", shown);
+		Run("tap " + Display + "/compose/composebtn", "wait 0.5", "tap UIRoot/ComposeItemView/box_2/Button_close", "wait 0.5");
+		Assert.Equal(new[] { 0, 0, 1 }, new[] { Count("121"), Count("122"), Count("120") });
+	}
+
+	[Fact]
+	public void ComposeIsDisabledWhileTheTargetIsAtItsStackLimit()
+	{
+		GoHome();
+		GameData.Instance.itemRecordDataDictionary["121"].Quantity = 2;
+		GameData.Instance.itemRecordDataDictionary["122"].Quantity = 2;
+		OpenBag();
+		Run("tap " + Content + "/item121", "tap " + Display + "/compose/composebtn", "wait 0.5", "tap UIRoot/ComposeItemView/box_2/Button_close", "wait 0.5");
+		Bag();
+		Assert.Contains("composebtn sprite \"btn_gray\" fill 1 disabled", Run("tap " + Content + "/item121", "show " + Display));
+		Assert.Contains("is not interactable", Run("tap " + Display + "/compose/composebtn"));
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { Count("121"), Count("122"), Count("120") });
+	}
+
+	[Fact]
 	public void ItemIconsOpenPackageItemView()
 	{
 		GoHome();

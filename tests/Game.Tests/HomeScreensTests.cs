@@ -96,6 +96,18 @@ public class HomeScreensTests : GameTest
 	}
 
 	[Fact]
+	public void SignInDayThatGivesDiamondsPaysThem()
+	{
+		GoHome();
+		int gold = Gold;
+		SignInData day1 = GameData.Instance.signInDataList[0];
+		day1.goldCount = -1;
+		day1.diamondCount = 30;
+		Run("tap " + Hub + "Button_sign", "wait 1", "tap " + Days + "day1", "wait 1");
+		Assert.Equal(gold + 30, Gold);
+	}
+
+	[Fact]
 	public void SettingsMusicOffStopsTheMusicAndSurvivesARestart()
 	{
 		GoHome();
