@@ -172,8 +172,8 @@ public class ChooseView : BaseView
         {
             skeletonAnimation.transform.localScale = new Vector3(skeletonAnimation.transform.localScale.x, skeletonAnimation.transform.localScale.y * 1.33f, skeletonAnimation.transform.localScale.z);
             skeletonAnimation1.transform.localScale = new Vector3(skeletonAnimation1.transform.localScale.x, skeletonAnimation1.transform.localScale.y * 1.33f, skeletonAnimation1.transform.localScale.z);
-            skeletonAnimation.transform.localPosition = new Vector3(skeletonAnimation.transform.position.x - 18, skeletonAnimation.transform.position.y - 14, skeletonAnimation.transform.position.z);
-            skeletonAnimation1.transform.localPosition = new Vector3(skeletonAnimation1.transform.position.x + 8, skeletonAnimation1.transform.position.y - 14, skeletonAnimation1.transform.position.z);
+            skeletonAnimation.transform.localPosition = new Vector3(skeletonAnimation.transform.localPosition.x - 18, skeletonAnimation.transform.localPosition.y - 14, skeletonAnimation.transform.localPosition.z);
+            skeletonAnimation1.transform.localPosition = new Vector3(skeletonAnimation1.transform.localPosition.x + 8, skeletonAnimation1.transform.localPosition.y - 14, skeletonAnimation1.transform.localPosition.z);
         }
         if (HomeSceneManager.Instance.isRefresh)
         {

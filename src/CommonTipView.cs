@@ -103,6 +103,11 @@ public class CommonTipView : BaseView
         {
             Singleton<ContextManager>.Instance.Push(new BuyCoinContext());
         }
+
+        if (!CommonTipContext.Instance.isEndlessAccounts && !CommonTipContext.Instance.isBuyDiamond)
+        {
+            Singleton<ContextManager>.Instance.Pop();
+        }
     }
 
     private void OnClickClose()

@@ -183,7 +183,8 @@ namespace ZendaRa
                 if (timeOut)
                 {
                     wwwTime.Dispose();
-                    loadEvent(LoadEvenetType.NETWORK_TIMEOUT);
+                    if (loadEvent != null)
+                        loadEvent(LoadEvenetType.NETWORK_TIMEOUT);
                     yield break;
                 }
                 
@@ -191,7 +192,8 @@ namespace ZendaRa
                 if (!string.IsNullOrEmpty(wwwTime.error) || string.IsNullOrEmpty(wwwTime.text))
                 {
                     wwwTime.Dispose();
-                    loadEvent(LoadEvenetType.SERVER_ERROR);
+                    if (loadEvent != null)
+                        loadEvent(LoadEvenetType.SERVER_ERROR);
                     yield break;
                 }
 
