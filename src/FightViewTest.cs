@@ -126,7 +126,6 @@ public class FightViewTest : BaseView
             buttonRect[i] = new Rect(0, i * 40, 130, 35);
         }
         scrollPosition = new Vector2(0, 0);
-        GUI.skin = mySkin;
     }
 
     private void GunButton()
@@ -138,7 +137,8 @@ public class FightViewTest : BaseView
         {
             if (GUI.Button(buttonRect[i], GameData.Instance.weaponDataList[i].Id + " " + GameData.Instance.weaponDataList[i].gunName))
             {
-                GameData.Instance.profileDictionary["0"].WeaponId[1] = GameData.Instance.profileDictionary["0"].WeaponId[0];
+                if (GameData.Instance.profileDictionary["0"].WeaponId.Length > 1)
+                    GameData.Instance.profileDictionary["0"].WeaponId[1] = GameData.Instance.profileDictionary["0"].WeaponId[0];
                 GameData.Instance.profileDictionary["0"].WeaponId[0] = GameData.Instance.weaponDataList[i].Id;
                 player.Attacks.Init(player);
                 player.ShootController.Init(player);

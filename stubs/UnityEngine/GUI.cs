@@ -13,7 +13,20 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<Type, string>> lastFrame = new List<KeyValuePair<Type, string>>();
 		internal static string pendingClick;
 
-		public static GUISkin skin { get; set; }
+		internal static bool inOnGUI;
+		static GUISkin currentSkin;
+
+		// As in Unity, the skin is only read or set inside OnGUI.
+		public static GUISkin skin
+		{
+			get { CheckOnGUI(); return currentSkin; }
+			set { CheckOnGUI(); currentSkin = value; }
+		}
+
+		static void CheckOnGUI()
+		{
+			if (!inOnGUI) throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
+		}
 
 		public static bool Button(Rect position, string text)
 		{

@@ -113,7 +113,9 @@ namespace UnityEngine.StandIn
 			RunCoroutines(false);
 			RunStarts();
 			CallAll(lateUpdaters, "LateUpdate");
+			GUI.inOnGUI = true;
 			CallAll(guiUpdaters, "OnGUI");
+			GUI.inOnGUI = false;
 			FrameEnd();
 			RunCoroutines(true);
 			RunDestroys();
