@@ -57,7 +57,7 @@ public class DropPackManager : MonoBehaviour
                 UI_diamond = GameObject.FindWithTag("UIRoot").transform.FindDeepChild("box_diamond");
                 yield return null;
             }
-            else
+            if (UI_diamond != null)
             {
                 UI_diamond_position = UI_diamond.position;
                 UI_diamond_position = Camera.main.WorldToScreenPoint(UI_diamond_position);
@@ -69,7 +69,7 @@ public class DropPackManager : MonoBehaviour
                 UI_gold = GameObject.FindWithTag("UIRoot").transform.FindDeepChild("icon_energy");
                 yield return null;
             }
-            else
+            if (UI_gold != null)
             {
                 UI_gold_position = UI_gold.position;
                 UI_gold_position = Camera.main.WorldToScreenPoint(UI_gold_position);
@@ -87,7 +87,7 @@ public class DropPackManager : MonoBehaviour
                 UI_gold = GameObject.FindWithTag("UIRoot").transform.Find("FightView/endless/box_gold/icon_energy");
                 yield return null;
             }
-            else
+            if (UI_gold != null)
             {
                 UI_gold_position = UI_gold.position;
                 UI_gold_position = Camera.main.WorldToScreenPoint(UI_gold_position);

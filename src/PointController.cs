@@ -61,6 +61,7 @@ public class PointController : MonoBehaviour
             GameObject pointGO = new GameObject(pointName);
             pointGO.transform.SetParent(pointsRoot);
             pointGO.transform.localPosition = Vector3.zero;
+            pointDictionary.Add(pointName, pointGO.transform);
             return pointGO.transform;
         }
         return null;

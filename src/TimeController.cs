@@ -44,7 +44,7 @@ public class TimeController : MonoBehaviour
             {
                 if (character[j].TeamType == TeamType.Opponent)
                     continue;
-                if (CharacterLoader.Instance.PlayerTeamList[i] != character[j])
+                if (System.Array.IndexOf(character, CharacterLoader.Instance.PlayerTeamList[i]) < 0)
                 {
                     CharacterLoader.Instance.PlayerTeamList[i].TimeScale = newTimeScale;
                 }
@@ -56,7 +56,7 @@ public class TimeController : MonoBehaviour
             {
                 if (character[j].TeamType == TeamType.Player)
                     continue;
-                if (CharacterLoader.Instance.OpponentTeamList[i] != character[j])
+                if (System.Array.IndexOf(character, CharacterLoader.Instance.OpponentTeamList[i]) < 0)
                 {
                     CharacterLoader.Instance.OpponentTeamList[i].TimeScale = newTimeScale;
                 }

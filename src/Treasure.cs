@@ -68,7 +68,7 @@ ToastStyle.JUMP));
     }
     void Check() {
         canPick = false;
-        if (Mathf.Abs(GunBloodGameData.Instance.MainPlayer.transform.position.x - transform.position.x) < perceptionDistance) {
+        if (!isPooled && Mathf.Abs(GunBloodGameData.Instance.MainPlayer.transform.position.x - transform.position.x) < perceptionDistance) {
             canPick = true;
         }
     }

@@ -148,6 +148,18 @@ public class FightMonstersTests : GameTest
 		Assert.Same(frost.IdleMovement, frost.CurrentMovement);
 	}
 
+	// A grab pauses the world but the two it names; with more named, each of them is spared as well.
+	[Fact]
+	public void PausingTheWorldSparesEveryCharacterNamed()
+	{
+		EnterFloor();
+		Monster[] monsters = UnityEngine.Object.FindObjectsOfType<Monster>();
+		Assert.True(monsters.Length > 1);
+		Player.TimeController.PauseWorld(new Character[] { Player }.Concat(monsters).ToArray());
+		Assert.Equal(1, Player.TimeScale);
+		Assert.All(monsters, m => Assert.Equal(1, m.TimeScale));
+	}
+
 	[Fact]
 	public void ASecondFreezeNeitherStacksNorRefreshesAndTheFreezeEndsAfterItsDuration()
 	{

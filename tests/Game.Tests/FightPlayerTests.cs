@@ -50,6 +50,16 @@ public class FightPlayerTests : GameTest
 		Assert.True(player.transform.position.x < x1 - 0.5f);
 	}
 
+	// A point the character's prefab lacks is made once, and the same one is given after.
+	[Fact]
+	public void APointMadeOnDemandIsMadeOnce()
+	{
+		EnterFirstFloor();
+		Transform point = player.PointController.GetPoint("DizzyPoint");
+		Assert.Same(point, player.PointController.GetPoint("DizzyPoint"));
+		Assert.Single(point.parent.Cast<Transform>(), t => t.name == "DizzyPoint");
+	}
+
 	[Fact]
 	public void TouchOnAMonsterFiresOneShotAtIt()
 	{

@@ -75,6 +75,7 @@ public class FightWorldTests : GameTest
 		Assert.Equal(gold + row.currency, Profile.Gold);
 		Assert.Equal(row.currency, DropPackManager.Instance.TotalGold);
 		Assert.Contains("Text \"" + row.currency + "\"", Run("show UIRoot/FightView/normal/box_gold"));
+		Assert.NotEqual(Vector3.zero, DropPackManager.Instance.UI_gold_position);
 
 		NewWorld();
 		Start();
@@ -102,6 +103,9 @@ public class FightWorldTests : GameTest
 		Assert.DoesNotContain("Exception", output);
 		Assert.Equal(count + 1, GameData.Instance.itemRecordDataDictionary["104"].Quantity);
 		Assert.Null(GameObject.Find("chuanqishanguang(Clone)"));
+		// The picked treasure no longer calls for the icon: a second tap there brings no toast.
+		Assert.Null(FightSceneManager.Instance.TreasureManager.ShowIconTreasure);
+		Assert.Contains("no active object", Run("tap TreasureIcon(Clone)", "wait 0.5", "show UIRoot/Toast"));
 
 		NewWorld();
 		ToFirstFloor();
