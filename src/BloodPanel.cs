@@ -24,8 +24,8 @@ public class BloodPanel : MonoBehaviour
     {
         this.currentBlood = currentBlood;
         this.bloodMax = bloodMax;
-        this.lastTimeBlood = character.MaxBlood;
-        bloodBar.fillAmount = 1;
+        this.lastTimeBlood = currentBlood;
+        bloodBar.fillAmount = currentBlood / bloodMax;
         this.character = character;
         
         config = GunBloodGameData.Instance.BloodTextConfig;

@@ -37,6 +37,7 @@ public class LiftView : BaseView
         }
         btn1F.onClick.AddListener(() =>
         {
+            if (!returnBtn.enabled) return;
             TimeManager.Instance.UnPause(true);
             returnBtn.enabled = false;
             btn1F.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
@@ -45,6 +46,7 @@ public class LiftView : BaseView
         });
         btnB1.onClick.AddListener(() =>
         {
+            if (!returnBtn.enabled) return;
             TimeManager.Instance.UnPause(true);
             returnBtn.enabled = false;
             btnB1.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
@@ -53,6 +55,7 @@ public class LiftView : BaseView
         });
         btnB2.onClick.AddListener(() =>
          {
+             if (!returnBtn.enabled) return;
              TimeManager.Instance.UnPause(true);
              returnBtn.enabled = false;
              btnB2.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
@@ -61,6 +64,7 @@ public class LiftView : BaseView
          });
         btnB3.onClick.AddListener(() =>
         {
+            if (!returnBtn.enabled) return;
             TimeManager.Instance.UnPause(true);
             returnBtn.enabled = false;
             btnB3.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];

@@ -39,6 +39,7 @@ public class RotateTransform : MonoBehaviour
             deltaTimeSample[i] = Time.deltaTime;
             currentSamplingCount = i;
         }
+        deltaTime = 0;
         for (int i = 0; i < samplingCount; i++)
         {
             deltaTime += deltaTimeSample[i];

@@ -159,9 +159,11 @@ namespace ZendaRa
             pause = false;
         }
 
-        private void Destroy()
+        private void OnDestroy()
         {
             Instance = null;
+            Singleton<IxdaRen>.Instance.RemoveListener("GAME_FAIL", OnGameFail);
+            Singleton<IxdaRen>.Instance.RemoveListener("GAME_WIN", OnGameWin);
         }
 
         void Update()
@@ -299,7 +301,7 @@ namespace ZendaRa
             float distance = 2 * this.zoomConfig.sideLength + Mathf.Abs(player.x - opponent.x);
             orthSize = distance * this.orthFractor;
             float x = player.x + distance * 0.5f - this.zoomConfig.sideLength;
-            float y = this.zoomConfig.positionMin + (this.orthSize - this.zoomConfig.orthogMin) / this.zoomConfig.orthogMax * (this.zoomConfig.positionMax - this.zoomConfig.positionMin);
+            float y = this.zoomConfig.positionMin + (this.orthSize - this.zoomConfig.orthogMin) / (this.zoomConfig.orthogMax - this.zoomConfig.orthogMin) * (this.zoomConfig.positionMax - this.zoomConfig.positionMin);
 
             cameraPosition = transform.position;
             cameraPosition = new Vector3(x, y, cameraPosition.z);

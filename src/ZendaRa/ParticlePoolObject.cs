@@ -62,12 +62,15 @@ namespace ZendaRa
             transform.position = position;
             transform.rotation = rotaion;
             particle.Play();
-            // A negative argument keeps the cached duration. A non-negative one overwrites the
-            // field for this and every later play of the pooled instance. For example, passing 0.5
-            // once makes later default plays also end after 0.5 s.
+            // A negative argument takes the prefab's own duration. A non-negative one is used
+            // for this play.
             if (duration >= 0)
             {
                 this.duration = duration;
+            }
+            else
+            {
+                this.duration = particle.main.duration;
             }
             StartCoroutine(End());
         }
