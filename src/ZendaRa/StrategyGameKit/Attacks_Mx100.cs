@@ -176,6 +176,7 @@ namespace ZendaRa.StrategyGameKit
                         //被动技能
                         //启用CD会立即开始技能计时
                         DoAttack(attackData1, character, character.transform.position);
+                        AttackList.Add(null);
                     }
                     else
                     {
@@ -524,7 +525,7 @@ namespace ZendaRa.StrategyGameKit
                 Projectile_Evo.CreateProjectile(projectileData, character, projectileInfo, new System.EventHandler<AttackEventArgs>((sender, args) => { }));
             }
 
-            if (propType == PropType.Projectile && currentAfterRollCount > 0)
+            if (propType == PropType.Projectile && currentAfterRollCount >= 0)
             {
                 Invoke("OnAfterAttackRoll", AttackList[CurrentAttack].attackData.CDMax / (character.TimeScale + 1e-12f));
             }

@@ -160,6 +160,7 @@ namespace ZendaRa.StrategyGameKit
                         //被动技能
                         //启用CD会立即开始技能计时
                         DoAttack(attackData1, character, character.transform.position);
+                        AttackList.Add(null);
                     }
                     else
                     {

@@ -181,15 +181,15 @@ namespace ZendaRa.StrategyGameKit
                 this.AttackList_CDover = new List<Attack>();
             }
 
-            attacksArray = GameData.Instance.profileDictionary["0"].WeaponId;
+            attacksArray = (string[])GameData.Instance.profileDictionary["0"].WeaponId.Clone();
             AmmoMax = new int[attacksArray.Length];
             CurrentAmmo = new int[attacksArray.Length];
 
             for (int i = 0; i < attacksArray.Length; i++)
             {
-                attacksArray[i] = GameData.Instance.weaponDataDictionary[attacksArray[i]].skillID;
                 AmmoMax[i] = GameData.Instance.weaponDataDictionary[attacksArray[i]].capasity;
                 CurrentAmmo[i]= AmmoMax[i];
+                attacksArray[i] = GameData.Instance.weaponDataDictionary[attacksArray[i]].skillID;
             }
 
             for (int i = 0; i < attacksArray.Length; i++)
@@ -377,8 +377,11 @@ namespace ZendaRa.StrategyGameKit
                 rotateTransform.RotateWithBack(0, 0.5f, 0.01f, 0.1f, true);
             }
             AttackCount++;
-            CurrentAmmo[CurrentAttack]--;
-            AttackList[CurrentAttack].CurrentCD = AttackList[CurrentAttack].attackData.CDMax;
+            if (attackData.attackType != AttackType.PassiveAttack)
+            {
+                CurrentAmmo[CurrentAttack]--;
+                AttackList[CurrentAttack].CurrentCD = AttackList[CurrentAttack].attackData.CDMax;
+            }
 
             segmentArray = attackData.segments;
             switch (attackData.propType)

@@ -294,7 +294,7 @@ namespace ZendaRa.StrategyGameKit
                 Character hurtcharacter = raycastHit2DArray[i].collider.GetCharacter();
                 if (hurtcharacter == null)
                 {
-                    return;
+                    continue;
                 }
                 CharacterHurtBox hurtBox = hurtcharacter.CharacterHurtBox;
                 if (hurtBox == null)
@@ -493,10 +493,10 @@ namespace ZendaRa.StrategyGameKit
             else
             {
                 //全游戏世界攻击的子弹（每隔n秒消失的所攻击到的怪物或全屏怪物）
-                if (targetCharacterHurtBoxArray[1] != null)
+                if (hurBoxSize > 1)
                 {
                     //排序离玩家从近到远来排序
-                    if (targetCharacterHurtBoxArray[2] == null)
+                    if (hurBoxSize == 2)
                     {
                         //只有两个打击对象
                         if ((targetCharacterHurtBoxArray[1].Character.transform.position -
@@ -511,13 +511,13 @@ namespace ZendaRa.StrategyGameKit
                     }
                     else
                     {
-                        for (int i = 0; i < targetCharacterHurtBoxArray.Length; i++)
+                        for (int i = 0; i < hurBoxSize; i++)
                         {
                             if (targetCharacterHurtBoxArray[i] == null)
                             {
                                 continue;
                             }
-                            for (int j = i + 1; j < targetCharacterHurtBoxArray.Length; j++)
+                            for (int j = i + 1; j < hurBoxSize; j++)
                             {
                                 if (targetCharacterHurtBoxArray[j] == null)
                                 {
@@ -601,7 +601,7 @@ namespace ZendaRa.StrategyGameKit
         {
             GameObject go = null;
 
-            if (damageBoxData.effectResourcePath.Equals("-1")||damageBoxInfo.Collider2D.tag.Contains("Invincible"))
+            if (damageBoxData.effectResourcePath.Equals("-1")||damageBoxInfo.Collider2D != null && damageBoxInfo.Collider2D.tag.Contains("Invincible"))
             {
                 this.hasParticle = false;
             }
@@ -705,7 +705,7 @@ namespace ZendaRa.StrategyGameKit
                 damageBoxObject.transform.rotation = Quaternion.identity;
 
                 damageBox = damageBoxObject.GetComponent<DamageBox_Warrior>();
-                damageBox.SetSpecailEffect(damageBox, damageBoxData, null, damageBoxInfo);
+                damageBox.SetSpecailEffect(damageBox, damageBoxData, GunBloodGameData.Instance.MainPlayer, damageBoxInfo);
                 damageBox.Init(damageBoxData, GunBloodGameData.Instance.MainPlayer, damageBoxInfo);
             }
         }

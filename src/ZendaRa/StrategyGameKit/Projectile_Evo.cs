@@ -567,7 +567,7 @@ namespace ZendaRa.StrategyGameKit
 
         protected void HideAllParticle()
         {
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; transform.childCount > 0 && i < transform.GetChild(0).GetChild(0).childCount; i++)
             {
                 transform.GetChild(0).GetChild(0).GetChild(i).gameObject.SetActive(false);
             }
@@ -575,7 +575,7 @@ namespace ZendaRa.StrategyGameKit
 
         protected void ShowAllParticle()
         {
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; transform.childCount > 0 && i < transform.GetChild(0).GetChild(0).childCount; i++)
             {
                 transform.GetChild(0).GetChild(0).GetChild(i).gameObject.SetActive(true);
             }
@@ -941,9 +941,9 @@ namespace ZendaRa.StrategyGameKit
 
             // 计算子弹的出发位置，考虑到子弹的偏转角度
             // offset的斜边距离
-            float offsetLength = Mathf.Sqrt(projectileData.projectileOffset.x * projectileData.projectileOffset.x + projectileData.projectileOffset.y * projectileData.projectileOffset.y) * Mathf.Cos(projectileData.degree * Mathf.PI / 180 + Mathf.Atan(projectileData.projectileOffset.y / (projectileData.projectileOffset.x + float.MinValue)));
+            float offsetLength = Mathf.Sqrt(projectileData.projectileOffset.x * projectileData.projectileOffset.x + projectileData.projectileOffset.y * projectileData.projectileOffset.y) * Mathf.Cos(projectileData.degree * Mathf.PI / 180 + Mathf.Atan(projectileData.projectileOffset.y / (projectileData.projectileOffset.x + float.Epsilon)));
             // orthogonal vertical
-            float orthogonalVertical = offsetLength * Mathf.Tan(projectileData.degree * Mathf.PI / 180 + Mathf.Atan(projectileData.projectileOffset.y / (projectileData.projectileOffset.x + float.MinValue)));
+            float orthogonalVertical = offsetLength * Mathf.Tan(projectileData.degree * Mathf.PI / 180 + Mathf.Atan(projectileData.projectileOffset.y / (projectileData.projectileOffset.x + float.Epsilon)));
 
             projectileObject.transform.position = projectileInfo.basePosition + new Vector3(offsetLength * character.FacingDirection, orthogonalVertical, 0);
 
