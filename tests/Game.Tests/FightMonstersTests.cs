@@ -114,6 +114,46 @@ public class FightMonstersTests : GameTest
 		Assert.DoesNotContain("Exception", output);
 	}
 
+	// A Walker whose claw shoots instead of striking: after its after-roll the attack ends, as after a strike.
+	[Fact]
+	public void AProjectileAttackEndsAfterItsAfterRoll()
+	{
+		EnterFloor();
+		Monster walker = Monsters("100").Single();
+		AttackData claw = walker.Attacks.AttackList[0].attackData;
+		claw.propType = PropType.Projectile;
+		claw.segments = new[] { "20001" };
+		walker.CharacterData.monsterData.Probability1 = 1;
+		string output = RunUntil(() => walker.Attacks.RollState == RollState.AFTER_ATTACK, 20);
+		Assert.True(walker.Attacks.IsAttacking);
+		output += RunUntil(() => !walker.Attacks.IsAttacking, 5);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A damage box with a hit effect: a Walker's strike (no projectile, so no collider) and a box made at a
+	// place (no owner given) both show the effect and hit.
+	[Fact]
+	public void DamageBoxesWithAnEffectShowItAndHit()
+	{
+		EnterFloor();
+		Player player = Player;
+		Monster walker = Monsters("100").Single();
+		DamageBoxData strike = GameData.Instance.damageBoxDataDictionary["31001"];
+		strike.effectResourcePath = "HandGunSE";
+		walker.transform.position = player.transform.position - new Vector3(walker.FacingDirection * 0.8f, 0, 0);
+		DamageBox_Warrior.CreateDamageBox(strike, walker, new DamageBoxInfo());
+		string output = Run("wait 0.1");
+		Assert.True(player.Blood < player.MaxBlood);
+		Assert.Contains("HandGunSE", Run("show"));
+
+		DamageBoxData shot = GameData.Instance.damageBoxDataDictionary["30001"];
+		shot.effectResourcePath = "HandGunSE";
+		DamageBox_Warrior.CreateDamageBox(shot, walker.transform.position, new DamageBoxInfo());
+		output += Run("wait 0.1");
+		Assert.True(walker.Blood < walker.MaxBlood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
 	// A hit that empties a frozen player's blood: the freeze ends the player, and the fail flow still goes home.
 	[Fact]
 	public void APlayerKilledWhileFrozenStillFailsAndGoesHome()
