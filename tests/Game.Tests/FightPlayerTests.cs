@@ -14,9 +14,10 @@ public class FightPlayerTests : GameTest
 	Monster near, far;
 
 	// From a fresh save to the first floor, with its two monsters (nearest first) coming in.
-	void EnterFirstFloor()
+	void EnterFirstFloor(System.Action atHome = null)
 	{
 		GoHome();
+		atHome?.Invoke();
 		Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "tap UIRoot/StageView/box_2/floorbg/content/Button_floor(Clone)", "wait 3");
 		player = GunBloodGameData.Instance.MainPlayer;
 		Monster[] monsters = Object.FindObjectsOfType<Monster>().OrderBy(m => m.transform.position.x).ToArray();
@@ -115,6 +116,32 @@ public class FightPlayerTests : GameTest
 		GoHome();
 		Assert.True(GameData.Instance.stageDataDictionary["1001"].Clear);
 		Assert.EndsWith("disabled", Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "show Button_floor(Clone)#2").Split('\n')[0]);
+	}
+
+	// A gun whose skill is another gun's shot (the Uzi firing the Pistol's): it keeps its own clip and
+	// stays the equipped gun.
+	[Fact]
+	public void AGunFiringAnotherGunsShotKeepsItsOwnClipAndStaysEquipped()
+	{
+		EnterFirstFloor(() => GameData.Instance.weaponDataDictionary["1002"].skillID = "1001");
+		Assert.Equal(new[] { "1001", "1002" }, GameData.Instance.profileDictionary["0"].WeaponId.Take(2));
+		Run("tap UIRoot/FightView/attack/gunchange", "wait 1");
+		Assert.Equal("num \"30/30\"", Ammo());
+		Assert.Equal("1002", player.ShootController.CurrentWeaponDataId);
+	}
+
+	// A shot leaves from its base point moved by the projectile's offset, up as well as forward.
+	[Fact]
+	public void AShotStartsAtItsOffsetFromTheBasePoint()
+	{
+		EnterFirstFloor();
+		ProjectileData shot = GameData.Instance.projectileDataDictionary["20001"];
+		shot.projectileOffset = new Vector2(0.5f, 0.5f);
+		Vector3 start = player.transform.position + new Vector3(0, 1, 0);
+		Projectile_Evo.CreateProjectile(shot, player, new ProjectileInfo { AttackId = "1001", basePosition = start, direction = Vector2.right, orderInTeam = new int2(1, 1) }, null);
+		Vector3 at = Object.FindObjectsOfType<Projectile_Evo>().Single().transform.position;
+		Assert.Equal(start.x + 0.5f * player.FacingDirection, at.x, 3);
+		Assert.Equal(start.y + 0.5f, at.y, 3);
 	}
 
 	// ---- the damage rule, through CharacterHurtBox.Damage with a damage box of the attacker ----
