@@ -154,6 +154,36 @@ public class FightMonstersTests : GameTest
 		Assert.DoesNotContain("Exception", output);
 	}
 
+	// A lasting range box of the player: two monsters in it are hit in one frame; one that comes in later
+	// is hit then, and the first two are not hit again.
+	[Fact]
+	public void ALastingRangeBoxHitsALaterComerAndNotTheFirstTwoAgain()
+	{
+		EnterFloor("3001");
+		Player player = Player;
+		Monster frost = Monsters("102").Single(), mother = Monsters("104").Single(), crawler = Monsters("103").Single();
+		DamageBoxData range = GameData.Instance.damageBoxDataDictionary["30001"];
+		range.attackCountType = AttackCountType.RangeAttack;
+		range.duration = 5;
+		range.boxSize = new Vector2(4, 4);
+		Vector3 at = player.transform.position + new Vector3(10, 0, 0);
+		DamageBox_Warrior.CreateDamageBox(range, at, new DamageBoxInfo());
+		frost.transform.position = at - new Vector3(1, 0, 0);
+		mother.transform.position = at - new Vector3(0.5f, 0, 0);
+		crawler.transform.position = at + new Vector3(20, 0, 0);
+		string output = Run("wait 0.02");
+		float frostBlood = frost.Blood, motherBlood = mother.Blood;
+		Assert.True(frostBlood < frost.MaxBlood);
+		Assert.True(motherBlood < mother.MaxBlood);
+
+		crawler.transform.position = at + new Vector3(1.5f, 0, 0);
+		output += Run("wait 0.02");
+		Assert.True(crawler.Blood < crawler.MaxBlood);
+		Assert.Equal(frostBlood, frost.Blood);
+		Assert.Equal(motherBlood, mother.Blood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
 	// A hit that empties a frozen player's blood: the freeze ends the player, and the fail flow still goes home.
 	[Fact]
 	public void APlayerKilledWhileFrozenStillFailsAndGoesHome()
