@@ -18,9 +18,10 @@ public class FightMonstersTests : GameTest
 
 	// From a fresh save to the first open floor of the main mission, as the player taps there. With a
 	// progress, the save has reached that floor first (3001: a Frost at 8 and a Mother at 14).
-	string EnterFloor(string progress = null)
+	string EnterFloor(string progress = null, Action atHome = null)
 	{
 		GoHome();
+		atHome?.Invoke();
 		if (progress != null) GameData.Instance.profileList[0].MainMissionProgress = progress;
 		string output = Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "tap UIRoot/StageView/box_2/floorbg/content/Button_floor(Clone)", "wait 3");
 		Assert.Equal(progress ?? "1001", GunBloodGameData.Instance.currentStageId);
@@ -181,6 +182,26 @@ public class FightMonstersTests : GameTest
 		Assert.True(crawler.Blood < crawler.MaxBlood);
 		Assert.Equal(frostBlood, frost.Blood);
 		Assert.Equal(motherBlood, mother.Blood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A Walker with a call (a passive attack, as the Mother's) in its second slot: it calls on coming, and
+	// its third slot is still its grab.
+	[Fact]
+	public void APassiveAttackKeepsItsSlotSoTheGrabStaysThird()
+	{
+		string output = EnterFloor(null, () =>
+		{
+			MonsterData data = GameData.Instance.monsterDataDictionary["100"];
+			data.attackId2 = "104001";
+			data.Probability2 = 0;
+		});
+		Player player = Player;
+		Monster walker = Monsters("100").Single();
+		Assert.Contains(walker.name + "召唤了一只小爬虫", output);
+		output += RunUntil(() => player.CurrentMovement == player.StruggleMovement, 30);
+		Assert.Same(walker, player.StruggleMovement.StruggleMonster);
+		Assert.Equal("100003", walker.Attacks.AttackList[2].attackData.Id);
 		Assert.DoesNotContain("Exception", output);
 	}
 
