@@ -322,6 +322,7 @@ namespace ZendaRa.StrategyGameKit
                 {
                     targetCharacterHurtBoxArray[hurBoxSize] = hurtBox;
                     hurtPosition[hurBoxSize] = raycastHit2DArray[i].collider.gameObject.tag;
+                    raycastHit2DArray[hurBoxSize] = raycastHit2DArray[i];
                     hurBoxSize++;
                 }
                 else
@@ -363,6 +364,7 @@ namespace ZendaRa.StrategyGameKit
                     
                     targetCharacterHurtBoxArray[hurBoxSize] = hurtBox;
                     hurtPosition[hurBoxSize] = raycastHit2DArray[i].collider.gameObject.tag;
+                    raycastHit2DArray[hurBoxSize] = raycastHit2DArray[i];
                     hurBoxSize++;
                 }
             }
@@ -411,6 +413,8 @@ namespace ZendaRa.StrategyGameKit
                     dist = Mathf.Abs(basePositionX - targetCharacterHurtBoxArray[i].transform.position.x);
                     if (Mathf.Abs(dist - nearestDist) < overlapGap)
                     {
+                        hurtPosition[overlapSize] = hurtPosition[i];
+                        raycastHit2DArray[overlapSize] = raycastHit2DArray[i];
                         targetCharacterHurtBoxArray[overlapSize++] = targetCharacterHurtBoxArray[i];
                     }
                 }
