@@ -18,9 +18,10 @@ public class FightMonstersTests : GameTest
 
 	// From a fresh save to the first open floor of the main mission, as the player taps there. With a
 	// progress, the save has reached that floor first (3001: a Frost at 8 and a Mother at 14).
-	string EnterFloor(string progress = null)
+	string EnterFloor(string progress = null, Action atHome = null)
 	{
 		GoHome();
+		atHome?.Invoke();
 		if (progress != null) GameData.Instance.profileList[0].MainMissionProgress = progress;
 		string output = Run("tap Button_start", "wait 1", "tap QuickButton", "wait 3", "tap UIRoot/StageView/box_2/floorbg/content/Button_floor(Clone)", "wait 3");
 		Assert.Equal(progress ?? "1001", GunBloodGameData.Instance.currentStageId);
@@ -111,6 +112,96 @@ public class FightMonstersTests : GameTest
 		Assert.Contains(crawler, CharacterLoader.Instance.OpponentTeamList);
 		Assert.Equal(3, CharacterLoader.Instance.OpponentTeamList.Count);
 		Assert.Equal(mother.MaxBlood, mother.Blood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A Walker whose claw shoots instead of striking: after its after-roll the attack ends, as after a strike.
+	[Fact]
+	public void AProjectileAttackEndsAfterItsAfterRoll()
+	{
+		EnterFloor();
+		Monster walker = Monsters("100").Single();
+		AttackData claw = walker.Attacks.AttackList[0].attackData;
+		claw.propType = PropType.Projectile;
+		claw.segments = new[] { "20001" };
+		walker.CharacterData.monsterData.Probability1 = 1;
+		string output = RunUntil(() => walker.Attacks.RollState == RollState.AFTER_ATTACK, 20);
+		Assert.True(walker.Attacks.IsAttacking);
+		output += RunUntil(() => !walker.Attacks.IsAttacking, 5);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A damage box with a hit effect: a Walker's strike (no projectile, so no collider) and a box made at a
+	// place (no owner given) both show the effect and hit.
+	[Fact]
+	public void DamageBoxesWithAnEffectShowItAndHit()
+	{
+		EnterFloor();
+		Player player = Player;
+		Monster walker = Monsters("100").Single();
+		DamageBoxData strike = GameData.Instance.damageBoxDataDictionary["31001"];
+		strike.effectResourcePath = "HandGunSE";
+		walker.transform.position = player.transform.position - new Vector3(walker.FacingDirection * 0.8f, 0, 0);
+		DamageBox_Warrior.CreateDamageBox(strike, walker, new DamageBoxInfo());
+		string output = Run("wait 0.1");
+		Assert.True(player.Blood < player.MaxBlood);
+		Assert.Contains("HandGunSE", Run("show"));
+
+		DamageBoxData shot = GameData.Instance.damageBoxDataDictionary["30001"];
+		shot.effectResourcePath = "HandGunSE";
+		DamageBox_Warrior.CreateDamageBox(shot, walker.transform.position, new DamageBoxInfo());
+		output += Run("wait 0.1");
+		Assert.True(walker.Blood < walker.MaxBlood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A lasting range box of the player: two monsters in it are hit in one frame; one that comes in later
+	// is hit then, and the first two are not hit again.
+	[Fact]
+	public void ALastingRangeBoxHitsALaterComerAndNotTheFirstTwoAgain()
+	{
+		EnterFloor("3001");
+		Player player = Player;
+		Monster frost = Monsters("102").Single(), mother = Monsters("104").Single(), crawler = Monsters("103").Single();
+		DamageBoxData range = GameData.Instance.damageBoxDataDictionary["30001"];
+		range.attackCountType = AttackCountType.RangeAttack;
+		range.duration = 5;
+		range.boxSize = new Vector2(4, 4);
+		Vector3 at = player.transform.position + new Vector3(10, 0, 0);
+		DamageBox_Warrior.CreateDamageBox(range, at, new DamageBoxInfo());
+		frost.transform.position = at - new Vector3(1, 0, 0);
+		mother.transform.position = at - new Vector3(0.5f, 0, 0);
+		crawler.transform.position = at + new Vector3(20, 0, 0);
+		string output = Run("wait 0.02");
+		float frostBlood = frost.Blood, motherBlood = mother.Blood;
+		Assert.True(frostBlood < frost.MaxBlood);
+		Assert.True(motherBlood < mother.MaxBlood);
+
+		crawler.transform.position = at + new Vector3(1.5f, 0, 0);
+		output += Run("wait 0.02");
+		Assert.True(crawler.Blood < crawler.MaxBlood);
+		Assert.Equal(frostBlood, frost.Blood);
+		Assert.Equal(motherBlood, mother.Blood);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	// A Walker with a call (a passive attack, as the Mother's) in its second slot: it calls on coming, and
+	// its third slot is still its grab.
+	[Fact]
+	public void APassiveAttackKeepsItsSlotSoTheGrabStaysThird()
+	{
+		string output = EnterFloor(null, () =>
+		{
+			MonsterData data = GameData.Instance.monsterDataDictionary["100"];
+			data.attackId2 = "104001";
+			data.Probability2 = 0;
+		});
+		Player player = Player;
+		Monster walker = Monsters("100").Single();
+		Assert.Contains(walker.name + "召唤了一只小爬虫", output);
+		output += RunUntil(() => player.CurrentMovement == player.StruggleMovement, 30);
+		Assert.Same(walker, player.StruggleMovement.StruggleMonster);
+		Assert.Equal("100003", walker.Attacks.AttackList[2].attackData.Id);
 		Assert.DoesNotContain("Exception", output);
 	}
 
