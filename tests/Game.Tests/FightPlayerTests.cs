@@ -58,9 +58,9 @@ public class FightPlayerTests : GameTest
 	public void APointMadeOnDemandIsMadeOnce()
 	{
 		EnterFirstFloor();
-		Transform point = player.PointController.GetPoint("DizzyPoint");
-		Assert.Same(point, player.PointController.GetPoint("DizzyPoint"));
-		Assert.Single(point.parent.Cast<Transform>(), t => t.name == "DizzyPoint");
+		Transform point = player.PointController.GetPoint("FreezePoint");
+		Assert.Same(point, player.PointController.GetPoint("FreezePoint"));
+		Assert.Single(point.parent.Cast<Transform>(), t => t.name == "FreezePoint");
 	}
 
 	[Fact]
