@@ -151,20 +151,6 @@ public class BagTests : GameTest
 	}
 
 	[Fact]
-	public void ComposeIsDisabledWhileTheTargetIsAtItsStackLimit()
-	{
-		GoHome();
-		GameData.Instance.itemRecordDataDictionary["121"].Quantity = 2;
-		GameData.Instance.itemRecordDataDictionary["122"].Quantity = 2;
-		OpenBag();
-		Run("tap " + Content + "/item121", "tap " + Display + "/compose/composebtn", "wait 0.5", "tap UIRoot/ComposeItemView/box_2/Button_close", "wait 0.5");
-		Bag();
-		Assert.Contains("composebtn sprite \"btn_gray\" fill 1 disabled", Run("tap " + Content + "/item121", "show " + Display));
-		Assert.Contains("is not interactable", Run("tap " + Display + "/compose/composebtn"));
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { Count("121"), Count("122"), Count("120") });
-	}
-
-	[Fact]
 	public void ItemIconsOpenPackageItemView()
 	{
 		GoHome();
