@@ -89,16 +89,15 @@ public class GameDataUtil
 	}
 
 	public static CharacterData MonsterData2CharacterData(MonsterData monsterData) {
-		CharacterData ret = new CharacterData{
+		return new CharacterData{
 			Id = monsterData.Id,
 			selfType = monsterData.selfType,
 			resourceFileName = monsterData.resourceFileName,
 			monsterData = monsterData,
 		};
-		return ret;
 	}
 	public static CharacterData NPCData2CharacterData(NPCData npcData) {
-		CharacterData ret = new CharacterData()
+		return new CharacterData()
 		{
 			Id = npcData.Id,
 
@@ -106,7 +105,6 @@ public class GameDataUtil
 			resourceFileName = GameData.Instance.monsterDataDictionary[npcData.characterId].resourceFileName,
 			npcData = npcData,
 		};
-		return ret;
 	}
 
 	#region brand new stuffs
@@ -138,8 +136,7 @@ public class GameDataUtil
 			opponentunitList_Pre[i].Id = str[i * 2];
 			opponentunitList_Pre[i].nextGap = 0;
 			opponentunitList_Pre[i].useBornConfig = true;
-			BornConfig _bornConfig = new BornConfig(new Vector3(float.Parse(str[i * 2 + 1], CultureInfo.InvariantCulture), 0));
-			opponentunitList_Pre[i].bornConfig = _bornConfig;
+			opponentunitList_Pre[i].bornConfig = new BornConfig(new Vector3(float.Parse(str[i * 2 + 1], CultureInfo.InvariantCulture), 0));
 		}
 		return opponentunitList_Pre;
 	}
