@@ -41,7 +41,7 @@ namespace ZendaRa
                     {
                         case ZendaRaObjectType.Gun:
                             var gInfo = (WeaponData)zendaRaObject;
-                            adsText.text = ((float)gInfo.AdsNeed).ToString();
+                            adsText.text = gInfo.AdsNeed.ToString();
 
                             if (gInfo.Own)
                                 break;
@@ -59,7 +59,7 @@ namespace ZendaRa
                             break;
                         case ZendaRaObjectType.Helmet:
                             var hInfo = (EquipData)zendaRaObject;
-                            adsText.text = ((float)hInfo.AdsNeed).ToString();
+                            adsText.text = hInfo.AdsNeed.ToString();
 
                             if (hInfo.Own || hInfo.position != EquipPartType.Head)
                                 break;
@@ -77,7 +77,7 @@ namespace ZendaRa
                             break;
                         case ZendaRaObjectType.Cloth:
                             var oInfo = (EquipData)zendaRaObject;
-                            adsText.text = ((float)oInfo.AdsNeed).ToString();
+                            adsText.text = oInfo.AdsNeed.ToString();
 
                             if (oInfo.Own || oInfo.position != EquipPartType.Body)
                                 break;
@@ -95,7 +95,7 @@ namespace ZendaRa
                             break;
                         case ZendaRaObjectType.Shoe:
                             var sInfo = (EquipData)zendaRaObject;
-                            adsText.text = ((float)sInfo.AdsNeed).ToString();
+                            adsText.text = sInfo.AdsNeed.ToString();
 
                             if (sInfo.Own || sInfo.position != EquipPartType.Shoe)
                                 break;
@@ -130,7 +130,7 @@ namespace ZendaRa
                             if (GameData.Instance.profileList[0].AdsCount >= gInfo.AdsNeed)
                             {
                                 GameData.Instance.profileList[0].AdsCount -= gInfo.AdsNeed;
-                                adsText.text = ((float)GameData.Instance.profileList[0].AdsCount).ToString() + "/" + ((float)gInfo.AdsNeed);
+                                adsText.text = GameData.Instance.profileList[0].AdsCount + "/" + gInfo.AdsNeed;
 
                                 if (successEvent != null)
                                     successEvent();
@@ -144,7 +144,7 @@ namespace ZendaRa
                             if (GameData.Instance.profileList[0].AdsCount >= hInfo.AdsNeed)
                             {
                                 GameData.Instance.profileList[0].AdsCount -= hInfo.AdsNeed;
-                                adsText.text = ((float)GameData.Instance.profileList[0].AdsCount).ToString() + "/" + ((float)hInfo.AdsNeed);
+                                adsText.text = GameData.Instance.profileList[0].AdsCount + "/" + hInfo.AdsNeed;
 
                                 if (successEvent != null)
                                     successEvent();
@@ -158,7 +158,7 @@ namespace ZendaRa
                             if (GameData.Instance.profileList[0].AdsCount >= oInfo.AdsNeed)
                             {
                                 GameData.Instance.profileList[0].AdsCount -= oInfo.AdsNeed;
-                                adsText.text = ((float)GameData.Instance.profileList[0].AdsCount).ToString() + "/" + ((float)oInfo.AdsNeed);
+                                adsText.text = GameData.Instance.profileList[0].AdsCount + "/" + oInfo.AdsNeed;
 
                                 if (successEvent != null)
                                     successEvent();
@@ -172,7 +172,7 @@ namespace ZendaRa
                             if (GameData.Instance.profileList[0].AdsCount >= sInfo.AdsNeed)
                             {
                                 GameData.Instance.profileList[0].AdsCount -= sInfo.AdsNeed;
-                                adsText.text = ((float)GameData.Instance.profileList[0].AdsCount).ToString() + "/" + ((float)sInfo.AdsNeed);
+                                adsText.text = GameData.Instance.profileList[0].AdsCount + "/" + sInfo.AdsNeed;
 
                                 if (successEvent != null)
                                     successEvent();

@@ -24,7 +24,7 @@ namespace ZendaRa
             if (notDestroy)
             {
                 particle = Resources.Load<GameObject>(path);
-                particle = Object.Instantiate(particle) as GameObject;
+                particle = Object.Instantiate(particle);
                 particle.transform.SetParent(parent, true);
                 particle.transform.localScale = Vector3.one;
                 particle.transform.position = position;
@@ -56,7 +56,7 @@ namespace ZendaRa
             if (notDestroy)
             {
                 particle = Resources.Load<GameObject>(path);
-                particle = Object.Instantiate(particle) as GameObject;
+                particle = Object.Instantiate(particle);
                 particle.transform.SetParent(parent, true);
                 particle.transform.localScale = Vector3.one;
                 particle.transform.position = position;

@@ -75,7 +75,7 @@ namespace ZendaRa
             var transitionObject = Resources.Load( transitionPrefab ) as GameObject;
             if( transitionObject == null )
                 throw new System.ArgumentException( "no transition prefab found at path " + transitionPrefab );
-            var go = Instantiate( transitionObject ) as GameObject;
+            var go = Instantiate( transitionObject );
 				
             // next we get the transition from the instance and set its screen id
             var transition = go.GetComponent<SMTransition>();

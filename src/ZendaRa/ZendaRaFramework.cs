@@ -49,7 +49,7 @@ namespace ZendaRa
             }
 
             GameObject go = Resources.Load<GameObject>(path);
-            GameObject goInst = Instantiate(go) as GameObject;
+            GameObject goInst = Instantiate(go);
             DontDestroyOnLoad(goInst);
             return goInst.GetComponent<ZendaRaFramework>();
         }
@@ -74,7 +74,7 @@ namespace ZendaRa
         void Start()
         {
             StartCoroutine(DoInitFramework());
-            ZendaRa.Utility.DeviceAspect = (float)Screen.width / (float)Screen.height;
+            ZendaRa.Utility.DeviceAspect = (float)Screen.width / Screen.height;
         }
 
         public void InitGlobalValue()
