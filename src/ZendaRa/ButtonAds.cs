@@ -34,7 +34,6 @@ namespace ZendaRa
 
             if (adsText != null)
             {
-                var myGold = GameData.Instance.profileList[0].AdsCount;
                 if (type == GameCashType.AdsPoint)
                 {
                     switch (zendaRaObject.ObjectType)

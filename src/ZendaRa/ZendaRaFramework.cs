@@ -85,8 +85,7 @@ namespace ZendaRa
             if (allowRateusFlag == 0)
                 allowRateusPopup = false;
             else{
-                var aa = ClaimTimerHelper.Instance.GetClaimTimer("DailyGift");
-                if (aa.ContinuePeriods >= 4)
+                if (ClaimTimerHelper.Instance.GetClaimTimer("DailyGift").ContinuePeriods >= 4)
                     allowRateusPopup = true;
             }
             
