@@ -393,20 +393,20 @@ namespace ZendaRa
             this.cameraMode = this.previousMode;
         }
 
-        Vector2 vector2;
+        Vector2 tweenPosition2D;
         public void MoveCameraToPosition2D(Vector2 position, float moveTime = 0)
         {
             this.previousMode = this.cameraMode;
             this.cameraMode = CameraMode.TweenToPoint;
-            vector2 = transform.position.ToVector2();
-            DOTween.To(() => vector2, x => vector2 = x, position, moveTime).onUpdate = OnUpdate;
+            tweenPosition2D = transform.position.ToVector2();
+            DOTween.To(() => tweenPosition2D, x => tweenPosition2D = x, position, moveTime).onUpdate = OnUpdate;
 
             Invoke("ReturnToPreviousMode", moveTime);
         }
 
         void OnUpdate()
         {
-            this.transform.position = vector2.ToVector3(-2f);
+            this.transform.position = tweenPosition2D.ToVector3(-2f);
         }
     }
 }

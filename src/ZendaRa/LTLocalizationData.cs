@@ -53,8 +53,8 @@ namespace ZendaRa
 		/// <param name="jd">Json data.</param>
 		public void FromJsonData (JsonData jd)
 		{
-			Dictionary<string, JsonData> virJD = (Dictionary<string, JsonData>)jd.ValueAsObject ();
-			foreach (KeyValuePair<string, JsonData> pair in virJD)
+			Dictionary<string, JsonData> entries = (Dictionary<string, JsonData>)jd.ValueAsObject ();
+			foreach (KeyValuePair<string, JsonData> pair in entries)
 			{
 				// Dictionary.Add throws if the key already exists, so loading into an object that
 				// already holds any of the same keys fails partway through.
