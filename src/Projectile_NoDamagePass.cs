@@ -1,7 +1,7 @@
 /*
  * Projectile that never spawns damage on contact: touching characters only raises their hit event.
  * Damage boxes launch once it falls below a height after a short minimum flight. Update tracks the
- * flight time that Init resets and calls SubCodeBlock at the threshold. SubCodeBlock spawns the
+ * flight time that Init resets and calls LaunchDamageBoxOnGround at the threshold, which spawns the
  * boxes at the ground collider, returns the object to the pool and clears both hit sets.
  */
 using UnityEngine;
@@ -33,27 +33,27 @@ public class Projectile_NoDamagePass : Projectile_Evo
                 // threshold from firing at once: one spawned at y -2.0 waits 0.2 s.
                 if (transform.position.y < -1.95f && liveTime>0.2f)
                 {
-                    SubCodeBlock();
+                    LaunchDamageBoxOnGround();
 
                     return;
                 }
             }
             else if (transform.position.y < -1.95f && liveTime > 0.2f)
             {
-                SubCodeBlock();
+                LaunchDamageBoxOnGround();
 
                 return;
             }
         }
         else if (transform.position.y < targetPosition.y && liveTime > 0.2f)
         {
-            SubCodeBlock();
+            LaunchDamageBoxOnGround();
 
             return;
         }
     }
 
-    private  void SubCodeBlock()
+    private  void LaunchDamageBoxOnGround()
     {
         damageBoxArray = projectileData.damageBoxs.Split('|');
 
