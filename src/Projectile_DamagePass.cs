@@ -28,9 +28,9 @@ public class Projectile_DamagePass : Projectile_Evo {
             return;
         }
 
-        Character tmp = collider.GetCharacter();
+        Character touchedCharacter = collider.GetCharacter();
 
-        if (tmp == null)
+        if (touchedCharacter == null)
         {
             return;
         }
@@ -53,41 +53,41 @@ public class Projectile_DamagePass : Projectile_Evo {
 
         // OnHit fires before any filter, so every newly touched character gets the hit event even
         // when no damage follows.
-        tmp.OnHit(hitEventArgs);
+        touchedCharacter.OnHit(hitEventArgs);
 
         // ToSelf limits hits to the caster, who then also needs ToAllTeammate set, because the
         // teammate check below applies to the caster's own team.
         if ( (projectileData.attackTeamType & AttackTeamType.ToSelf) != 0)  //召唤技能的目标是自己
         {
-            if (tmp != character)
+            if (touchedCharacter != character)
             {
                 return;
             }
         }
 
         if (((projectileData.attackTeamType & AttackTeamType.ToAllOpponent) == 0) 
-            && (tmp.TeamType != character.TeamType))
+            && (touchedCharacter.TeamType != character.TeamType))
         {
                 return;
         }
         if (((projectileData.attackTeamType & AttackTeamType.ToAllTeammate) == 0) 
-            && (tmp.TeamType == character.TeamType))
+            && (touchedCharacter.TeamType == character.TeamType))
         {
                 return;
         }
 
         if ((projectileData.attackTargetType & AttackTargetType.ToGround) == 0
-            && (tmp.CharacterData.selfType == CharacterType.Ground)) 
+            && (touchedCharacter.CharacterData.selfType == CharacterType.Ground)) 
         {
                 return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToSky) == 0 
-            && (tmp.CharacterData.selfType == CharacterType.Sky)) 
+            && (touchedCharacter.CharacterData.selfType == CharacterType.Sky)) 
         {
                 return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToBuilding) == 0 
-            && (tmp.CharacterData.selfType == CharacterType.Ceiling)) 
+            && (touchedCharacter.CharacterData.selfType == CharacterType.Ceiling)) 
         {
                 return;
         }

@@ -92,9 +92,9 @@ public class Projectile_NoDamagePass : Projectile_Evo
 
     protected override void OnTriggerEnter2D(Collider2D collider)
     {
-        Character tmp = collider.GetCharacter();
+        Character touchedCharacter = collider.GetCharacter();
 
-        if (tmp == null)
+        if (touchedCharacter == null)
         {
             return;
         }
@@ -114,43 +114,43 @@ public class Projectile_NoDamagePass : Projectile_Evo
         hitEventArgs.Projectile_Evo =this;
         // The hit event fires once per character per flight; dead targets are excluded only from
         // the checks after it.
-        tmp.OnHit(hitEventArgs);
+        touchedCharacter.OnHit(hitEventArgs);
 
-        if (tmp.CurrentMovement is DeathMovement)//如果命中的对象已经死亡，不进行伤害受击等事件
+        if (touchedCharacter.CurrentMovement is DeathMovement)//如果命中的对象已经死亡，不进行伤害受击等事件
         {
             return;
         }
 
         if( (projectileData.attackTeamType & AttackTeamType.ToSelf) != 0)  //表示召唤技能的施放目标是自己
         {
-            if (tmp != character)
+            if (touchedCharacter != character)
             {
                 return;
             }
         }
 
         if (((projectileData.attackTeamType & AttackTeamType.ToAllOpponent) == 0) 
-            && (tmp.TeamType != character.TeamType))
+            && (touchedCharacter.TeamType != character.TeamType))
         {
             return;
         }
         if (((projectileData.attackTeamType & AttackTeamType.ToAllTeammate) == 0) 
-            && (tmp.TeamType == character.TeamType)) //表示不对友军造成伤害
+            && (touchedCharacter.TeamType == character.TeamType)) //表示不对友军造成伤害
         {
             return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToGround) == 0 
-            && tmp.CharacterData.selfType == CharacterType.Ground) //不对地面造成伤害
+            && touchedCharacter.CharacterData.selfType == CharacterType.Ground) //不对地面造成伤害
         {
             return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToSky) == 0 
-            && tmp.CharacterData.selfType == CharacterType.Sky)
+            && touchedCharacter.CharacterData.selfType == CharacterType.Sky)
         {
             return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToBuilding) == 0 
-            && tmp.CharacterData.selfType == CharacterType.Ceiling)
+            && touchedCharacter.CharacterData.selfType == CharacterType.Ceiling)
         {
             return;
         }
