@@ -61,8 +61,8 @@ public class DeathMovement_Common : DeathMovement
         if (character.TeamType == TeamType.Player)
         {
             if (character.CharacterData.deathTone != null && !character.CharacterData.deathTone[0].Equals("-1"))
-            {int ddd = UnityEngine.Random.Range(0, character.CharacterData.deathTone.Length);
-            AudioManager.Instance.PlayTone(character.CharacterData.deathTone[ddd]);
+            {int toneIndex = UnityEngine.Random.Range(0, character.CharacterData.deathTone.Length);
+            AudioManager.Instance.PlayTone(character.CharacterData.deathTone[toneIndex]);
             }
         }
         else
@@ -70,8 +70,8 @@ public class DeathMovement_Common : DeathMovement
             deathTone = GameData.Instance.monsterDataDictionary[character.CharacterData.npcData.characterId].deathTone;
             if (deathTone.Length > 0 && !deathTone[0].Equals("-1"))
             {
-            int ddd = UnityEngine.Random.Range(0, deathTone.Length);
-            AudioManager.Instance.PlayTone(deathTone[ddd]);
+            int toneIndex = UnityEngine.Random.Range(0, deathTone.Length);
+            AudioManager.Instance.PlayTone(deathTone[toneIndex]);
             }  
         }
         DeathType deathType = DeathType.PurePhysical;
