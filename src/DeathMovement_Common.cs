@@ -102,7 +102,7 @@ public class DeathMovement_Common : DeathMovement
                 {
                     Invoke("RagdollSwitch", character.AnimationBridge.animator.GetClipLength("melee1"));
                 }
-                var go = ParticleManager.Instance.PlayEffect(character.CharacterData.DeathSpecialEffect, character.PointController.GetPoint("AimPoint").position);
+                ParticleManager.Instance.PlayEffect(character.CharacterData.DeathSpecialEffect, character.PointController.GetPoint("AimPoint").position);
                 character.ColliderController.Invoke("BeStatic", 7);
                 character.Invoke("ReturnToPool", 8f);
                 break;
