@@ -12,11 +12,11 @@ public class Buff_FinalDamageChange : Buff
 
         if (buffInfo.OverrideValue)
         {
-            this.coefficientValue = (float)buffInfo.OverridedValue;
+            this.coefficientValue = buffInfo.OverridedValue;
         }
         else
         {
-            this.coefficientValue = (float)buffInfo.BuffData.value;
+            this.coefficientValue = buffInfo.BuffData.value;
         }
 
         if (character_goal.PointController.GetPoint("CrazyPoint", true).childCount == 0)

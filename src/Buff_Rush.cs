@@ -25,7 +25,7 @@ public class Buff_Rush : Buff
 
     private IEnumerator WaitForSecond()
     {
-        yield return Yielders.GetWaitForSeconds((float)buffData.value);
+        yield return Yielders.GetWaitForSeconds(buffData.value);
         character_goal.CharacterData.speedforward += buffData.value;
         Buff buff = character_goal.gameObject.AddComponent<Buff_FirstAttackAward>();
         buff.Init(new BuffInfo(GameData.Instance.buffDataDictionary["key"]), character_goal, character_goal);

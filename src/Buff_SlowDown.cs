@@ -7,7 +7,7 @@ public class Buff_SlowDown : Buff
     {
         base.Init(buffInfo, character_causer, character_goal);
 
-        character_goal.TimeScale = (float)buffInfo.BuffData.value / 100;
+        character_goal.TimeScale = buffInfo.BuffData.value / 100;
     }
 
     public override void OnRemove()
