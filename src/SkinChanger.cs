@@ -52,7 +52,7 @@ public class SkinChanger : MonoBehaviour
             // CreateRegionAttachmentByTexture.
             if (e.eventName.Equals(textureRegister[i].eventName))
             {
-                CreateRegionAttachmentByTexture(anim.skeleton.FindSlot(textureRegister[i].slotName) as Slot, textureRegister[i].texture);
+                CreateRegionAttachmentByTexture(anim.skeleton.FindSlot(textureRegister[i].slotName), textureRegister[i].texture);
             }
         }
     }
@@ -176,7 +176,7 @@ public class SkinChanger : MonoBehaviour
             case ItemType.Cloth:
                 var clothSpriteName = GameData.Instance.equipDataDictionary[id].iconName;
                 var clothSpriteTexture = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["playerEquip"][clothSpriteName[0]].texture;
-                CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("fangdanyi") as Slot, clothSpriteTexture);
+                CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("fangdanyi"), clothSpriteTexture);
                 break;
             case ItemType.Gun:
                 StopCoroutine("ChangeGunAnimation");
@@ -193,7 +193,7 @@ public class SkinChanger : MonoBehaviour
                 {
                     var helmetSpriteName = GameData.Instance.equipDataDictionary[id].iconName;
                     var heltmetSpriteTexture = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["playerEquip"][helmetSpriteName[0]].texture;
-                    CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("toukui") as Slot, heltmetSpriteTexture);
+                    CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("toukui"), heltmetSpriteTexture);
                 }
                 break;
             case ItemType.Shoe:
@@ -202,16 +202,16 @@ public class SkinChanger : MonoBehaviour
                 var shoeSpriteName = GameData.Instance.equipDataDictionary[id].iconName;
                 //role, change shoe
                 var shoeSpriteTexture1 = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["playerEquip"][shoeSpriteName[1]].texture;
-                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie1") as Slot, shoeSpriteTexture1);
+                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie1"), shoeSpriteTexture1);
 
                 var shoeSpriteTexture2 = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["playerEquip"][shoeSpriteName[2]].texture;
-                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie2") as Slot, shoeSpriteTexture2);
+                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie2"), shoeSpriteTexture2);
 
                 var shoeSpriteTexture3 = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["playerEquip"][shoeSpriteName[1]].texture;
-                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie3") as Slot, shoeSpriteTexture3);
+                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie3"), shoeSpriteTexture3);
 
                 var shoeSpriteTexture4 = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["playerEquip"][shoeSpriteName[2]].texture;
-                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie4") as Slot, shoeSpriteTexture4);
+                CreateRegionAttachmentByTexture(transform.GetComponent<SkeletonAnimation>().skeleton.FindSlot("xie4"), shoeSpriteTexture4);
                 break;
         }
     }
@@ -220,8 +220,8 @@ public class SkinChanger : MonoBehaviour
     {
         var tkSpriteTexture = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["zombie"]["tk0"].texture;
         var tou = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["zombie"]["tou2"].texture;
-        CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("toukui") as Slot, tkSpriteTexture);
-        CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("tou") as Slot, tou);
+        CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("toukui"), tkSpriteTexture);
+        CreateRegionAttachmentByTexture(transform.Find("Body").GetComponent<SkeletonAnimation>().skeleton.FindSlot("tou"), tou);
     }
 
     IEnumerator ChangeGunAnimation(string id)
