@@ -45,7 +45,7 @@ public class GroundMovement_Mx100 : GroundMovement
     {
         base.GainingControl();
         timePointer = 0;
-        animLength = ((MonsterAnimationBridge)character.AnimationBridge).animator.GetClipLength("walk0");
+        animLength = character.AnimationBridge.animator.GetClipLength("walk0");
     }
     public override bool LosingControl()
     {
