@@ -348,11 +348,11 @@ public class FightSceneManager : MonoBehaviour
 
         if (((DeathEventArgs)e).TeamType == TeamType.Opponent)
         {
-            CharacterLoader.Instance.OpponentTeamList.Remove((Character)sender);
+            CharacterLoader.Instance.OpponentTeamList.Remove(character);
         }
         else if (((DeathEventArgs)e).TeamType == TeamType.Player)
         {
-            CharacterLoader.Instance.PlayerTeamList.Remove((Character)sender);
+            CharacterLoader.Instance.PlayerTeamList.Remove(character);
         }
         if (GunBloodGameData.Instance.currentGameMode == GameMode.MainMission)
         {
