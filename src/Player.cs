@@ -9,11 +9,11 @@ using UnityEngine.UI;
 
 using LitJson;
 
-public class Player : global::ZendaRa.StrategyGameKit.Character
+public class Player : Character
 {
 	public float height;
-	public global::ZendaRa.StrategyGameKit.AmmoMovement AmmoMovement;
-	public global::ZendaRa.StrategyGameKit.SwitchGunMovement SwitchGunMovement;
+	public AmmoMovement AmmoMovement;
+	public SwitchGunMovement SwitchGunMovement;
 	public SpriteRenderer Shadow;
 	public ShootController ShootController;
 	public TimeController TimeController;
@@ -92,23 +92,23 @@ public class Player : global::ZendaRa.StrategyGameKit.Character
 
 		CharacterHurtBox = transform.Find ("Collider").GetComponent<CharacterHurtBox> ();
 
-		input = GetComponent<global::ZendaRa.StrategyGameKit.BaseInput>();
+		input = GetComponent<BaseInput>();
 
-		ai = GetComponent<global::ZendaRa.StrategyGameKit.BaseAI>();
+		ai = GetComponent<BaseAI>();
 
 		if (ai != null)
 			ai.Init(this);
 
-		SkeletonController = transform.Find ("Skeleton").GetComponent<global::SkeletonController>();
+		SkeletonController = transform.Find ("Skeleton").GetComponent<SkeletonController>();
 		SkeletonController.Init (this);
 
-		ColliderController = transform.Find ("Collider").GetComponent<global::ColliderController> ();
+		ColliderController = transform.Find ("Collider").GetComponent<ColliderController> ();
 		ColliderController.Init (this);
 
-		CharacterUIController = transform.Find ("Canvas").GetComponent<global::CharacterUIController>();
+		CharacterUIController = transform.Find ("Canvas").GetComponent<CharacterUIController>();
 		CharacterUIController.Init (this);
 		
-		PointController = transform.Find ("Point").GetComponent<global::PointController>();
+		PointController = transform.Find ("Point").GetComponent<PointController>();
 		PointController.Init (this);
 
 		ShootController = GetComponent<ShootController> ();
