@@ -61,8 +61,8 @@ public class DeathMovement_Common : DeathMovement
         if (character.TeamType == TeamType.Player)
         {
             if (character.CharacterData.deathTone != null && !character.CharacterData.deathTone[0].Equals("-1"))
-            {int ddd = UnityEngine.Random.Range(0, character.CharacterData.deathTone.Length);
-            AudioManager.Instance.PlayTone(character.CharacterData.deathTone[ddd]);
+            {int toneIndex = UnityEngine.Random.Range(0, character.CharacterData.deathTone.Length);
+            AudioManager.Instance.PlayTone(character.CharacterData.deathTone[toneIndex]);
             }
         }
         else
@@ -70,8 +70,8 @@ public class DeathMovement_Common : DeathMovement
             deathTone = GameData.Instance.monsterDataDictionary[character.CharacterData.npcData.characterId].deathTone;
             if (deathTone.Length > 0 && !deathTone[0].Equals("-1"))
             {
-            int ddd = UnityEngine.Random.Range(0, deathTone.Length);
-            AudioManager.Instance.PlayTone(deathTone[ddd]);
+            int toneIndex = UnityEngine.Random.Range(0, deathTone.Length);
+            AudioManager.Instance.PlayTone(deathTone[toneIndex]);
             }  
         }
         DeathType deathType = DeathType.PurePhysical;
@@ -102,7 +102,7 @@ public class DeathMovement_Common : DeathMovement
                 {
                     Invoke("RagdollSwitch", character.AnimationBridge.animator.GetClipLength("melee1"));
                 }
-                var go = ParticleManager.Instance.PlayEffect(character.CharacterData.DeathSpecialEffect, character.PointController.GetPoint("AimPoint").position);
+                ParticleManager.Instance.PlayEffect(character.CharacterData.DeathSpecialEffect, character.PointController.GetPoint("AimPoint").position);
                 character.ColliderController.Invoke("BeStatic", 7);
                 character.Invoke("ReturnToPool", 8f);
                 break;

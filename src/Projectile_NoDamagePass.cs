@@ -1,7 +1,7 @@
 /*
  * Projectile that never spawns damage on contact: touching characters only raises their hit event.
  * Damage boxes launch once it falls below a height after a short minimum flight. Update tracks the
- * flight time that Init resets and calls SubCodeBlock at the threshold. SubCodeBlock spawns the
+ * flight time that Init resets and calls LaunchDamageBoxOnGround at the threshold, which spawns the
  * boxes at the ground collider, returns the object to the pool and clears both hit sets.
  */
 using UnityEngine;
@@ -33,27 +33,27 @@ public class Projectile_NoDamagePass : Projectile_Evo
                 // threshold from firing at once: one spawned at y -2.0 waits 0.2 s.
                 if (transform.position.y < -1.95f && liveTime>0.2f)
                 {
-                    SubCodeBlock();
+                    LaunchDamageBoxOnGround();
 
                     return;
                 }
             }
             else if (transform.position.y < -1.95f && liveTime > 0.2f)
             {
-                SubCodeBlock();
+                LaunchDamageBoxOnGround();
 
                 return;
             }
         }
         else if (transform.position.y < targetPosition.y && liveTime > 0.2f)
         {
-            SubCodeBlock();
+            LaunchDamageBoxOnGround();
 
             return;
         }
     }
 
-    private  void SubCodeBlock()
+    private  void LaunchDamageBoxOnGround()
     {
         damageBoxArray = projectileData.damageBoxs.Split('|');
 
@@ -92,9 +92,9 @@ public class Projectile_NoDamagePass : Projectile_Evo
 
     protected override void OnTriggerEnter2D(Collider2D collider)
     {
-        Character tmp = collider.GetCharacter();
+        Character touchedCharacter = collider.GetCharacter();
 
-        if (tmp == null)
+        if (touchedCharacter == null)
         {
             return;
         }
@@ -114,43 +114,43 @@ public class Projectile_NoDamagePass : Projectile_Evo
         hitEventArgs.Projectile_Evo =this;
         // The hit event fires once per character per flight; dead targets are excluded only from
         // the checks after it.
-        tmp.OnHit(hitEventArgs);
+        touchedCharacter.OnHit(hitEventArgs);
 
-        if (tmp.CurrentMovement is DeathMovement)//如果命中的对象已经死亡，不进行伤害受击等事件
+        if (touchedCharacter.CurrentMovement is DeathMovement)//如果命中的对象已经死亡，不进行伤害受击等事件
         {
             return;
         }
 
         if( (projectileData.attackTeamType & AttackTeamType.ToSelf) != 0)  //表示召唤技能的施放目标是自己
         {
-            if (tmp != character)
+            if (touchedCharacter != character)
             {
                 return;
             }
         }
 
         if (((projectileData.attackTeamType & AttackTeamType.ToAllOpponent) == 0) 
-            && (tmp.TeamType != character.TeamType))
+            && (touchedCharacter.TeamType != character.TeamType))
         {
             return;
         }
         if (((projectileData.attackTeamType & AttackTeamType.ToAllTeammate) == 0) 
-            && (tmp.TeamType == character.TeamType)) //表示不对友军造成伤害
+            && (touchedCharacter.TeamType == character.TeamType)) //表示不对友军造成伤害
         {
             return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToGround) == 0 
-            && tmp.CharacterData.selfType == CharacterType.Ground) //不对地面造成伤害
+            && touchedCharacter.CharacterData.selfType == CharacterType.Ground) //不对地面造成伤害
         {
             return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToSky) == 0 
-            && tmp.CharacterData.selfType == CharacterType.Sky)
+            && touchedCharacter.CharacterData.selfType == CharacterType.Sky)
         {
             return;
         }
         if ((projectileData.attackTargetType & AttackTargetType.ToBuilding) == 0 
-            && tmp.CharacterData.selfType == CharacterType.Ceiling)
+            && touchedCharacter.CharacterData.selfType == CharacterType.Ceiling)
         {
             return;
         }
