@@ -2,7 +2,7 @@ using UnityEngine;
 
 [RequireComponent(typeof(Rigidbody2D))]
 [RequireComponent(typeof(BoxCollider2D))]
-public class ABCD : MonoBehaviour
+public class StaticTriggerBox : MonoBehaviour
 {
     void OnEnable()
     {
