@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(Rigidbody2D))]
 [RequireComponent(typeof(BoxCollider2D))]
 [RequireComponent(typeof(HingeJoint2D))]
-public class ABCDEFG : MonoBehaviour
+public class HingedTriggerBox : MonoBehaviour
 {
     void OnEnable()
     {
