@@ -4,7 +4,7 @@ using UnityEngine;
 using ZendaRa.StrategyGameKit;
 using UnityEngine.UI;
 using DG.Tweening;
-public class QWERTY : MonoBehaviour {
+public class CrossRagdollTest : MonoBehaviour {
     bool hasInit = false;
     Character character;
     void Start() {
