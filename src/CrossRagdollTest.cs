@@ -36,8 +36,7 @@ public class CrossRagdollTest : MonoBehaviour {
             cd.npcData = GameData.Instance.nPCDataDictionary["10001"];
             cd.Id = cd.monsterData.Id;
             cd.resourceFileName = cd.monsterData.resourceFileName;
-            Character character = CharacterLoader.Instance.GenerateOneUnit(cd, TeamType.Opponent, new BornConfig(Vector3.zero));
-            this.character = character;
+            character = CharacterLoader.Instance.GenerateOneUnit(cd, TeamType.Opponent, new BornConfig(Vector3.zero));
             BuffData buffData = new BuffData();
             buffData.buffType = BuffType.Buff_InfiniteDefence;
             buffData.duration = 9999;
@@ -46,10 +45,9 @@ public class CrossRagdollTest : MonoBehaviour {
             BuffSystem.GetInstance().AddSingleBuff(new BuffInfo(buffData),character,character);
             character.transform.position = new Vector3(UnityEngine.Random.Range(7f,12f), -1.5f);
             Invoke("BeRagdoll",Time.deltaTime * 5);
-            Transform t = character.transform;
             character.transform.SetParent(GameObject.Find("Cross").transform);
             character.transform.Find("Skeleton/yao/shenti2/shenti1").GetComponent<HingeJoint2D>().connectedBody = GameObject.Find("Cross").transform.GetChild(0).GetComponent<Rigidbody2D>();
-            Destroy(t.GetComponent<BaseAI>());
+            Destroy(character.GetComponent<BaseAI>());
         }
     }
     void BeRagdoll() {
