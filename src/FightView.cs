@@ -132,7 +132,7 @@ public class FightView : BaseView
         attackButtonTouch = MainPlayer.Input.AttackButtonTouch;
 
         GameObject go = Resources.Load("View/FightScene/clear") as GameObject;
-        this.clearObj = GameObject.Instantiate(go, this.transform) as GameObject;
+        this.clearObj = GameObject.Instantiate(go, this.transform);
         this.clearObj.transform.localScale = Vector3.one * 100;
         this.skeletonAnimation = this.clearObj.GetComponent<SkeletonAnimation>();
         this.clearObj.SetActive(false);
