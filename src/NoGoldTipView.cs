@@ -4,11 +4,11 @@ using ZendaRa;
 
 public class NoGoldTipView : BaseView
 {
-    private Button quitYes;
-    private Button quitNo;
+    private Button confirmBtn;
+    private Button cancelBtn;
     private Text describe;
-    private Text quitYesText;
-    private Text quitNoText;
+    private Text confirmText;
+    private Text cancelText;
 
     public NoGoldTipView()
     {
@@ -18,22 +18,22 @@ public class NoGoldTipView : BaseView
     public override void InitOnce(BaseContext context)
     {
         base.InitOnce(context);
-        quitYes = transform.Find("bg/confirm").GetComponent<Button>();
-        quitNo = transform.Find("bg/cancel").GetComponent<Button>();
+        confirmBtn = transform.Find("bg/confirm").GetComponent<Button>();
+        cancelBtn = transform.Find("bg/cancel").GetComponent<Button>();
         describe = transform.Find("bg/Text").GetComponent<Text>();
-        quitYesText = transform.Find("bg/confirm/Text").GetComponent<Text>();
-        quitNoText = transform.Find("bg/cancel/Text").GetComponent<Text>();
+        confirmText = transform.Find("bg/confirm/Text").GetComponent<Text>();
+        cancelText = transform.Find("bg/cancel/Text").GetComponent<Text>();
         describe.text = LTLocalization.GetText("17");
-        quitYesText.text = LTLocalization.GetText("1018");
-        quitNoText.text = LTLocalization.GetText("1019");
+        confirmText.text = LTLocalization.GetText("1018");
+        cancelText.text = LTLocalization.GetText("1019");
 
-        quitYes.onClick.AddListener(() =>
+        confirmBtn.onClick.AddListener(() =>
          {
              AudioManager.Instance.PlayTone("UI_Click");
              Singleton<ContextManager>.Instance.Push(new BuyCoinContext());
          });
 
-        quitNo.onClick.AddListener(() =>
+        cancelBtn.onClick.AddListener(() =>
           {
               AudioManager.Instance.PlayTone("UI_Click");
               Singleton<ContextManager>.Instance.Pop();
