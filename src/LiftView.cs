@@ -42,7 +42,7 @@ public class LiftView : BaseView
             returnBtn.enabled = false;
             btn1F.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
             AudioManager.Instance.PlayTone("UI_Click");
-            StartCoroutine(StopTime("2001"));
+            StartCoroutine(EnterFloorStage("2001"));
         });
         btnB1.onClick.AddListener(() =>
         {
@@ -51,7 +51,7 @@ public class LiftView : BaseView
             returnBtn.enabled = false;
             btnB1.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
             AudioManager.Instance.PlayTone("UI_Click");
-            StartCoroutine(StopTime("1099"));
+            StartCoroutine(EnterFloorStage("1099"));
         });
         btnB2.onClick.AddListener(() =>
          {
@@ -60,7 +60,7 @@ public class LiftView : BaseView
              returnBtn.enabled = false;
              btnB2.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
              AudioManager.Instance.PlayTone("UI_Click");
-             StartCoroutine(StopTime("1098"));
+             StartCoroutine(EnterFloorStage("1098"));
          });
         btnB3.onClick.AddListener(() =>
         {
@@ -69,7 +69,7 @@ public class LiftView : BaseView
             returnBtn.enabled = false;
             btnB3.image.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary["LiftSprite"]["liftBtnPress"];
             AudioManager.Instance.PlayTone("UI_Click");
-            StartCoroutine(StopTime("1097"));
+            StartCoroutine(EnterFloorStage("1097"));
         });
         returnBtn.onClick.AddListener(() =>
         {
@@ -78,7 +78,7 @@ public class LiftView : BaseView
         });
     }
 
-    private IEnumerator StopTime(string id)
+    private IEnumerator EnterFloorStage(string id)
     {
         yield return new WaitForSeconds(0.5f);
         GunBloodGameData.Instance.currentStageId = id;
