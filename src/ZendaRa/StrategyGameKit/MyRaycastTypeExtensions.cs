@@ -1,5 +1,5 @@
 /*
- * A Contains extension on MyRaycastType (ZendaRa.StrategyGameKit.42.cs) that tests whether
+ * A Contains extension on MyRaycastType (MyRaycastType.cs) that tests whether
  * all of type's bits are set in container.
  */
 using DG.Tweening;
