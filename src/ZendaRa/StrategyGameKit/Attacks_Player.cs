@@ -451,7 +451,7 @@ namespace ZendaRa.StrategyGameKit
 
                 damageBoxInfo.Clear();
                 damageBoxInfo.AttackId = attackDataId;
-                var checktrue = DamageBox_Warrior.CreateDamageBox(damageBoxData, character, damageBoxInfo);
+                DamageBox_Warrior.CreateDamageBox(damageBoxData, character, damageBoxInfo);
                 i++;
             }
             if (propType == PropType.DamageBox)

@@ -34,7 +34,6 @@ namespace ZendaRa.StrategyGameKit
 
         public override bool DoMove()
         {
-            var moveSpeed = 1f;
             return true;
         }
     }

@@ -306,8 +306,6 @@ namespace ZendaRa.StrategyGameKit
                             {
                                 targetPosition = new Vector3(targetPosition.x, targetPosition.y - 1, 0);
                             }
-
-                            targetPosition = targetPosition;
                         }
 
                         if (target == null)
@@ -348,8 +346,6 @@ namespace ZendaRa.StrategyGameKit
                             {
                                 targetPosition = new Vector3(targetPosition.x, targetPosition.y - 1, 0);
                             }
-
-                            targetPosition = targetPosition;
                         }
 
                         if (target == null)

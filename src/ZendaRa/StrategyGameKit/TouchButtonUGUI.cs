@@ -25,10 +25,7 @@ namespace ZendaRa.StrategyGameKit
 		/// </summary>
 		protected virtual void UpdateFingerState(PointerEventData ped)
 		{
-			int touchCount = Input.touchCount;
-			int buttonFingerId = -1;
 			buttonState = ButtonState.NONE;
-			Vector2 activeAxis = Vector2.zero;
 			if (RectTransformUtility.RectangleContainsScreenPoint(bgImage.rectTransform, ped.position))
 				buttonState = ButtonState.DOWN;
 		}
