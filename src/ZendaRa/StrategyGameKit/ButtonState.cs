@@ -1,9 +1,6 @@
 /*
  * Button phases as bit values DOWN 1, HELD 2 and UP 4; DOWN_OR_HELD 3 and ANY 7 are their unions.
  */
-using System.Security.Cryptography;
-using UnityEngine;
-
 namespace ZendaRa.StrategyGameKit
 {
 	public enum ButtonState

@@ -1,8 +1,6 @@
 /*
  * Damage categories, with NONE at 0 through DEFENCE at 7.
  */
-using UnityEngine;
-
 namespace ZendaRa.StrategyGameKit
 {
 	public enum DamageType

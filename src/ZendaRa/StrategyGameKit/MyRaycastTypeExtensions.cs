@@ -2,10 +2,6 @@
  * A Contains extension on MyRaycastType (MyRaycastType.cs) that tests whether
  * all of type's bits are set in container.
  */
-using DG.Tweening;
-using Stores;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 namespace ZendaRa.StrategyGameKit
 {
     public static class MyRaycastTypeExtensions

@@ -2,10 +2,8 @@
  * Exposes the base raycast's layer mask through LayerMask, and holds one shared empty RaycastHit2D
  * that subclasses return when they skip a cast.
  */
-using DG.Tweening;
 using Stores;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace ZendaRa.StrategyGameKit
 {

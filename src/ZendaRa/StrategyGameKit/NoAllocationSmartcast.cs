@@ -3,10 +3,7 @@
  * GetDirection rotated by the transform, over Length plus LookAhead, filtered by LayerMask. When
  * disabled it returns the shared empty hit, whose collider is null.
  */
-using DG.Tweening;
-using Stores;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
