@@ -1,11 +1,7 @@
 /*
- * A Contains extension on MyRaycastType (ZendaRa.StrategyGameKit.42.cs) that tests whether
+ * A Contains extension on MyRaycastType (MyRaycastType.cs) that tests whether
  * all of type's bits are set in container.
  */
-using DG.Tweening;
-using Stores;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 namespace ZendaRa.StrategyGameKit
 {
     public static class MyRaycastTypeExtensions
