@@ -24,7 +24,7 @@ public class AdsDisplay : MonoBehaviour
 	void adsFinshed ()
 	{       
 		GameData.Instance.profileList [0].AdsCount++;
-		Singleton<IxdaRen>.Instance.PostNotification ("WatchAds_End", this, EventArgs.Empty);
+		Singleton<EventCenter>.Instance.PostNotification ("WatchAds_End", this, EventArgs.Empty);
 		Refresh ();
 	}
 

@@ -58,7 +58,7 @@ public class ChoseClothUIManager : MonoBehaviour
             int index = scrollRectHelper.CurrentIndex;
             GameData.Instance.profileList[0].EquipId[1] = clothDataList[index].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
-            IxdaRen.Instance.PostNotification("EQUIP_CLOTH", this, EventArgs.Empty);
+            EventCenter.Instance.PostNotification("EQUIP_CLOTH", this, EventArgs.Empty);
         }
         else
         {
@@ -109,15 +109,15 @@ public class ChoseClothUIManager : MonoBehaviour
     {
         scrollRectHelper = transform.Find("bg_down/scrollrect").GetComponent<ClothScrollRectHelper>();
         scrollRectHelper.indexChangeDelegate += ShowClothInfo;
-        IxdaRen.Instance.AddListener("iap_event", OnPurchaseEnd);
-        IxdaRen.Instance.AddListener("WatchAds_End", WatchAdsFinish);
+        EventCenter.Instance.AddListener("iap_event", OnPurchaseEnd);
+        EventCenter.Instance.AddListener("WatchAds_End", WatchAdsFinish);
     }
 
     private void OnDisable()
     {
         scrollRectHelper.indexChangeDelegate -= ShowClothInfo;
-        IxdaRen.Instance.RemoveListener("iap_event", OnPurchaseEnd);
-        IxdaRen.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
+        EventCenter.Instance.RemoveListener("iap_event", OnPurchaseEnd);
+        EventCenter.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
     }
 
     public void OnPurchaseEnd(object sender, EventArgs args)

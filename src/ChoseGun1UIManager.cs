@@ -58,7 +58,7 @@ public class ChoseGun1UIManager : MonoBehaviour
             int gunIndex = scrollRectHelper1.CurrentIndex;
             GameData.Instance.profileList[0].WeaponId[1] = scrollRectHelper1.weaponDataList1[gunIndex].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
-            Singleton<IxdaRen>.Instance.PostNotification("EQUIP_GUN1", this, EventArgs.Empty);
+            Singleton<EventCenter>.Instance.PostNotification("EQUIP_GUN1", this, EventArgs.Empty);
         }
         else
         {
@@ -130,15 +130,15 @@ public class ChoseGun1UIManager : MonoBehaviour
     {
         scrollRectHelper1 = transform.Find("bg_down/scrollrect").GetComponent<Gun1ScrollRectHelper>();
         scrollRectHelper1.indexChangeDelegate += ShowGunPower;
-        Singleton<IxdaRen>.Instance.AddListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.AddListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
     }
 
     void OnDisable()
     {
         scrollRectHelper1.indexChangeDelegate -= ShowGunPower;
-        Singleton<IxdaRen>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
     }
 
     public void OnPurchaseEnd(object sender, EventArgs args)

@@ -54,7 +54,7 @@ public class ChoseGunUIManager : MonoBehaviour
             int gunIndex = scrollRectHelper.CurrentIndex;
             GameData.Instance.profileList[0].WeaponId[0] = scrollRectHelper.weaponDataList[gunIndex].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
-            Singleton<IxdaRen>.Instance.PostNotification("EQUIP_GUN", this, EventArgs.Empty);
+            Singleton<EventCenter>.Instance.PostNotification("EQUIP_GUN", this, EventArgs.Empty);
         }
         else
         {
@@ -119,15 +119,15 @@ public class ChoseGunUIManager : MonoBehaviour
     {
         scrollRectHelper = transform.Find("bg_down/scrollrect").GetComponent<GunScrollRectHelper>();
         scrollRectHelper.indexChangeDelegate += ShowGunPower;
-        Singleton<IxdaRen>.Instance.AddListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.AddListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
     }
 
     void OnDisable()
     {
         scrollRectHelper.indexChangeDelegate -= ShowGunPower;
-        Singleton<IxdaRen>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
     }
 
     public void OnPurchaseEnd(object sender, EventArgs args)

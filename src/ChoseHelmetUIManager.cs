@@ -63,7 +63,7 @@ public class ChoseHelmetUIManager : MonoBehaviour
             var index = scrollRectHelper.CurrentIndex;
             GameData.Instance.profileList[0].EquipId[0] = helmetDataList[index].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
-            Singleton<IxdaRen>.Instance.PostNotification("EQUIP_HELMET", this, EventArgs.Empty);
+            Singleton<EventCenter>.Instance.PostNotification("EQUIP_HELMET", this, EventArgs.Empty);
         }
         else
         {
@@ -116,15 +116,15 @@ public class ChoseHelmetUIManager : MonoBehaviour
     {
         scrollRectHelper = transform.Find("bg_down/scrollrect").GetComponent<HelmetScrollRectHelper>();
         scrollRectHelper.indexChangeDelegate += ShowHelmetInfo;
-        Singleton<IxdaRen>.Instance.AddListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.AddListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
     }
 
     private void OnDisable()
     {
         scrollRectHelper.indexChangeDelegate -= ShowHelmetInfo;
-        Singleton<IxdaRen>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
     }
 
     public void OnPurchaseEnd(object sender, EventArgs args)

@@ -69,7 +69,7 @@ public class ChoseShoeUIManager : MonoBehaviour
             var index = scrollRectHelper.CurrentIndex;
             GameData.Instance.profileList[0].EquipId[2] = shoeDataList[index].Id;
             GameData.Instance.profileList[0].WriteToProtobuf();
-            Singleton<IxdaRen>.Instance.PostNotification("EQUIP_SHOE", this, EventArgs.Empty);
+            Singleton<EventCenter>.Instance.PostNotification("EQUIP_SHOE", this, EventArgs.Empty);
         }
         else
         {
@@ -123,15 +123,15 @@ public class ChoseShoeUIManager : MonoBehaviour
     {
         scrollRectHelper = transform.Find("bg_down/scrollrect").GetComponent<ShoeScrollRectHelper>();
         scrollRectHelper.indexChangeDelegate += ShowShoeInfo;
-        Singleton<IxdaRen>.Instance.AddListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.AddListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.AddListener("WatchAds_End", WatchAdsFinish);
     }
 
     private void OnDisable()
     {
         scrollRectHelper.indexChangeDelegate -= ShowShoeInfo;
-        Singleton<IxdaRen>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
-        Singleton<IxdaRen>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
+        Singleton<EventCenter>.Instance.RemoveListener("iap_event", OnPurchaseEnd);
+        Singleton<EventCenter>.Instance.RemoveListener("WatchAds_End", WatchAdsFinish);
     }
 
     public void OnPurchaseEnd(object sender, EventArgs args)

@@ -139,7 +139,7 @@ public class FightSceneManager : MonoBehaviour
     {
 		try{
 	        AudioManager.Instance.StopMusic();
-	        Singleton<IxdaRen>.Instance.RemoveListener("CHARACTER_DEAD", this.OnCharacterDead);
+	        Singleton<EventCenter>.Instance.RemoveListener("CHARACTER_DEAD", this.OnCharacterDead);
 		}catch(System.Exception e){
 			Debugx.Log (e.Message);
 		}
@@ -158,7 +158,7 @@ public class FightSceneManager : MonoBehaviour
 
         GC.Collect();
 
-        Singleton<IxdaRen>.Instance.AddListener("CHARACTER_DEAD", this.OnCharacterDead);
+        Singleton<EventCenter>.Instance.AddListener("CHARACTER_DEAD", this.OnCharacterDead);
 		try{
         	AudioManager.Instance.PlayMusic("fightbg");
 		}catch(System.Exception e){
@@ -196,7 +196,7 @@ public class FightSceneManager : MonoBehaviour
 
         //实例化Player并注册
         GunBloodGameData.Instance.MainPlayer = (Player)characterLoader.GeneratePlayer(PointConfig.MainPlayerPosition);
-        Singleton<IxdaRen>.Instance.PostNotification("GENERATE_MAINPLAYER", this, EventArgs.Empty);
+        Singleton<EventCenter>.Instance.PostNotification("GENERATE_MAINPLAYER", this, EventArgs.Empty);
 
         //UI初始化
         Singleton<UIManager>.Instance.Init();
@@ -221,7 +221,7 @@ public class FightSceneManager : MonoBehaviour
         }
         StartCoroutine(characterLoader.CallOpponent());
 
-        Singleton<IxdaRen>.Instance.PostNotification("RESOURCES_LOAD_OVER", this, EventArgs.Empty);
+        Singleton<EventCenter>.Instance.PostNotification("RESOURCES_LOAD_OVER", this, EventArgs.Empty);
         OnStageEnter();
 
         cameraMove = Camera.main.GetComponent<CameraMove>();
@@ -239,7 +239,7 @@ public class FightSceneManager : MonoBehaviour
         string oldStageId = GunBloodGameData.Instance.currentStageId;
         GunBloodGameData.Instance.currentStageId = newStageId;
         GunBloodGameData.Instance.MainPlayer.NextMovement = GunBloodGameData.Instance.MainPlayer.IdleMovement;
-        Singleton<IxdaRen>.Instance.PostNotification("STAGE_RESTART", this, EventArgs.Empty);
+        Singleton<EventCenter>.Instance.PostNotification("STAGE_RESTART", this, EventArgs.Empty);
         for (int i = 0; i < CharacterLoader.Instance.OpponentTeamList.Count; i++)
         {
             CharacterLoader.Instance.OpponentTeamList[i].ReturnToPool();
@@ -318,7 +318,7 @@ public class FightSceneManager : MonoBehaviour
         GunBloodGameData.Instance.MainPlayer.ShootController.ResetAimDirection(1);
 
         //注册Player
-        Singleton<IxdaRen>.Instance.PostNotification("GENERATE_MAINPLAYER", this, EventArgs.Empty);
+        Singleton<EventCenter>.Instance.PostNotification("GENERATE_MAINPLAYER", this, EventArgs.Empty);
         StartCoroutine(CharacterLoader.Instance.CallOpponent());
         StageTrigger.DestroyAllTrigger();
         OnStageEnter();
@@ -339,7 +339,7 @@ public class FightSceneManager : MonoBehaviour
         {
             if(!GameEnd)
             {
-                Singleton<IxdaRen>.Instance.PostNotification("GAME_FAIL", character, EventArgs.Empty);
+                Singleton<EventCenter>.Instance.PostNotification("GAME_FAIL", character, EventArgs.Empty);
                 CharacterLoader.Instance.StopAllCoroutines();
             }
             GameEnd = true;
@@ -376,7 +376,7 @@ public class FightSceneManager : MonoBehaviour
                     Invoke("BackToHome", 3.1f);
                 }
                     
-                Singleton<IxdaRen>.Instance.PostNotification("GAME_WIN", character, EventArgs.Empty);
+                Singleton<EventCenter>.Instance.PostNotification("GAME_WIN", character, EventArgs.Empty);
             }
         }
 

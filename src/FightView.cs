@@ -55,23 +55,23 @@ public class FightView : BaseView
     void OnEnable()
     {
         Instance = this;
-        Singleton<IxdaRen>.Instance.AddListener("GAME_WIN", OnGameWin);
-        Singleton<IxdaRen>.Instance.AddListener("GAME_FAIL", OnGameFail);
-        Singleton<IxdaRen>.Instance.AddListener("CHANGE_GOLD", OnGoldChange);
-        Singleton<IxdaRen>.Instance.AddListener("LIFT", OnReceiveMessage);
-        Singleton<IxdaRen>.Instance.AddListener("PICK_TREASURE", OnPickMessage);
-        Singleton<IxdaRen>.Instance.AddListener("STAGE_RESTART", OnStageMessage);
+        Singleton<EventCenter>.Instance.AddListener("GAME_WIN", OnGameWin);
+        Singleton<EventCenter>.Instance.AddListener("GAME_FAIL", OnGameFail);
+        Singleton<EventCenter>.Instance.AddListener("CHANGE_GOLD", OnGoldChange);
+        Singleton<EventCenter>.Instance.AddListener("LIFT", OnReceiveMessage);
+        Singleton<EventCenter>.Instance.AddListener("PICK_TREASURE", OnPickMessage);
+        Singleton<EventCenter>.Instance.AddListener("STAGE_RESTART", OnStageMessage);
     }
 
     void OnDisable()
     {
         Instance = null;
-        Singleton<IxdaRen>.Instance.RemoveListener("GAME_WIN", OnGameWin);
-        Singleton<IxdaRen>.Instance.RemoveListener("GAME_FAIL", OnGameFail);
-        Singleton<IxdaRen>.Instance.RemoveListener("CHANGE_GOLD", OnGoldChange);
-        Singleton<IxdaRen>.Instance.RemoveListener("LIFT", OnReceiveMessage);
-        Singleton<IxdaRen>.Instance.RemoveListener("PICK_TREASURE", OnPickMessage);
-        Singleton<IxdaRen>.Instance.RemoveListener("STAGE_RESTART", OnStageMessage);
+        Singleton<EventCenter>.Instance.RemoveListener("GAME_WIN", OnGameWin);
+        Singleton<EventCenter>.Instance.RemoveListener("GAME_FAIL", OnGameFail);
+        Singleton<EventCenter>.Instance.RemoveListener("CHANGE_GOLD", OnGoldChange);
+        Singleton<EventCenter>.Instance.RemoveListener("LIFT", OnReceiveMessage);
+        Singleton<EventCenter>.Instance.RemoveListener("PICK_TREASURE", OnPickMessage);
+        Singleton<EventCenter>.Instance.RemoveListener("STAGE_RESTART", OnStageMessage);
     }
 
     public override void InitOnce(BaseContext context)

@@ -111,13 +111,13 @@ public class GoldItem : PoolObject
             if (dropItem.cashType == GameCashType.DIAMOND)
             {
                 DropPackManager.Instance.TotalDiamond += dropItem.currency;
-                Singleton<IxdaRen>.Instance.PostNotification("CHANGE_DIAMOND", this, System.EventArgs.Empty);
+                Singleton<EventCenter>.Instance.PostNotification("CHANGE_DIAMOND", this, System.EventArgs.Empty);
             }
             if (dropItem.cashType == GameCashType.GOLD)
             {
                 GameData.Instance.profileDictionary["0"].Gold += dropItem.currency;
                 DropPackManager.Instance.TotalGold += dropItem.currency;
-                Singleton<IxdaRen>.Instance.PostNotification("CHANGE_GOLD", this, System.EventArgs.Empty);
+                Singleton<EventCenter>.Instance.PostNotification("CHANGE_GOLD", this, System.EventArgs.Empty);
             }
         }
     }

@@ -89,19 +89,19 @@ public class HomeSceneMainMenuView : BaseView
 
     private void OnEnable()
     {
-        Singleton<IxdaRen>.Instance.AddListener("RESOURCES_LOAD_OVER", OnResourcesLoadOver);
+        Singleton<EventCenter>.Instance.AddListener("RESOURCES_LOAD_OVER", OnResourcesLoadOver);
         for (int i = 0; i < refreshEvents.Length; i++)
         {
-            Singleton<IxdaRen>.Instance.AddListener(refreshEvents[i], OnRefresh);
+            Singleton<EventCenter>.Instance.AddListener(refreshEvents[i], OnRefresh);
         }
     }
 
     private void OnDisable()
     {
-        Singleton<IxdaRen>.Instance.RemoveListener("RESOURCES_LOAD_OVER", OnResourcesLoadOver);
+        Singleton<EventCenter>.Instance.RemoveListener("RESOURCES_LOAD_OVER", OnResourcesLoadOver);
         for (int i = 0; i < refreshEvents.Length; i++)
         {
-            Singleton<IxdaRen>.Instance.RemoveListener(refreshEvents[i], OnRefresh);
+            Singleton<EventCenter>.Instance.RemoveListener(refreshEvents[i], OnRefresh);
         }
     }
 

@@ -7,12 +7,12 @@ public class IapResultManager : MonoBehaviour
 {
     void OnEnable()
     {
-        Singleton<IxdaRen>.Instance.AddListener("iap_event", ProcessIapResult);
-        Singleton<IxdaRen>.Instance.AddListener("non_consumable_restore", ProcessNonConsumableRestore);
+        Singleton<EventCenter>.Instance.AddListener("iap_event", ProcessIapResult);
+        Singleton<EventCenter>.Instance.AddListener("non_consumable_restore", ProcessNonConsumableRestore);
     }
     void OnDisable()
     {
-        Singleton<IxdaRen>.Instance.RemoveListener("iap_event", ProcessIapResult);
+        Singleton<EventCenter>.Instance.RemoveListener("iap_event", ProcessIapResult);
     }
     public void ProcessIapResult(object sender, EventArgs args)
     {

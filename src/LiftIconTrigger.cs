@@ -17,6 +17,6 @@ public class LiftIconTrigger : MonoBehaviour
         {
             doorManager = GameObject.Find("UIRoot").GetComponent<DoorManager>();
         }
-        Singleton<IxdaRen>.Instance.PostNotification("LIFT", LiftID, System.EventArgs.Empty);
+        Singleton<EventCenter>.Instance.PostNotification("LIFT", LiftID, System.EventArgs.Empty);
     }
 }

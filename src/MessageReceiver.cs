@@ -11,13 +11,13 @@ public class MessageReceiver : MonoBehaviour {
     //注册事件
     private void OnEnable()
     {
-        Singleton<IxdaRen>.Instance.AddListener("SEND_MESSAGE", OnReceive);
+        Singleton<EventCenter>.Instance.AddListener("SEND_MESSAGE", OnReceive);
     }
 
     //注销事件
     private void OnDisable()
     {
-        Singleton<IxdaRen>.Instance.RemoveListener("SEND_MESSAGE", OnReceive);
+        Singleton<EventCenter>.Instance.RemoveListener("SEND_MESSAGE", OnReceive);
     }
 
     private void OnReceive(object sender, System.EventArgs e)

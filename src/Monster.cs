@@ -76,12 +76,12 @@ public class Monster : Character
 
     void OnEnable()
     {
-        Singleton<IxdaRen>.Instance.AddListener("STAGE_RESTART", OnStageRestart);
+        Singleton<EventCenter>.Instance.AddListener("STAGE_RESTART", OnStageRestart);
     }
 
     void OnDisable()
     {
-        Singleton<IxdaRen>.Instance.RemoveListener("STAGE_RESTART", OnStageRestart);
+        Singleton<EventCenter>.Instance.RemoveListener("STAGE_RESTART", OnStageRestart);
     }
 
     void InitOnlyOnce()
@@ -524,7 +524,7 @@ public class Monster : Character
         base.Kill(info);
         IsDead = true;
 
-        Singleton<IxdaRen>.Instance.PostNotification("CHARACTER_DEAD", this, new DeathEventArgs(this, TeamType));
+        Singleton<EventCenter>.Instance.PostNotification("CHARACTER_DEAD", this, new DeathEventArgs(this, TeamType));
         if (GunBloodGameData.Instance.currentGameMode == GameMode.Endless && TeamType == TeamType.Opponent)
         {
             GunBloodGameData.Instance.EndlessTotalFuck++;

@@ -445,7 +445,7 @@ public class Player : Character
 	{
         base.Kill(info);
 
-		Singleton<IxdaRen>.Instance.PostNotification ("CHARACTER_DEAD", this, new DeathEventArgs(this, this.TeamType));
+		Singleton<EventCenter>.Instance.PostNotification ("CHARACTER_DEAD", this, new DeathEventArgs(this, this.TeamType));
 
 		if (GunBloodGameData.Instance.currentGameMode == GameMode.Endless) {
 			if (GoldAnim != null && GoldAnim.activeSelf) {

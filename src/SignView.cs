@@ -147,7 +147,7 @@ public class SignView : BaseView
             }
             GameData.Instance.profileList[0].Gold += signInDataList[j].diamondCount;
             PlayerPrefs.SetInt("dailygiftend", 1);
-            Singleton<IxdaRen>.Instance.PostNotification("DAILYGIFT_END", this, System.EventArgs.Empty);
+            Singleton<EventCenter>.Instance.PostNotification("DAILYGIFT_END", this, System.EventArgs.Empty);
             obj.Claim();
         });
     }

@@ -46,7 +46,7 @@ public class Treasure : PoolObject {
                         }
                         ResourceManager.Instance.ReturnObjectToPool(gameObject, true);
                         GameData.Instance.itemRecordDataDictionary[itemId].Quantity++;
-                        Singleton<IxdaRen>.Instance.PostNotification("PICK_TREASURE", itemId, System.EventArgs.Empty);
+                        Singleton<EventCenter>.Instance.PostNotification("PICK_TREASURE", itemId, System.EventArgs.Empty);
                         Check();
                         FightSceneManager.Instance.TreasureManager.CheckPick();
                         return true;

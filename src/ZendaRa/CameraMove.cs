@@ -119,8 +119,8 @@ namespace ZendaRa
         }
         void OnLateEnable()
         {
-            Singleton<IxdaRen>.Instance.AddListener("GAME_FAIL", OnGameFail);
-            Singleton<IxdaRen>.Instance.AddListener("GAME_WIN", OnGameWin);
+            Singleton<EventCenter>.Instance.AddListener("GAME_FAIL", OnGameFail);
+            Singleton<EventCenter>.Instance.AddListener("GAME_WIN", OnGameWin);
         }
 
         private void OnDisable()
@@ -162,8 +162,8 @@ namespace ZendaRa
         private void OnDestroy()
         {
             Instance = null;
-            Singleton<IxdaRen>.Instance.RemoveListener("GAME_FAIL", OnGameFail);
-            Singleton<IxdaRen>.Instance.RemoveListener("GAME_WIN", OnGameWin);
+            Singleton<EventCenter>.Instance.RemoveListener("GAME_FAIL", OnGameFail);
+            Singleton<EventCenter>.Instance.RemoveListener("GAME_WIN", OnGameWin);
         }
 
         void Update()

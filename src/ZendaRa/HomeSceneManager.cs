@@ -43,7 +43,7 @@ namespace ZendaRa
             Singleton<UIManager>.Instance.Init();
             ResourceManager.Instance.ClearPool();
             Singleton<ContextManager>.Instance.Push(new global::HomeSceneMainMenuContext());
-            Singleton<IxdaRen>.Instance.PostNotification("RESOURCES_LOAD_OVER", this, EventArgs.Empty);
+            Singleton<EventCenter>.Instance.PostNotification("RESOURCES_LOAD_OVER", this, EventArgs.Empty);
         }
 
         private void OnEnable()

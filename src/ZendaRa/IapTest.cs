@@ -11,23 +11,23 @@ namespace ZendaRa
         {
             if (Input.GetKey(KeyCode.F1))
             {
-                Singleton<IxdaRen>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[0].Id));
+                Singleton<EventCenter>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[0].Id));
             }
             else if (Input.GetKey(KeyCode.F2))
             {
-                Singleton<IxdaRen>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[1].Id));
+                Singleton<EventCenter>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[1].Id));
             }
             else if (Input.GetKey(KeyCode.F3))
             {
-                Singleton<IxdaRen>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[2].Id));
+                Singleton<EventCenter>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[2].Id));
             }
             else if (Input.GetKey(KeyCode.F4))
             {
-                Singleton<IxdaRen>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[4].Id));
+                Singleton<EventCenter>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[4].Id));
             }
             else if (Input.GetKey(KeyCode.F5))
             {
-                Singleton<IxdaRen>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[5].Id));
+                Singleton<EventCenter>.Instance.PostNotification("iap_event", this, new IapEventArgs(true, GameData.Instance.iapProductList[5].Id));
             }
         }
     }

@@ -412,7 +412,7 @@ namespace ZendaRa
 
             ItemType type = itemDataDictionary[composeItemId].Type;
 
-            Singleton<IxdaRen>.Instance.PostNotification("ComposeFinished", this,
+            Singleton<EventCenter>.Instance.PostNotification("ComposeFinished", this,
                new ComposeFinishedEventArgs(type));
         }
 

@@ -115,7 +115,7 @@ namespace ZendaRa
 				{
 					if (result)
 					{
-						IxdaRen.Instance.PostNotification("non_consumable_restore", this, null);
+						EventCenter.Instance.PostNotification("non_consumable_restore", this, null);
 					}
 				});
 			}
@@ -132,13 +132,13 @@ namespace ZendaRa
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
         {
             string name = iapKeyToIapIdDictionary[e.purchasedProduct.definition.id];
-			IxdaRen.Instance.PostNotification("iap_event", this, new IapEventArgs(true, name));
+			EventCenter.Instance.PostNotification("iap_event", this, new IapEventArgs(true, name));
 			return PurchaseProcessingResult.Complete;
   		}
         
         public void OnPurchaseFailed(Product product, PurchaseFailureReason p)
         {
-            IxdaRen.Instance.PostNotification("iap_event", this, new IapEventArgs(false, product.definition.id));
+            EventCenter.Instance.PostNotification("iap_event", this, new IapEventArgs(false, product.definition.id));
         }
     }
 }

@@ -29,12 +29,12 @@ namespace ZendaRa.StrategyGameKit
 
         private void OnEnable()
         {
-            Singleton<IxdaRen>.Instance.AddListener("CHARACTER_DEAD", OnCharacterDead);
+            Singleton<EventCenter>.Instance.AddListener("CHARACTER_DEAD", OnCharacterDead);
         }
 
         private void OnDisable()
         {
-            Singleton<IxdaRen>.Instance.RemoveListener("CHARACTER_DEAD", OnCharacterDead);
+            Singleton<EventCenter>.Instance.RemoveListener("CHARACTER_DEAD", OnCharacterDead);
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace ZendaRa.StrategyGameKit
             //播放屏幕震动
             if (damageBoxData.shockScreenTime > 0 && damageBoxData.shockScreenAmplitude > 0)
             {
-                Singleton<IxdaRen>.Instance.PostNotification("CAMERA_SHAKE", this.character, new CameraShakeEventArgs(this.damageBoxData.Id));
+                Singleton<EventCenter>.Instance.PostNotification("CAMERA_SHAKE", this.character, new CameraShakeEventArgs(this.damageBoxData.Id));
             }
 
             if (!this.damageBoxData.toneId.Equals("-1"))
@@ -591,7 +591,7 @@ namespace ZendaRa.StrategyGameKit
                 //播放屏幕震动
                 if (damageBoxData.shockScreenTime > 0 && damageBoxData.shockScreenAmplitude > 0)
                 {
-                    Singleton<IxdaRen>.Instance.PostNotification("CAMERA_SHAKE", character, new CameraShakeEventArgs(this.damageBoxData.Id));
+                    Singleton<EventCenter>.Instance.PostNotification("CAMERA_SHAKE", character, new CameraShakeEventArgs(this.damageBoxData.Id));
                 }
             }
             if (parentProjectile != null)

@@ -16,15 +16,15 @@ namespace ZendaRa
         public virtual string iapProductId { get; set; }
     }
 
-    public class IxdaRen
+    public class EventCenter
     {
         //事件字典
         private Dictionary<string, EventHandler> xjEventDictionary;
         //类型字典
         private HashSet<string> eventKeyHashSet;
-        public static IxdaRen Instance { get { return Singleton<IxdaRen>.Instance; } }
+        public static EventCenter Instance { get { return Singleton<EventCenter>.Instance; } }
 
-        public IxdaRen()
+        public EventCenter()
         {
             xjEventDictionary = new Dictionary<string, EventHandler>();
             eventKeyHashSet = new HashSet<string>();
