@@ -95,16 +95,16 @@ public class PlayerInput : BaseInput
 		UpdateInput ();
 	}
 
-	float Z_pushTimeStamp;
-	float C_pushTimeStamp;
+	float A_pushTimeStamp;
+	float D_pushTimeStamp;
 
 	void InputTestModule()
 	{
 		if (Input.GetKeyDown (KeyCode.A)) {
-			if (Time.realtimeSinceStartup - Z_pushTimeStamp < 0.3f) {
+			if (Time.realtimeSinceStartup - A_pushTimeStamp < 0.3f) {
 				RollButton = ButtonState.DOWN;
             }
-			Z_pushTimeStamp = Time.realtimeSinceStartup;
+			A_pushTimeStamp = Time.realtimeSinceStartup;
         }
 
 		if (Input.GetKey (KeyCode.A))
@@ -115,10 +115,10 @@ public class PlayerInput : BaseInput
 
 
 		if (Input.GetKeyDown (KeyCode.D)) {
-			if (Time.realtimeSinceStartup - C_pushTimeStamp < 0.3f) {
+			if (Time.realtimeSinceStartup - D_pushTimeStamp < 0.3f) {
 				RollButton = ButtonState.DOWN;
             }
-			C_pushTimeStamp = Time.realtimeSinceStartup;
+			D_pushTimeStamp = Time.realtimeSinceStartup;
         }
 
 		if (Input.GetKey (KeyCode.D))
